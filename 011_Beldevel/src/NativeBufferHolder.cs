@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Owns a native buffer that is released through Module1.smp whenever Dispose runs.
+/// </summary>
+internal class NativeBufferHolder : FlagHolder, IDisposable
+{
+	private unsafe sbyte* buffer;
+
+	private unsafe void ReleaseBuffer()
+	{
+		Module1.smp((void*)this.buffer);
+	}
+
+	[HandleProcessCorruptedStateExceptions]
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		// Runs whatever the value of disposing and does not clear the pointer.
+		this.ReleaseBuffer();
+	}
+
+	public void Dispose()
+	{
+		this.Dispose(true);
+		GC.SuppressFinalize(this);
+	}
+}

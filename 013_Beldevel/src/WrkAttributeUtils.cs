@@ -1,0 +1,8 @@
+using System;
+
+/// <summary>
+/// Attribute helper functions.
+/// </summary>
+public class WrkAttributeUtils
+{
+}

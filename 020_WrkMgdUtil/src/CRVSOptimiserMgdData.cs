@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares no members; it contributes only a type name.
+/// </summary>
+public class CRVSOptimiserMgdData
+{
+}

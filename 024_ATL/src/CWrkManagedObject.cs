@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds a managed object reference for native code to carry.
+/// </summary>
+internal class CWrkManagedObject
+{
+    public object m_obj;
+}

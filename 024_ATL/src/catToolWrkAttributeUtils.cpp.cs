@@ -1,0 +1,6 @@
+/// <summary>
+/// Placeholder with no members beyond its constructor.
+/// </summary>
+public class WrkAttributeUtils {
+    public WrkAttributeUtils() {}
+}
