@@ -38,6 +38,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.RslvDataEditor
             {
                 Program.Arguments arguments = ReadCommandLine();
                 Folders = GetSearchFolders();
+                // Plug-in assemblies that are not beside the editor are loaded from the install folders.
+                AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+                {
+                    string file = GetPossibleFile(new System.Reflection.AssemblyName(e.Name).Name).FirstOrDefault();
+                    return file == null ? null : System.Reflection.Assembly.LoadFrom(file);
+                };
                 processFile(arguments);
             }
             catch (Exception ex)

@@ -113,7 +113,7 @@ namespace Beldevel.BRIDEVIK.RDOManager
 						}
 						if (rdoTypeAttr != null)
 						{
-							if (rdoTypeAttr.Attributes.Contains("RDO"))
+							if (rdoTypeAttr.Attributes.Contains("ResolveObject"))
 							{
 								rdoTypeList.Add(type, new RDOType(rdoTypeAttr.Name, type));
 							}

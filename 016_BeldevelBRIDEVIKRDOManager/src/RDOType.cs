@@ -103,7 +103,7 @@ namespace Beldevel.BRIDEVIK.RDOManager
 			//use the assembly version most of the time...
 	    //
 			AssemblyName currentAssemblyName = Assembly.GetExecutingAssembly().GetName();
-			string tracExtSoftMajor = currentAssemblyName.Version.ToString();
+			string tracExtSoftMajor = currentAssemblyName.Version.Major.ToString();
 
 			//If the assembly version corespond to the BRIDEVIK RDP assemblies
 			//use a quick string replace to change the version in the fullName

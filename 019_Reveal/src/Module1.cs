@@ -49,28 +49,28 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int CollectionGetCount(tCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* StringGetBuffer(tString* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern ulong StringGetLength(tString* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static extern bool StringIsEmpty(tString* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void StringResize(tString* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -83,220 +83,215 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tPXServerDataItemCol* ServerDataItemColConstruct(tPXServerDataItemCol* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void ServerDataItemColDestruct(tPXServerDataItemCol* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tPXServerDataItem* GetServerDataItemAt(aq* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PXFlashSetOriginalCompositionEmpty(tagPXFLASHPROPERTIES* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint PXFlashSerialize(void* p0, tagPXFLASHPROPERTIES* p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void _invalid_parameter_noinfo_noreturn();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int isdigit(int p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint GetTempFileNameA(sbyte* p0, sbyte* p1, uint p2, sbyte* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern ulong strnlen(sbyte* p0, ulong p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void CollectionFreeAll(tCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* strchr(sbyte* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* GetProcessHeap();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int atoi(sbyte* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void free(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int __CxxQueryExceptionSize();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int _stricmp(sbyte* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int HeapDestroy(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern HRSRC__* FindResourceW(HINSTANCE__* p0, char* p1, char* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* LoadResource(HINSTANCE__* p0, HRSRC__* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern HRSRC__* FindResourceExW(HINSTANCE__* p0, char* p1, char* p2, ushort p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int PXCompExportCompositionToPrpFile(tagPXFLASHPROPERTIES* p0, sbyte* p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int __CxxDetectRethrow(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int CloseHandle(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int* _errno();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int DeleteFileA(sbyte* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* LockResource(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void GetPxFlashPTS(tagPXFLASHOPTIONS* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* CreateFileA(sbyte* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint GetLastError();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern PVTEOSLUMPRULEFOLDER* LumpRuleFolderConstruct(PVTEOSLUMPRULEFOLDER* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void LumpRuleFolderDestruct(PVTEOSLUMPRULEFOLDER* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint GetTempPathA(uint p0, sbyte* p1);
-
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    internal static extern void delete(void* p0, ulong p1);
-
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     internal static extern void delete(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void _invalid_parameter_noinfo();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int PXFlashGetErrorString(int p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tPXServerDataValidation* ServerDataValidationConstruct(tPXServerDataValidation* p0, tPXServerDataItemCol* p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tPXServerDataValidation* ServerDataValidationConstruct(tPXServerDataValidation* p0, int p1, double p2, double p3, int p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ds1(sbyte* p0, int p1, sbyte* p2, tPXDataServer* p3, tPXServerDataValidation* p4, int p5, int p6, int p7, int p8, int p9);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -305,79 +300,79 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void ServerDataItemSet(tPXServerDataItem* p0, sbyte* p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void DataServerAddTag(sbyte* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void DataServerRemoveTag(sbyte* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void DataServerClearTags();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint SetFilePointer(void* p0, int p1, int* p2, uint p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int DataServerRegisterItems(tPXDataServer* p0, tPXServerDataItemCol* p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int DataServerFindCommand(tPXDataServer* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int DataServerExecute(tPXDataServer* p0, sbyte* p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void DataServerSetError(tPXDataServer* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int DataServerGetString(tPXDataServer* p0, sbyte** p1, sbyte* p2, int p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static extern bool DataServerIsReading(tPXDataServer* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static extern bool DataServerIsWriting(tPXDataServer* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int CompareTagNames(sbyte* p0, sbyte* p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* SplitTag(sbyte* p0, sbyte* p1, sbyte p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int DataServerParseCommand(tPXDataServer* p0, int* p1, sbyte* p2, tPXServerDataItemCol* p3, tPXServerDataItemCol* p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -386,97 +381,97 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int PXCompImportCompositionFromPrpFile(tagPXFLASHPROPERTIES* p0, sbyte* p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ds(double* p0, sbyte* p1, tPXDataServer* p2, tPXServerDataValidation* p3, int p4, int p5, int p6, int p7, int p8);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ds(int* p0, sbyte* p1, tPXDataServer* p2, tPXServerDataValidation* p3, int p4, int p5, int p6, int p7, int p8);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ds(tString* p0, sbyte* p1, tPXDataServer* p2, tPXServerDataValidation* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ds(double* p0, sbyte* p1, tPXDataServer* p2, tPXServerDataValidation* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ds(int* p0, sbyte* p1, tPXDataServer* p2, tPXServerDataValidation* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ds(sbyte* p0, int p1, sbyte* p2, tPXDataServer* p3, tPXServerDataValidation* p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* memmove(void* p0, void* p1, ulong p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tString* StringAssign(tString* p0, tString* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tString* StringAssign(tString* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void StringDestruct(tString* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int StringCompare(tString* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int StringFindChar(tString* p0, sbyte p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* StringGetBufferSetLength(tString* p0, ulong p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int _isnan(double p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PXFlashInitialiseProperties(tagPXFLASHPROPERTIES* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PXFlashCalcCompositionMoleWeight(tagPXFLASHPROPERTIES* p0, double* p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2, int* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint SizeofResource(HINSTANCE__* p0, HRSRC__* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -485,57 +480,57 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void __std_exception_destroy(__std_exception_data* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* malloc(ulong p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int CreateDirectoryA(sbyte* p0, _SECURITY_ATTRIBUTES* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("advapi32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int RegCloseKey(HKEY__* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* LocalFree(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("advapi32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int RegQueryValueExA(HKEY__* p0, sbyte* p1, uint* p2, uint* p3, byte* p4, uint* p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("user32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int MessageBoxA(HWND__* p0, sbyte* p1, sbyte* p2, uint p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("advapi32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int RegOpenKeyExA(HKEY__* p0, sbyte* p1, uint p2, uint p3, HKEY__** p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WriteFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WritePrivateProfileSectionA(sbyte* p0, sbyte* p1, sbyte* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int SetEnvironmentVariableA(sbyte* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -544,22 +539,22 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WritePrivateProfileStringA(sbyte* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint GetPrivateProfileSectionA(sbyte* p0, sbyte* p1, uint p2, sbyte* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint GetEnvironmentVariableA(sbyte* p0, sbyte* p1, uint p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint ExpandEnvironmentStringsA(sbyte* p0, sbyte* p1, uint p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -568,97 +563,97 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint GetModuleFileNameA(HINSTANCE__* p0, sbyte* p1, uint p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint GetPrivateProfileStringA(sbyte* p0, sbyte* p1, sbyte* p2, sbyte* p3, uint p4, sbyte* p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("version.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int GetFileVersionInfoA(sbyte* p0, uint p1, uint p2, void* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("version.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int VerQueryValueA(void* p0, sbyte* p1, void** p2, uint* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern HINSTANCE__* GetModuleHandleA(sbyte* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("user32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int OemToCharA(sbyte* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("version.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint GetFileVersionInfoSizeA(sbyte* p0, uint* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("user32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern HWND__* GetParent(HWND__* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void longjmp(_SETJMP_FLOAT128* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint _clearfp();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern long _time64(long* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("user32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern HWND__* GetActiveWindow();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* GetCurrentThread();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void OutputDebugStringA(sbyte* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ObjectCompare(tObject* p0, tObject* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ObjectCompareField(tObject* p0, tObject* p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tObject* ObjectAssign(tObject* p0, tObject* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("ws2_32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern hostent* gethostbyname(sbyte* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int strcat_s(sbyte* p0, ulong p1, sbyte* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -667,27 +662,27 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("advapi32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int GetUserNameA(sbyte* p0, uint* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tObject* ObjectConstruct(tObject* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void ObjectDestruct(tObject* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* ObjectAllocate(ulong p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void ObjectFree(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -696,22 +691,22 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int rand();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("ws2_32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* inet_ntoa(in_addr p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("ws2_32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int gethostname(sbyte* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void srand(uint p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -725,147 +720,147 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("ws2_32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WSAGetLastError();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tFile* FileConstruct(tFile* p0, void* p1, uint p2, int p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tFile* FileConstruct(tFile* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void FileDestruct(tFile* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileOpen(tFile* p0, sbyte* p1, uint p2, int p3, int p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileClose(tFile* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileWrite(tFile* p0, void* p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileReadField(tFile* p0, sbyte* p1, uint p2, sbyte* p3, int p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileReadField(tFile* p0, sbyte* p1, long* p2, uint p3, int p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileReadField(tFile* p0, sbyte* p1, uint* p2, uint p3, int p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileReadField(tFile* p0, sbyte* p1, ushort* p2, uint p3, int p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileReadField(tFile* p0, sbyte* p1, long* p2, int p3, int p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileReadField(tFile* p0, sbyte* p1, uint* p2, int p3, int p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileReadField(tFile* p0, sbyte* p1, int* p2, int p3, int p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileReadField(tFile* p0, sbyte* p1, ushort* p2, int p3, int p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int FileSeek(tFile* p0, uint p1, int* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tObjectCollection* ObjectCollectionConstruct(tObjectCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void ObjectCollectionDestruct(tObjectCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern void AtlNativeHandleDestruct(ATL.AtlNativeHandle* p0);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern void AtlNativeHandleDestruct(ATL.NativeHandle* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern ATL.AtlNativeHandle* AtlNativeHandleConstruct(ATL.AtlNativeHandle* p0, ATL.AtlNativeHandle* p1);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern ATL.NativeHandle* AtlNativeHandleConstruct(ATL.NativeHandle* p0, ATL.NativeHandle* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern ATL.AtlNativeHandle* AtlNativeHandleConstruct(ATL.AtlNativeHandle* p0);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern ATL.NativeHandle* AtlNativeHandleConstruct(ATL.NativeHandle* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ObjectCollectionCompare(tObjectCollection* p0, tObjectCollection* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tObjectCollection* ObjectCollectionAssign(tObjectCollection* p0, tObjectCollection* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void CollectionRemoveAll(tCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int CollectionAdd(tCollection* p0, void* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void CollectionInsertAt(tCollection* p0, int p1, void* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void AfxThrowArchiveException(int p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tPXEqualizer* EqualizerConstruct(tPXEqualizer* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void AfxThrowMemoryException();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -874,27 +869,27 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void AfxThrowOleException(int p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void AfxThrowInvalidArgException();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tPXQuabetro* QuabetroConstruct(tPXQuabetro* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CPtrArray* PtrArrayConstruct(CPtrArray* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PtrArrayDestruct(CPtrArray* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -907,32 +902,32 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern ALPkCompressor* PkCompressorConstruct(ALPkCompressor* p0, int p1, int p2, int p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint ArchiveRead(CArchive* p0, void* p1, uint p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void ArchiveWrite(CArchive* p0, void* p1, uint p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern ulong ArchiveReadCount(CArchive* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void ArchiveWriteCount(CArchive* p0, ulong p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("user32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern long SendMessageA(HWND__* p0, uint p1, ulong p2, long p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -945,72 +940,72 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CRuntimeClass* DialogGetRuntimeClass();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CDialog* DialogConstruct(CDialog* p0, uint p1, CWnd* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CDialog* DialogConstruct(CDialog* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int DialogCreate(CDialog* p0, sbyte* p1, CWnd* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int DialogOnInitDialog(CDialog* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void DialogOnOK(CDialog* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void DialogOnCancel(CDialog* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void DialogDestruct(CDialog* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint WndGetStyle(CWnd* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CWnd* WndFromHandle(HWND__* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CWnd* WndGetDlgItem(CWnd* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndShowWindow(CWnd* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndEnableWindow(CWnd* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CWnd* WndGetParent(CWnd* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1019,42 +1014,42 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CPlex* PlexCreate(CPlex** p0, ulong p1, ulong p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PlexFreeDataChain(CPlex* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern ALWinMemory* WinMemoryConstruct(ALWinMemory* p0, sbyte* p1, sbyte* p2, uint p3, ALCase p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("user32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UpdateWindow(HWND__* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("user32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int InvalidateRect(HWND__* p0, tagRECT* p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern int AtlNativeHandleLoadString(ATL.AtlNativeHandle* p0, uint p1);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern int AtlNativeHandleLoadString(ATL.NativeHandle* p0, uint p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern ATL.AtlNativeHandle* AtlNativeHandleAssign(ATL.AtlNativeHandle* p0, sbyte* p1);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern ATL.NativeHandle* AtlNativeHandleAssign(ATL.NativeHandle* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* SimpleStringGetBuffer(ATL.ey* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1067,37 +1062,37 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern AFX_MODULE_STATE* AfxGetModuleState();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern _AFX_THREAD_STATE* AfxGetThreadState();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void Sleep(uint p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void WndSetWindowText(CWnd* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern void WndGetWindowText(CWnd* p0, ATL.AtlNativeHandle* p1);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern void WndGetWindowText(CWnd* p0, ATL.NativeHandle* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndMessageBox(CWnd* p0, sbyte* p1, sbyte* p2, uint p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1110,93 +1105,93 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CBrush* BrushConstruct(CBrush* p0, uint p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CRuntimeClass* EditGetRuntimeClass();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void EditDestruct(CEdit* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int ObjectIsKindOf(CObject* p0, CRuntimeClass* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CWnd* WndSetFocus(CWnd* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndSubclassDlgItem(CWnd* p0, uint p1, CWnd* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndDestroyWindow(CWnd* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern HBRUSH__* WndOnCtlColor(CWnd* p0, CDC* p1, CWnd* p2, uint p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void WndDestruct(CWnd* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CPtrList* PtrListConstruct(CPtrList* p0, long p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern __POSITION* PtrListAddTail(CPtrList* p0, void* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PtrListDestruct(CPtrList* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PtrArraySetSize(CPtrArray* p0, long p1, long p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int GdiObjectAttach(CGdiObject* p0, void* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int GdiObjectDeleteObject(CGdiObject* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void AfxTryCleanup();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern CMapPtrToWord* MapPtrToWordConstruct(CMapPtrToWord* p0, long p1);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern NativeMap* MapPtrToWordConstruct(NativeMap* p0, long p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern void MapPtrToWordDestruct(CMapPtrToWord* p0);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern void MapPtrToWordDestruct(NativeMap* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -1204,22 +1199,22 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CObject* RuntimeClassCreateObject(CRuntimeClass* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int AfxMessageBox(sbyte* p0, uint p1, uint p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CFont* DcSelectFont(CDC* p0, CFont* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern HINSTANCE__* AfxFindResourceHandle(sbyte* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1232,102 +1227,102 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CPaintDC* PaintDcConstruct(CPaintDC* p0, CWnd* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PaintDcDestruct(CPaintDC* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CWinThread* AfxGetThread();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CRuntimeClass* WndGetRuntimeClass();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CRuntimeClass* FrameWndGetRuntimeClass();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tagMSG* GetCurrentMessage();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndOnCreate(CWnd* p0, tagCREATESTRUCTA* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CFrameWnd* WndGetParentFrame(CWnd* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void WndMoveWindow(CWnd* p0, int p1, int p2, int p3, int p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void WndGetClientRect(CWnd* p0, tagRECT* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndSetScrollInfo(CWnd* p0, int p1, tagSCROLLINFO* p2, int p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndGetScrollInfo(CWnd* p0, int p1, tagSCROLLINFO* p2, uint p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void WndOnSetFocus(CWnd* p0, CWnd* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern long WndDefault(CWnd* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void AfxThrowResourceException();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CClientDC* ClientDcConstruct(CClientDC* p0, CWnd* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void ClientDcDestruct(CClientDC* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern AFX_EXCEPTION_LINK* ExceptionLinkDestruct(AFX_EXCEPTION_LINK* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void* MemoryAllocate(ulong p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void MemoryFree(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1340,7 +1335,7 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void DialogEndDialog(CDialog* p0, int p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1357,122 +1352,122 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CFile* MfcFileConstruct(CFile* p0, sbyte* p1, uint p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CFile* MfcFileConstruct(CFile* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int MfcFileOpen(CFile* p0, sbyte* p1, uint p2, CFileException* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void MfcFileClose(CFile* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void MfcFileDestruct(CFile* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern AFX_MODULE_STATE* AfxGetAppModuleState();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tPXUnitsDefinition* UnitsDefinitionConstruct(tPXUnitsDefinition* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void UnitsDefinitionSetName(tPXUnitsDefinition* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionGetCount(tPXUnitsDefinition* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionLoad(tPXUnitsDefinition* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionSerialize(tPXUnitsDefinition* p0, void* p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionSetUnit(tPXUnitsDefinition* p0, int p1, int p2, int p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionFieldToUser(tPXUnitsDefinition* p0, double p1, double* p2, int p3, int p4, int p5, sbyte p6);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionUserToField(tPXUnitsDefinition* p0, double p1, double* p2, int p3, int p4, int p5, sbyte p6);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionGetVariableInfo(tPXUnitsDefinition* p0, int p1, int* p2, int* p3, sbyte** p4, uint* p5, uint* p6, uint* p7, double* p8, double* p9, sbyte** p10, sbyte** p11, sbyte** p12, sbyte** p13, int* p14, int p15, sbyte p16, int p17, a.ga* p18, ushort* p19, ushort* p20);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionSetVariableUnit(tPXUnitsDefinition* p0, int p1, int p2, int p3, sbyte p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionSetVariableMinMax(tPXUnitsDefinition* p0, int p1, double p2, double p3, sbyte p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionGetVariableMinMax(tPXUnitsDefinition* p0, int p1, double* p2, double* p3, sbyte p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionGetVariableUnit(tPXUnitsDefinition* p0, int p1, int p2, int p3, sbyte p4, int p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void UnitsDefinitionSetInputUnit(tPXUnitsDefinition* p0, int p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void UnitsDefinitionSetOutputUnit(tPXUnitsDefinition* p0, int p1, int p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void UnitsDefinitionDestruct(tPXUnitsDefinition* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void UnitsDefinitionReset(tPXUnitsDefinition* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int UnitsDefinitionGetUnitIndex(tPXUnitsDefinition* p0, int p1, int* p2, sbyte p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1481,22 +1476,22 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int PVTLoadUnits(tPXUnitsDefinition* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern AFX_MAINTAIN_STATE2* MaintainStateConstruct(AFX_MAINTAIN_STATE2* p0, AFX_MODULE_STATE* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void MaintainStateDestruct(AFX_MAINTAIN_STATE2* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int PXUnitsInitialise(HTASK__* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1505,67 +1500,67 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int PVTSetUnitsSystem(tPXUnitsDefinition* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern int WndGetDlgItemText(CWnd* p0, int p1, ATL.AtlNativeHandle* p2);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern int WndGetDlgItemText(CWnd* p0, int p1, ATL.NativeHandle* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CGdiObject* GdiObjectFromHandle(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int MenuDestroyMenu(CMenu* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CMenu* MenuFromHandle(HMENU__* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int MenuAttach(CMenu* p0, HMENU__* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int MenuTrackPopupMenu(CMenu* p0, uint p1, int p2, int p3, CWnd* p4, tagRECT* p5);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void StaticDestruct(CStatic* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern long DialogHandleInitDialog(CDialog* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndUpdateData(CWnd* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WndOnCommand(CWnd* p0, ulong p1, long p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void FileDescDestruct(tFileDesc* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tFileDesc* FileDescConstruct(tFileDesc* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1591,24 +1586,19 @@ internal unsafe partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     internal static extern CRVDocData* DocDataConstruct(CRVDocData* p0);
-
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    internal static extern void DocDataDestruct(CRVDocData* p0);
-
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern CWinApp* WinAppConstruct(CWinApp* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int WinAppInitInstance(CWinApp* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void WinAppDestruct(CWinApp* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1621,8 +1611,8 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    internal static extern ATL.AtlNativeHandle* AtlNativeHandleConstruct(ATL.AtlNativeHandle* p0, sbyte* p1);
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern ATL.NativeHandle* AtlNativeHandleConstruct(ATL.NativeHandle* p0, sbyte* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -1638,12 +1628,12 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint ResumeThread(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern uint SuspendThread(void* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1656,7 +1646,7 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    internal static extern void DocDataGetTitle(CRVDocData* p0, ATL.AtlNativeHandle* p1);
+    internal static extern void DocDataGetTitle(CRVDocData* p0, ATL.NativeHandle* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -1672,12 +1662,12 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tBag* BagConstruct(tBag* p0, void* p1, int p2, uint p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void BagDestruct(tBag* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1698,17 +1688,17 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tCollection* CollectionConstruct(tCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void CollectionDestruct(tCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern tCollection* CollectionAssign(tCollection* p0, tCollection* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1753,7 +1743,7 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void ObArraySetAtGrow(CObArray* p0, long p1, CObject* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1762,37 +1752,37 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PathParserDestruct(std.au* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PathParserSplit(std.au* p0, sbyte* p1, sbyte* p2);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* PathParserGetDrive(std.au* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void PathParserMake(std.au* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* PathParserGetDirectory(std.au* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* PathParserGetFileName(std.au* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern sbyte* PathParserGetExtension(std.au* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1806,12 +1796,12 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void _cexit();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void abort();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1820,7 +1810,7 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1842,12 +1832,12 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern void terminate();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern int AfxIsModuleDll();
 
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1856,7 +1846,7 @@ internal unsafe partial class Module1 {
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Runtime.InteropServices.DllImport("", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImport("RevealNative", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     internal static extern HINSTANCE__* AfxGetInstanceHandleHelper();
 
     [System.Security.SuppressUnmanagedCodeSecurity]

@@ -106,9 +106,9 @@ namespace Beldevel.Reveal
             return true;
         }
 
-        public unsafe delegate void ManagedDelegate(int iParam, CRVDocData* pDocData);
+        internal unsafe delegate void ManagedDelegate(int iParam, CRVDocData* pDocData);
 
-        static public unsafe void callbackManaged(int iParam, CRVDocData* pDocData)
+        static internal unsafe void callbackManaged(int iParam, CRVDocData* pDocData)
         {
             var model = getData(pDocData);
             if (model != null && RevealCallback != null)
@@ -144,7 +144,7 @@ namespace Beldevel.Reveal
         public static MessageDelegate RevealCallback = null;
 
         // this is the single callback for all models
-        public unsafe ManagedDelegate managedDelegate = null;
+        internal unsafe ManagedDelegate managedDelegate = null;
 
         public RVInterface()
         {
@@ -158,7 +158,7 @@ namespace Beldevel.Reveal
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsInitialised() {
-            return Module1.bkw(pCRVInterface) ;
+            return Module1.InterfaceIsActive(pCRVInterface) ;
         }
 
         public unsafe int NewModel() {
@@ -194,7 +194,7 @@ namespace Beldevel.Reveal
 
             // The engine is told to release the document before the model stops being tracked, so
             // a callback for it arriving during release can still be mapped to its handle.
-            Module1.bkv(pCRVInterface, ptr);
+            Module1.InterfaceDeleteDocData(pCRVInterface, ptr);
 
             dataModels.Remove(model);
 

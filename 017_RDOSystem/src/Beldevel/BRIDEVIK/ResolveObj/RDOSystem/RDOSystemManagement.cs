@@ -403,8 +403,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.RDOSystem
 		/// <param name="bm"></param>
 		public static void ReleaseBitmap(IntPtr bm)
 		{
-			// Frees the GDI handle made by GetBitmap.
-			DeleteObject(bm);
+			// Frees the GDI handle made by GetBitmap; there is no gdi32 under Mono.
+			try { DeleteObject(bm); } catch (EntryPointNotFoundException) { } catch (DllNotFoundException) { }
 		}
 
 		/// <summary>
