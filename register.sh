@@ -1,7 +1,7 @@
 #!/bin/bash
 # Registers the build for the programs that find their parts through the registry (Mono keeps it in files):
 #  - the editor's install folder (RslvDataEditor searches it for plug-in assemblies), and
-#  - every built assembly as a candidate of the RDO system (its add menu lists their data objects).
+#  - every built assembly that holds data objects as a candidate of the RDO system (its add menu lists them).
 # The key names are taken from the code.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -16,6 +16,8 @@ install.Close();
 Registry.CurrentUser.DeleteSubKeyTree(Beldevel.BRIDEVIK.ResolveObj.RDOSystem.RDOSystemManagement.SubRegistryKey, false);
 var rdo = Registry.CurrentUser.CreateSubKey(Beldevel.BRIDEVIK.ResolveObj.RDOSystem.RDOSystemManagement.SubRegistryKey);
 var n = 0;
-foreach (var dll in "$(echo $dlls)".Split(' ')) rdo.SetValue((n++).ToString(), dll);
+foreach (var dll in "$(echo $dlls)".Split(' '))
+    if (Beldevel.BRIDEVIK.RDOManager.RDOCandidateAssemblyList.GetAvailableTypes(dll, out string category).Count > 0)
+        rdo.SetValue((n++).ToString(), dll);
 rdo.Close();
 EOF

@@ -156,7 +156,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.StochasticOptimisation.giro
     /// <summary>
     /// This is our wrapper class around the unmanaged GIRO optimiser.
     /// </summary>
-    public class GIROWrapper : IDisposable
+    public partial class GIROWrapper : IDisposable
     {
         #region Internal members 
 

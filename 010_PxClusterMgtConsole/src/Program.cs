@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Threading;
+using System.IO;
 using Beldevel.BRIDEVIK.PxCluster;
 using Beldevel.BRIDEVIK.ServiceTools;
 
@@ -42,6 +43,9 @@ internal static class SingleInstanceStarter
 		{
 			try
 			{
+				// Under Mono a named mutex is seen only by its own process, so a marker file of the same name, written after
+				// that process started (a missing file dates from 1601), stands beside it
+				if (File.GetLastWriteTime(Path.Combine(Path.GetTempPath(), "ClusterManagementConsoleMutex" + otherProc.Id)) >= otherProc.StartTime) { foundOne = true; otherPid = otherProc.Id; break; }
 				// Try for an existing mutex at the other process
 				Mutex otherMutex = Mutex.OpenExisting("ClusterManagementConsoleMutex" + otherProc.Id.ToString());
 
@@ -69,6 +73,8 @@ internal static class SingleInstanceStarter
 			// instances can find it, and GC.KeepAlive keeps that object alive until Run returns.
 			Mutex m = new Mutex(true, "ClusterManagementConsoleMutex" + Process.GetCurrentProcess().Id.ToString(),  out createdNew);
 			m.ReleaseMutex();
+			string marker = Path.Combine(Path.GetTempPath(), "ClusterManagementConsoleMutex" + Process.GetCurrentProcess().Id);
+			File.Create(marker).Dispose();
 
 			// Normal start
 			Application.EnableVisualStyles();
@@ -77,6 +83,7 @@ internal static class SingleInstanceStarter
 
 			// Keep the mutex alive for the whole run
 			GC.KeepAlive(m);
+			File.Delete(marker);
 
 			return;
 		}
@@ -89,7 +96,8 @@ internal static class SingleInstanceStarter
 			IntPtr winHandle = otherProc.MainWindowHandle;
 
 
-			if (winHandle !=  IntPtr.Zero) 
+			// The user32 calls are missing under Mono; the other instance is then left as it is
+			if (winHandle !=  IntPtr.Zero) try
 			{
 				// A minimised window is restored first, because bringing an iconic window to the
 				// foreground would leave it minimised.
@@ -99,7 +107,7 @@ internal static class SingleInstanceStarter
 				}
 
 				SetForegroundWindow(winHandle);
-			}
+			} catch (Exception) { }
 		}
 		Environment.Exit(0);
 	}

@@ -923,8 +923,8 @@ internal unsafe partial class Module1
 		var template = GetUserTemplate((WnSlot*)record);
 		if ((object)template != null)
 		{
-			return TemplateLabels.ksk;
+			return TemplateLabels.Success;
 		}
-		return TemplateLabels.ksl;
+		return TemplateLabels.Failure;
 	}
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds a managed object reference for native code to carry.
 /// </summary>
-internal class CWrkManagedObject
+public class CWrkManagedObject
 {
     public object m_obj;
 }

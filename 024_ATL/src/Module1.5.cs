@@ -237,14 +237,6 @@ internal partial class Module1
   /// </summary>
   internal static unsafe void RegisterExitHandler3() => _atexit_m((delegate*<void>) (&roq));
 
-  /// <summary>
-  /// nfq runs before cbc is set, so anything that checks cbc sees true only after nfq has returned.
-  /// </summary>
-  internal static unsafe void MarkInitialized()
-  {
-    nfq();
-    cbc = true;
-  }
 
   /// <summary>
   /// The command id and lParam are dropped; only the window reaches vnh.

@@ -694,10 +694,6 @@ internal unsafe partial class Module1 {
         vnh(self);
         return;
  }
-    internal static CRuntimeClass* GetBaseRuntimeClass(){
-        return (vsh());
-
- }
     internal static void VariableDlgDoDataExchange(CWrkVariableDlg* self, CDataExchange* pDX){
         return;
  }

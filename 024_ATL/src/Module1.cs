@@ -962,17 +962,6 @@ internal partial class Module1
         return (enuObjID)7;
     }
 
-    /// <summary>
-    /// The native word holds a GCHandle stored as an IntPtr. A zero word makes the conversion
-    /// throw, and a target that is not object[] throws InvalidCastException.
-    /// </summary>
-    [SecuritySafeCritical]
-    internal unsafe static object[] GetObjectArrayFromHandle(HandleWordP* self)
-    {
-        nint handle = new IntPtr(*(long*)self);
-        GCHandle gcHandle = (GCHandle)handle;
-        return (object[])gcHandle.Target;
-    }
 
     /// <summary>
     /// Retargets self's existing handle at source's array instead of allocating a new handle. Both

@@ -11,9 +11,6 @@ namespace Beldevel.BRIDEVIK.ResolveObj
     public class PxUnitInfo
     {
         public string UnitName = string.Empty;
-        public string QuantityName = string.Empty;
-        public double Factor = 1.0;
-        public double Offset = 0.0;
     }
 
     /// <summary>
@@ -49,7 +46,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         }
 
         /// <summary>One registered variable.</summary>
-        public class Variable
+        private class Variable
         {
             public uint Id;
             public int Quantity;
@@ -109,11 +106,6 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             inputSystem = other.inputSystem;
             outputSystem = other.outputSystem;
         }
-
-        /// <summary>Names of the unit systems, in index order (the index SetUnitSystem takes).</summary>
-        public IList<string> SystemNames { get { return systemNames.AsReadOnly(); } }
-
-        public IDictionary<uint, Variable> Variables { get { return variables; } }
 
         /// <summary>Registers (or replaces) a variable: its id, quantity code and limits.</summary>
         public void CreateNewVar(long varId, long unitType, string name, string label, long format, long flags, double min, double max, long decimals)
@@ -280,18 +272,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         /// <summary>Fills <paramref name="info"/> with the variable's unit; returns 0, or 1 for an unknown id.</summary>
         public int GetUnitInformation(uint varId, PxUnitInfo info, int unitMode)
         {
-            Quantity q = QuantityOf((int)varId);
             Unit u = UnitOf((int)varId, unitMode == 0);
-            if (q == null || u == null)
-            {
-                info.UnitName = string.Empty;
-                return 1;
-            }
-            info.UnitName = u.Name;
-            info.QuantityName = q.Name;
-            info.Factor = u.Factor;
-            info.Offset = u.Offset;
-            return 0;
+            info.UnitName = u == null ? string.Empty : u.Name;
+            return u == null ? 1 : 0;
         }
 
         public void Dispose()

@@ -71,12 +71,6 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             get { return isInteractive; }
         }
 
-        /// <summary>Whether values are exchanged in user units (SetUseUserUnits).</summary>
-        protected bool UseUserUnits
-        {
-            get { return useUserUnits; }
-        }
-
         #region Ports and connections
 
         /// <summary>Declares the ports: <c>Ports.Add(new ResolveObjPort(name, typeof(Input), min, max))</c>.</summary>

@@ -62,6 +62,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj
     /// is the last part of the tag is read into <see cref="Result"/> (Read) or set from
     /// <see cref="Value"/> (Write). A path request (RFT_CNOS_CODE) instead looks for
     /// <see cref="RequestedVarId"/> and collects the labels on the way back (<see cref="Path"/>).
+    /// The host asks the object it addresses, so a top-level object that tests no label answers a bare
+    /// variable name.
     /// </summary>
     public class RslvOpenServerData
     {
@@ -70,11 +72,6 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         {
             public string name;
             public List<string> indices = new List<string>();
-
-            public override string ToString()
-            {
-                return indices.Count == 0 ? name : name + "[" + string.Join(",", indices.ToArray()) + "]";
-            }
         }
 
         private readonly List<subStringData> parts = new List<subStringData>();
@@ -116,9 +113,6 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         }
 
         public string Tag { get; private set; }
-
-        /// <summary>The parsed parts of the tag.</summary>
-        public List<subStringData> Parts { get { return parts; } }
 
         /// <summary>Strings the objects appended, in the order they did.</summary>
         public List<string> Strings { get { return strings; } }

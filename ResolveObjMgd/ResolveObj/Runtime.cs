@@ -117,11 +117,6 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         {
             return new ResolveObjDouble(d);
         }
-
-        public override string ToString()
-        {
-            return Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
-        }
     }
 
     /// <summary>Marker of objects that supply PVT (compositions, black-oil tables).</summary>
@@ -138,23 +133,16 @@ namespace Beldevel.BRIDEVIK.ResolveObj
     /// <summary>Data given at the start of a run.</summary>
     public class WrkResolveInterfaceStartRun
     {
-        public DateTime startTime;
-        public int numTimesteps;
     }
 
     /// <summary>Data given to initialise a timestep.</summary>
     public class WrkResolveInitTimestepData
     {
-        public int timestep;
-        public DateTime time;
     }
 
     /// <summary>Data given with a timestep.</summary>
     public class WrkResolveInterfaceTimestep
     {
-        public int timestep;
-        public DateTime time;
-        public double deltaTime;
     }
 
     /// <summary>One result variable.</summary>
@@ -188,11 +176,6 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         {
             this.msg = msg;
             this.severity = severity;
-        }
-
-        public override string ToString()
-        {
-            return severity + ": " + msg;
         }
     }
 

@@ -59,6 +59,12 @@ namespace PxClusterMgtConsole
 
 				log.SelectionColor = Color.Red;
 			}
+			else
+			{
+				// Appended text takes the colour before it, so a message after an error is set back
+				log.Select(startPos, logStr.Length);
+				log.SelectionColor = log.ForeColor;
+			}
 
 			// Make sure caret is visible
 			log.ScrollToCaret();
@@ -925,8 +931,8 @@ namespace PxClusterMgtConsole
 			this.InitializeComponent();
 
 			// Stops Windows from replacing hung windows with a ghost frame while the console
-			// blocks during remote service calls.
-			DisableProcessWindowsGhosting();
+			// blocks during remote service calls. There is no user32 under Mono, so it is skipped there.
+			try { DisableProcessWindowsGhosting(); } catch (Exception) { }
 		}
 
 		/// <summary>

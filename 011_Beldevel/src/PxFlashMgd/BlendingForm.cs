@@ -255,10 +255,10 @@ namespace PxFlashMgd
             this.RateType.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.RateType.HeaderText = "Rate Type";
             this.RateType.Items.AddRange(new object[] {
-            "Volumetric Rate",
-            "Std Volumetric Rate",
+            "Molar",
             "Mass",
-            "Molar"});
+            "Volumetric Rate",
+            "Std Volumetric Rate"});
             this.RateType.Name = "RateType";
             this.RateType.Resizable = System.Windows.Forms.DataGridViewTriState.True;
             this.RateType.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
@@ -373,7 +373,7 @@ namespace PxFlashMgd
             this._density.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this._density.BackColor = System.Drawing.Color.Transparent;
             this._density.IsReadOnlyText = false;
-            this._density.LabelCaption = "Fluid Surface Tension";
+            this._density.LabelCaption = "Fluid Density";
             this._density.LabelUnit = "Surface Tension*";
             this._density.LabelWithUnitID = true;
             this._density.Location = new System.Drawing.Point(55, 57);

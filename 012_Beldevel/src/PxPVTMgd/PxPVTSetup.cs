@@ -137,7 +137,6 @@ namespace PxPVTMgd {
             btnCancel.Text = "&Cancel";
             btnCancel.UseVisualStyleBackColor = true;
             btnHelp.Anchor = (AnchorStyles) (AnchorStyles.Bottom | AnchorStyles.Right);
-            btnHelp.DialogResult = DialogResult.Cancel;
             btnHelp.Location = new Point(361, 202);
             btnHelp.Name = "btnHelp";
             btnHelp.Size = new Size(93, 26);

@@ -1,4 +1,5 @@
 using PxManagedUtils;
+using WrkInterfaces = PxManagedUtils.WrkInterfaces;
 
 namespace WrkMgdUtil
 {

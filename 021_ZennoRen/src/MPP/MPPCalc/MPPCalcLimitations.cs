@@ -4,7 +4,6 @@ using System.Text;
 using ZennoRen.NLib.Common;
 
 using ZennoRen.PCF.Common;
-using ZennoRen.MPP.Common;
 
 namespace ZennoRen.MPP.MPPCalc
 {

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using ZennoRen.PCF.Common;
 using ZennoRen.NLib.Common;
-using ZennoRen.CRV.Common;
 
 namespace ZennoRen.MPP.MPPCalc
 {

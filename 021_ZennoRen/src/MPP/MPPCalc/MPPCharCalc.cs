@@ -6,7 +6,6 @@ namespace ZennoRen.MPP.MPPCalc
 
     using ZennoRen.NLib.Common;
     using ZennoRen.PCF.Common;
-    using ZennoRen.MPP.MPPPowerCalc;
 
     internal static class MPPCharCalc
     {

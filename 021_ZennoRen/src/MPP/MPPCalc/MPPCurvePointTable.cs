@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.PumpPerformance;
 using ZennoRen.PCF.Common;
 using ZennoRen.MPP.MPPCalc;
 

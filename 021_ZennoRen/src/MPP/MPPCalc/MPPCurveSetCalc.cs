@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Text;
 using ZennoRen.NLib.Common;
-using ZennoRen.MPP.MPPSystem;
+using static ZennoRen.MPP.MPPCalc.MPPSystem;
 using ZennoRen.PCF.Common;
 
 namespace ZennoRen.MPP.MPPCalc

@@ -75,7 +75,7 @@ namespace ZennoRen.MPP.MPPCalc
         // point is added.
         if (crv_FlowLiquidPressRise.IntPolXVal(isoPower, out isectedFlowLiquid))
         {
-          if (isoCurves[i].IntPolYVal(isectedFlowLiquid, out yVal))
+          if (isoCurves[i].IntPolYVal(isectedFlowLiquid, ref yVal))
           {
             pt = pcfIso.XYCurve.AddCurvePoint(isectedFlowLiquid, yVal);
             pSetIsoPowerParameters(pt, powerParamType, isoPower, crv_FlowLiquidPumpSpeed, crv_FlowLiquidVolFlowOil, crv_FlowLiquidVolFlowWater, crv_FlowLiquidGlr, crv_FlowLiquidPress, crv_FlowLiquidTemp, crv_FlowLiquidTempRise);
@@ -98,7 +98,7 @@ namespace ZennoRen.MPP.MPPCalc
 
         if (crv_FlowLiquidPressRise.IntPolXVal(isoPower, out isectedFlowLiquid))
         {
-          if (qtqtrMinCurves[i].IntPolYVal(isectedFlowLiquid, out yVal))
+          if (qtqtrMinCurves[i].IntPolYVal(isectedFlowLiquid, ref yVal))
           {
             // The hit on the first MIN curve is added with AddCurvePoint_ByXMin. Hits on every
             // other MIN curve are added with AddCurvePoint.
@@ -125,7 +125,7 @@ namespace ZennoRen.MPP.MPPCalc
 
         if (crv_FlowLiquidPressRise.IntPolXVal(isoPower, out isectedFlowLiquid))
         {
-          if (qtqtrMaxCurves[i].IntPolYVal(isectedFlowLiquid, out yVal))
+          if (qtqtrMaxCurves[i].IntPolYVal(isectedFlowLiquid, ref yVal))
           {
             // Mirrors the MIN case: only the last MAX curve's hit goes through
             // AddCurvePoint_ByXMax.
@@ -343,7 +343,7 @@ namespace ZennoRen.MPP.MPPCalc
         if (pressBnd > 0d && crvPressRise_Q[i].IntPolXVal(pressBnd, out intPol_Q))
         {
           // If speed-Qdp crv is valid
-          if (xyCurve.IntPolYVal(intPol_Q, out intPol_Speed))
+          if (xyCurve.IntPolYVal(intPol_Q, ref intPol_Speed))
           {
             // Each call adds at most one point per stage. Calling this once per ISO or QtQtr curve
             // builds up one boundary curve per stage.
@@ -386,7 +386,7 @@ namespace ZennoRen.MPP.MPPCalc
 
         if (crv_Q_TotVolFlow.IntPolXVal(isoTotVolFlow, out isectTotalFlow))
         {
-          if (isoCurves[i].IntPolYVal(isectTotalFlow, out yVal))
+          if (isoCurves[i].IntPolYVal(isectTotalFlow, ref yVal))
           {
             pcfCrv.XYCurve.AddCurvePoint(isectTotalFlow, yVal);
           }
@@ -398,7 +398,7 @@ namespace ZennoRen.MPP.MPPCalc
 
         if (crv_Q_TotVolFlow.IntPolXVal(isoTotVolFlow, out isectTotalFlow))
         {
-          if (qtqtrMinCurves[i].IntPolYVal(isectTotalFlow, out yVal))
+          if (qtqtrMinCurves[i].IntPolYVal(isectTotalFlow, ref yVal))
           {
             pcfCrv.XYCurve.AddCurvePoint(isectTotalFlow, yVal);
           }
@@ -410,7 +410,7 @@ namespace ZennoRen.MPP.MPPCalc
 
         if (crv_Q_TotVolFlow.IntPolXVal(isoTotVolFlow, out isectTotalFlow))
         {
-          if (qtqtrMaxCurves[i].IntPolYVal(isectTotalFlow, out yVal))
+          if (qtqtrMaxCurves[i].IntPolYVal(isectTotalFlow, ref yVal))
           {
             pcfCrv.XYCurve.AddCurvePoint(isectTotalFlow, yVal);
           }
@@ -451,7 +451,7 @@ namespace ZennoRen.MPP.MPPCalc
       {
         // The variable pressHld holds a flow, not a pressure: IntPolXVal gives the flow at which
         // this curve reaches pressRise.
-        if (isoGLRCurves[i].IntPolXVal(pressRise, out pressHld))
+        if (isoGLRCurves[i].IntPolXVal(pressRise, ref pressHld))
         { 
           XYArray xyArr_Q_P = pCreateXYArrayFromOpPointParam(isoGLRCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.QtQtrMin);
           if (xyArr_Q_P.IntPolYVal(pressHld, out valHld))
@@ -462,7 +462,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMinCurves.Count; i++)
       {
-        if(qtqtrMinCurves[i].IntPolXVal(pressRise, out pressHld)){
+        if(qtqtrMinCurves[i].IntPolXVal(pressRise, ref pressHld)){
           // A QtQtr MIN curve is a line of constant QtQtr MIN, so its own parameter is used
           // directly. The cast requires that parameter to be set on every such curve.
           xyArrOut.AddXYPair(pressHld, (double)qtqtrMinCurves[i].GetParam(PcfPumpParamType.QtQtrMin));
@@ -470,7 +470,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMaxCurves.Count; i++)
       {
-        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, out pressHld))
+        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, ref pressHld))
         {
           XYArray xyArr_Q_P = pCreateXYArrayFromOpPointParam(qtqtrMaxCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.QtQtrMin);
           if (xyArr_Q_P.IntPolYVal(pressHld, out valHld))
@@ -507,7 +507,7 @@ namespace ZennoRen.MPP.MPPCalc
       XYArray xyArrOut = new XYArray(isoGLRCurves.Count + qtqtrMinCurves.Count + qtqtrMaxCurves.Count);
       for (int i = 0; i < isoGLRCurves.Count; i++)
       {
-        if (isoGLRCurves[i].IntPolXVal(pressRise, out pressHld))
+        if (isoGLRCurves[i].IntPolXVal(pressRise, ref pressHld))
         {
           XYArray xyArr_Q_P = pCreateXYArrayFromOpPointParam(isoGLRCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.QtQtrMax);
           if (xyArr_Q_P.IntPolYVal(pressHld, out valHld))
@@ -518,7 +518,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMinCurves.Count; i++)
       {
-        if (qtqtrMinCurves[i].IntPolXVal(pressRise, out pressHld))
+        if (qtqtrMinCurves[i].IntPolXVal(pressRise, ref pressHld))
         {
           XYArray xyArr_Q_P = pCreateXYArrayFromOpPointParam(qtqtrMinCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.QtQtrMax);
           if (xyArr_Q_P.IntPolYVal(pressHld, out valHld))
@@ -529,7 +529,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMaxCurves.Count; i++)
       {
-        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, out pressHld))
+        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, ref pressHld))
         {
           // The cast requires every QtQtr MAX curve to carry a QtQtrMax parameter.
           xyArrOut.AddXYPair(pressHld, (double)qtqtrMaxCurves[i].GetParam(PcfPumpParamType.QtQtrMax));
@@ -560,7 +560,7 @@ namespace ZennoRen.MPP.MPPCalc
       XYArray xyArrOut = new XYArray(isoCurves.Count + qtqtrMinCurves.Count + qtqtrMaxCurves.Count);
       for (int i = 0; i < isoCurves.Count; i++)
       {        
-        if (isoCurves[i].IntPolXVal(pressRise, out pressHld))
+        if (isoCurves[i].IntPolXVal(pressRise, ref pressHld))
         {
           XYArray xyArr_Q_P = pCreateXYArrayFromOpPointParam(isoCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, glrParamType);
           if (xyArr_Q_P.IntPolYVal(pressHld, out valHld))
@@ -571,7 +571,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMinCurves.Count; i++)
       {
-        if (qtqtrMinCurves[i].IntPolXVal(pressRise, out pressHld))
+        if (qtqtrMinCurves[i].IntPolXVal(pressRise, ref pressHld))
         {
           XYArray xyArr_Q_P = pCreateXYArrayFromOpPointParam(qtqtrMinCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, glrParamType);
           if (xyArr_Q_P.IntPolYVal(pressHld, out valHld))
@@ -582,7 +582,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMaxCurves.Count; i++)
       {
-        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, out pressHld))
+        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, ref pressHld))
         {
           XYArray xyArr_Q_P = pCreateXYArrayFromOpPointParam(qtqtrMaxCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, glrParamType);
           if (xyArr_Q_P.IntPolYVal(pressHld, out valHld))
@@ -618,7 +618,7 @@ namespace ZennoRen.MPP.MPPCalc
       for (int i = 0; i < isoGLRCurves.Count; i++)
       {
         // ISO GLR curves use their constant GLR parameter as X, so each must carry GLRPumpInlet.
-        if (isoGLRCurves[i].IntPolYVal(flowLiquid, out valHld))
+        if (isoGLRCurves[i].IntPolYVal(flowLiquid, ref valHld))
         {
           xYArrOut.AddXYPair((double)isoGLRCurves[i].GetParam(PcfPumpParamType.GLRPumpInlet), valHld);
         }
@@ -628,7 +628,7 @@ namespace ZennoRen.MPP.MPPCalc
         XYArray xyArr_Q_GLR = pCreateXYArrayFromOpPointParam(qtqtrMinCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.GLRPumpInlet);
         // pressHld holds the GLR at flowLiquid, not a pressure. Both the GLR and the curve's
         // pressure rise must be found at that flow, or the curve adds nothing.
-        if (xyArr_Q_GLR.IntPolYVal(flowLiquid, out pressHld) && qtqtrMinCurves[i].IntPolYVal(flowLiquid, out valHld))
+        if (xyArr_Q_GLR.IntPolYVal(flowLiquid, out pressHld) && qtqtrMinCurves[i].IntPolYVal(flowLiquid, ref valHld))
         {
           xYArrOut.AddXYPair(pressHld, valHld);
         }
@@ -636,7 +636,7 @@ namespace ZennoRen.MPP.MPPCalc
       for (int i = 0; i < qtqtrMaxCurves.Count; i++)
       {
         XYArray xyArr_Q_GLR = pCreateXYArrayFromOpPointParam(qtqtrMaxCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.GLRPumpInlet);
-        if (xyArr_Q_GLR.IntPolYVal(flowLiquid, out pressHld) && qtqtrMaxCurves[i].IntPolYVal(flowLiquid, out valHld))
+        if (xyArr_Q_GLR.IntPolYVal(flowLiquid, out pressHld) && qtqtrMaxCurves[i].IntPolYVal(flowLiquid, ref valHld))
         {
           xYArrOut.AddXYPair(pressHld, valHld);
         }
@@ -669,7 +669,7 @@ namespace ZennoRen.MPP.MPPCalc
 
       for (int i = 0; i < isoSpeedCurves.Count; i++)
       {
-        if (isoSpeedCurves[i].IntPolXVal(pressRise, out qHld))
+        if (isoSpeedCurves[i].IntPolXVal(pressRise, ref qHld))
         {
           // An ISO speed curve runs at a single speed, so its parameter is used directly and must
           // be set.
@@ -678,7 +678,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMinCurves.Count; i++)
       {
-        if (qtqtrMinCurves[i].IntPolXVal(pressRise, out qHld))
+        if (qtqtrMinCurves[i].IntPolXVal(pressRise, ref qHld))
         {
           XYArray xyArr_Q_pumpSpeed = pCreateXYArrayFromOpPointParam(qtqtrMinCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.PumpSpeed);
           // QtQtr curves cross several speeds, so speed is interpolated from their op points at
@@ -691,7 +691,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMaxCurves.Count; i++)
       {
-        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, out qHld))
+        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, ref qHld))
         {
           XYArray xyArr_Q_pumpSpeed = pCreateXYArrayFromOpPointParam(qtqtrMaxCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.PumpSpeed);
           if (xyArr_Q_pumpSpeed.IntPolYVal(qHld, out valHld))
@@ -729,7 +729,7 @@ namespace ZennoRen.MPP.MPPCalc
 
       for (int i = 0; i < isoSpeedCurves.Count; i++)
       {
-        if (isoSpeedCurves[i].IntPolYVal(flowLiquid, out valHld))
+        if (isoSpeedCurves[i].IntPolYVal(flowLiquid, ref valHld))
         {
           xyArrOut.AddXYPair((double)isoSpeedCurves[i].GetParam(PcfPumpParamType.PumpSpeed), valHld);
         }
@@ -739,7 +739,7 @@ namespace ZennoRen.MPP.MPPCalc
         XYArray xyArr_Q_pumpSpeed = pCreateXYArrayFromOpPointParam(qtqtrMinCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.PumpSpeed);
         // qHld holds a speed here, not a flow. Both the speed and the curve's pressure rise at
         // flowLiquid are required.
-        if (xyArr_Q_pumpSpeed.IntPolYVal(flowLiquid, out qHld) && qtqtrMinCurves[i].IntPolYVal(flowLiquid, out valHld))
+        if (xyArr_Q_pumpSpeed.IntPolYVal(flowLiquid, out qHld) && qtqtrMinCurves[i].IntPolYVal(flowLiquid, ref valHld))
         {
           xyArrOut.AddXYPair(qHld, valHld);
         }
@@ -747,7 +747,7 @@ namespace ZennoRen.MPP.MPPCalc
       for (int i = 0; i < qtqtrMaxCurves.Count; i++)
       {
         XYArray xyArr_Q_pumpSpeed = pCreateXYArrayFromOpPointParam(qtqtrMaxCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, PcfPumpParamType.PumpSpeed);
-        if (xyArr_Q_pumpSpeed.IntPolYVal(flowLiquid, out qHld) && qtqtrMaxCurves[i].IntPolYVal(flowLiquid, out valHld))
+        if (xyArr_Q_pumpSpeed.IntPolYVal(flowLiquid, out qHld) && qtqtrMaxCurves[i].IntPolYVal(flowLiquid, ref valHld))
         {
           xyArrOut.AddXYPair(qHld, valHld);
         }
@@ -778,7 +778,7 @@ namespace ZennoRen.MPP.MPPCalc
       XYArray xyArrOut = new XYArray(isoCurves.Count + qtqtrMinCurves.Count + qtqtrMaxCurves.Count);
       for (int i = 0; i < isoCurves.Count; i++)
       {
-        if (isoCurves[i].IntPolXVal(pressRise, out qHld)) { 
+        if (isoCurves[i].IntPolXVal(pressRise, ref qHld)) { 
           XYArray xyArr_Q_Pr = pCreateXYArrayFromOpPointParam(isoCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, powerParamType);
           if (xyArr_Q_Pr.IntPolYVal(qHld, out valHld))
           {
@@ -788,7 +788,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMinCurves.Count; i++)
       {
-        if (qtqtrMinCurves[i].IntPolXVal(pressRise, out qHld))
+        if (qtqtrMinCurves[i].IntPolXVal(pressRise, ref qHld))
         {
           XYArray xyArr_Q_Pr = pCreateXYArrayFromOpPointParam(qtqtrMinCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, powerParamType);
           if (xyArr_Q_Pr.IntPolYVal(qHld, out valHld))
@@ -799,7 +799,7 @@ namespace ZennoRen.MPP.MPPCalc
       }
       for (int i = 0; i < qtqtrMaxCurves.Count; i++)
       {
-        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, out qHld))
+        if (qtqtrMaxCurves[i].IntPolXVal(pressRise, ref qHld))
         {
           XYArray xyArr_Q_Pr = pCreateXYArrayFromOpPointParam(qtqtrMaxCurves[i], PcfPumpParamType.VolFlowLiquidPumpInlet, powerParamType);
           if (xyArr_Q_Pr.IntPolYVal(qHld, out valHld))

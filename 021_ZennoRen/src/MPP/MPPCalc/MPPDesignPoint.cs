@@ -3,7 +3,6 @@ using System.Xml;
 using System.Linq.Expressions;
 
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.PumpPerformance;
 using ZennoRen.PCF.Common;
 
 namespace ZennoRen.MPP.MPPCalc

@@ -8,6 +8,7 @@ namespace ZennoRen.MPP.MPPCalc
   internal enum MPPSoftwareOperationMode
   {
     None = 0,
+        Undefined = None,
     Layout = 1,
     Monitoring = 2,
     CharViewer = 3

@@ -2,11 +2,7 @@ using System;
 using System.Text;
 
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.GarvilinFormat;
-using ZennoRen.NLib.Windows.Forms;
-using ZennoRen.DSQ.Formats;
 using ZennoRen.PCF.Common;
-using ZennoRen.MPP.Common;
 
 namespace ZennoRen.MPP.MPPCalc
 {

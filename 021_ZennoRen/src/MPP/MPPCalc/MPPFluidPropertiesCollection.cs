@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using ZennoRen.NLib.Common;
-using ZennoRen.DSQ.Formats;
 using ZennoRen.PCF.Common;
-using ZennoRen.MPP.Common;
 
 namespace ZennoRen.MPP.MPPCalc
 {

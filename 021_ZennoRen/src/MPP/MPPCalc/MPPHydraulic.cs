@@ -306,7 +306,7 @@ namespace ZennoRen.MPP.MPPCalc
             double yVal = 0.0;
             for (int i = 0; i < xArr.Length; i++)
             {
-                if (sourceXYCurve.IntPolYValCubicSpline(xArr[i], out yVal))
+                if (sourceXYCurve.IntPolYValCubicSpline(xArr[i], ref yVal))
                 {
                     xyCurveNew.AddCurvePoint(xArr[i], yVal);
                 }
@@ -325,7 +325,7 @@ namespace ZennoRen.MPP.MPPCalc
             double qVal = 0.0;
             // The point is added only if a y value can be computed at phiBEP; otherwise the curve
             // gets no BEP marker.
-            if (pumpCurve.XYCurve.CalcYVal(phiBEP, true, out qVal))
+            if (pumpCurve.XYCurve.CalcYVal(phiBEP, true, ref qVal))
             {
                 PcfPumpSpecificPoint bepPoint = pumpCurve.CreateSpecificPoint(PcfPumpPointType.BEP, PcfPumpDataOrigin.BasePoints);
                 bepPoint.SinglePoint.X = phiBEP;

@@ -3,10 +3,8 @@ using System.Xml;
 using System.Collections.Generic;
 
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.EntityModel;
 
 using ZennoRen.PCF.Common;
-using ZennoRen.MPP.Common;
 
 namespace ZennoRen.MPP.MPPCalc
 {

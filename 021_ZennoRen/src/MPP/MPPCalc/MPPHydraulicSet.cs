@@ -380,6 +380,11 @@ namespace ZennoRen.MPP.MPPCalc
             return XmlLib.ToXmlFile(this, fileSpec, CurrentRootElementName, "UTF-16", CurrentFileVersion, saveCompressed, errInfo);
         }
 
+        public bool FromXmlFile(string fileSpec, ErrorInfo errInfo)
+        {
+            return FromXmlFile(fileSpec, "", errInfo);
+        }
+
         public bool FromXmlFile(string fileSpec, string encryptionPassword, ErrorInfo errInfo)
         {
             return XmlLib.FromXmlFile(this, fileSpec, CurrentRootElementName, SupportedFileVersionList, encryptionPassword, errInfo);

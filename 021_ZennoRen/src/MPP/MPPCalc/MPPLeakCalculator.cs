@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using ZennoRen.NLib.Common;
 using ZennoRen.PCF.Common;
-using ZennoRen.MPP.MPPCalc.ResultData;
-using ZennoRen.PCF.DB;
 using System.Diagnostics;
-using ZennoRen.MPP.MPPDB;
 
 namespace ZennoRen.MPP.MPPCalc
 {

@@ -4,7 +4,6 @@ using System.Text;
 using System.Drawing;
 using ZennoRen;
 using ZennoRen.NLib.Common;
-using ZennoRen.MPP.MPPData;
 using ZennoRen.PCF.Common;
 
 namespace ZennoRen.MPP.MPPCalc
@@ -684,8 +683,8 @@ namespace ZennoRen.MPP.MPPCalc
 				// above. A false result from this call is passed on without the losses being
 				// stored.
 				if (!balPist.CalcFrictionLosses_1_007_011(
-					PistonSpeed, KinViscosityAverage, DensityAverage, ref frictionLossPistonHub,
-					ref frictionLossPistonCylinder, errInfo)) {return false;}
+					PistonSpeed, KinViscosityAverage, DensityAverage, out frictionLossPistonHub,
+					out frictionLossPistonCylinder, errInfo)) {return false;}
 
 				FrictionLossPistonCylinder = frictionLossPistonCylinder;
 				FrictionLossPistonHub = frictionLossPistonHub;

@@ -2,9 +2,7 @@ using System;
 using System.Xml;
 
 using ZennoRen.NLib.Common;
-using ZennoRen.PCF.Pump;
 using ZennoRen.PCF.Common;
-using ZennoRen.PCF.MPP;
 
 
 namespace ZennoRen.MPP.MPPCalc {

@@ -3,7 +3,6 @@ using System.Drawing;
 
 using ZennoRen.NLib.Common;
 using ZennoRen.PCF.Common;
-using ZennoRen.PCF.MPP;
 
 namespace ZennoRen.MPP.MPPCalc {
     // ------------------------------

@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.Math;
 
 using ZennoRen.PCF.Common;
 

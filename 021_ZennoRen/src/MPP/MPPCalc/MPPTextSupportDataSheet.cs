@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using ZennoRen.NLib.Common;
-using ZennoRen.PCF.HydEngine;
 using ZennoRen.PCF.Common;
 
 namespace ZennoRen.MPP.MPPCalc

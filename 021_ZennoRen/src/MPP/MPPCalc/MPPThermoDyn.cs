@@ -1,6 +1,5 @@
 using System;
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.Math;
 
 namespace ZennoRen.MPP.MPPCalc
 {

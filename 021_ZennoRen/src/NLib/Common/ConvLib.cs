@@ -328,6 +328,15 @@ namespace ZennoRen.NLib.Common
         }
 
         /// <summary>
+        /// Value rounded to the digits the format names (None: general format).
+        /// </summary>
+        public static string MkString(double value, StringConvDigitFormat digitFormat)
+        {
+            if (digitFormat == StringConvDigitFormat.None) return value.ToString();
+            return MkString(value, -((int)digitFormat - (int)StringConvDigitFormat.Round0digits));
+        }
+
+        /// <summary>
         /// Make a string with valid number of decimal positions
         /// </summary>
         public static string MkString(double value, int decimalPositions)

@@ -4,7 +4,6 @@ namespace ZennoRen.NLib.Common
 	using System.Xml;
 	using System.Collections.Generic;
 	using System.Drawing;
-	using ZennoRen.NLib.NMath;
 
 	/// <summary>
 	/// Represents the curve fit control element for a spline curve.

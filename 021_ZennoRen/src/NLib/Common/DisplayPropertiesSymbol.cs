@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 
-using ZennoRen.ConveyingSystems.Coremedia.Symbolism;
-using ZennoRen.ConveyingSystems.Coremedia.Basic;
 //
 using System.Xml;
 

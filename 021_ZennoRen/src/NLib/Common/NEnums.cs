@@ -21,6 +21,8 @@ namespace ZennoRen.NLib.Common
   internal enum FormatStyle
   {
     None = 0,
+    NoSymbolCurve = None,
+    PlainText = None,
     PointSymbolCurve = 10,
 
     GrayBox = 100,
@@ -282,6 +284,7 @@ namespace ZennoRen.NLib.Common
   internal enum GradientFillMode
   {
     None = 0,
+    SolidFilling = None,
     Horizontal = 10,
     Vertical = 20,
     SouthWest = 30,

@@ -109,7 +109,7 @@ namespace ZennoRen.NLib.Common
     /// <param name="tableNameList">名前テーブル表名。テーブル名はスペースを含まないこと</param>
     /// <param name="listSeparator">Separator character used in TableNameList / SqlCmdNameList</param>
     /// <returns>読み込まれたデータ。 失敗の場合は、nullが返されます</returns>
-    public static DataSet GetDataSet_ByFile(string fileSpecDb, string sqlCmdText, string tableNameList, char listSeparator, ErrorInfo errInfo)
+    public static DataSet GetDataSet_ByFile(string fileSpecDb, string sqlCmdText, string tableNameList, char listSeparator, ErrorInfo errInfo = null)
     {
       bool is32BitDriver = true;
       string connectionStringDb = GetOleDbConnectionString(fileSpecDb, ref is32BitDriver, errInfo);

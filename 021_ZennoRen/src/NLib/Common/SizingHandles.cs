@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 using System.Security.Permissions;
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.NMath;
 
 namespace ZennoRen.NLib.Common
 {

@@ -6,8 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml;
 //
-using ZennoRen.ConveyingSystems.Coremedia.Basic;
-using ZennoRen.ConveyingSystems.Coremedia.NReport;
 
 namespace ZennoRen.NLib.Common
 {

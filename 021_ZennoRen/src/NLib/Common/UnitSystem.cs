@@ -267,7 +267,7 @@ namespace ZennoRen.NLib.Common
                     // yields factor 0, not 1.
                     if (!unit.IsBaseUnit) //Don't touch IsBaseUnit=true, since always BaseFact=1
                     {
-                        unit.BaseUnitFact = ListLib.GetValS(unit.BaseUnitFactList, m_CurrencyYear.ToString(), 0);
+                        unit.BaseUnitFact = ListLib.GetValS(unit.BaseUnitFactList, m_CurrencyYear.ToString(), 0.0);
                     }
                 }
                 // A current unit that is hidden is replaced by the base unit; the changed event is
@@ -301,7 +301,7 @@ namespace ZennoRen.NLib.Common
             {
                 // Returns 0 when the year has no factor; VerifyCurrencyExchangeFactors treats any
                 // value at or below 0 as missing.
-                return ListLib.GetValS(currUc.Units[currencyCode].BaseUnitFactList, dataYear.ToString(), 0);
+                return ListLib.GetValS(currUc.Units[currencyCode].BaseUnitFactList, dataYear.ToString(), 0.0);
             }
             else
             {

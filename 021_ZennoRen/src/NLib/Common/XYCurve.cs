@@ -290,7 +290,7 @@ namespace ZennoRen.NLib.Common
 			m_CurvePoints = cpc;
 		}
 
-		public PointF[] GetPointFArray(double XFact, double YFact, bool Reverse)
+		public PointF[] GetPointFArray(double XFact, double YFact, bool Reverse = false)
 		{
 			if (PtNo > 0)
 			{
@@ -1309,7 +1309,7 @@ namespace ZennoRen.NLib.Common
 		/// <param name="yVal"></param>
 		/// <returns></returns>
 		public bool IntPolYValCubicSpline(
-			double xVal, ref double yVal, ErrorInfo errInfo)
+			double xVal, ref double yVal, ErrorInfo errInfo = null)
 		{
 			if (this.PtNo == 0)
 			{

@@ -2,8 +2,6 @@ using System;
 //
 using System.Xml;
 //
-using ZennoRen.ConveyingSystems.Coremedia.Symbolism;
-using ZennoRen.ConveyingSystems.Coremedia.Basic;
 using System.Collections.ObjectModel;
 
 namespace ZennoRen.NLib.Common

@@ -147,7 +147,7 @@ namespace ZennoRen.NLib.Common
       /// SortByX.
       /// </summary>
       /// <param name="sortAscending"></param>
-      public void SortByX(bool sortAscending)
+      public void SortByX(bool sortAscending = true)
       {
          // The sort is not stable, so points with the same X may end up in any order.
          this.Sort(new SortXYPointXHelper(sortAscending));
@@ -157,7 +157,7 @@ namespace ZennoRen.NLib.Common
       /// SortByY.
       /// </summary>
       /// <param name="sortAscending"></param>
-      public void SortByY(bool sortAscending)
+      public void SortByY(bool sortAscending = true)
       {
          this.Sort(new SortXYPointYHelper(sortAscending));
       }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 //
-using ZennoRen.ConveyingSystems.Coremedia.Symbolism;
-using ZennoRen.ConveyingSystems.Coremedia.Basic;
 
 namespace ZennoRen.NLib.Common
 {

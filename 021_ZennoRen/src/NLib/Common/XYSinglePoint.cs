@@ -3,8 +3,6 @@ using System.Linq;
 using System.Drawing;
 using System.Xml;
 //
-using ZennoRen.ConveyingSystems.Coremedia.Symbolism;
-using ZennoRen.ConveyingSystems.Coremedia.Basic;
 
 namespace ZennoRen.NLib.Common
 {

@@ -101,7 +101,7 @@ namespace ZennoRen.NLib.Common
       /// <summary>
       /// Create a child element and add it to the parent element.
       /// </summary>
-      public static XmlElement AddChildElement(XmlElement xParentElement, string childElementName)
+      public static XmlElement AddChildElement(this XmlElement xParentElement, string childElementName)
       {
          XmlElement xDocNode = xParentElement.OwnerDocument.CreateElement(childElementName);
          xParentElement.AppendChild(xDocNode);
@@ -111,7 +111,7 @@ namespace ZennoRen.NLib.Common
       /// <summary>
       /// Get the first occurrance of the child element in the parent element.
       /// </summary>
-      public static XmlElement GetChildElement(XmlElement xParentElement, string childElementName)
+      public static XmlElement GetChildElement(this XmlElement xParentElement, string childElementName)
       {
          return GetChildElement(xParentElement, childElementName, (ErrorInfo)null);
       }

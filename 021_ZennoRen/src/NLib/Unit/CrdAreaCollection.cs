@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Xml;
 using ZennoRen.SUBAS.Properties;
 
-namespace ZennoRen.NLib.Unit {
+namespace ZennoRen.NLib.Common {
     // Crd areas collection.
     class CrdAreaCollection : CollectionBaseT<string, CrdArea>, IXmlIOCollection {
         // constructor

@@ -4,7 +4,7 @@ using ZennoRen.NLib.Common;
 using ZennoRen.SUBAS.Properties;
 using System.Xml;
 
-namespace ZennoRen.NLib.Unit {
+namespace ZennoRen.NLib.Common {
     // Crd axes collection.
     class CrdAxCollection : CollectionBaseT<string, CrdAx>, IXmlIOCollection {
         // constructor

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace ZennoRen.NLib.Unit {
+namespace ZennoRen.NLib.Common {
     // Collects text cells by rows and cols.
     class TextTableBuilder {
         // members

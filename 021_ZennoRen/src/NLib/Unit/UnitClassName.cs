@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-namespace ZennoRen.NLib.Unit {
+namespace ZennoRen.NLib.Common {
     // Unit class name.
     [TypeConverterAttribute(typeof(UnitClassNameConverter))]
     sealed class UnitClassName {

@@ -4,7 +4,7 @@ using ZennoRen.NLib.Common;
 using ZennoRen.SUBAS.Properties;
 using System.Xml;
 
-namespace ZennoRen.NLib.Unit {
+namespace ZennoRen.NLib.Common {
     // Unit collection.
     class UnitCollection : CollectionBaseT<string, Unit>, IXmlIOCollection {
         // fields

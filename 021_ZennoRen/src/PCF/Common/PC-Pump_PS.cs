@@ -74,14 +74,20 @@ namespace ZennoRen.PCF.Common
         Radial = 1,
         SemiAxial = 2,
         Axial = 3, 
-        HelicoAxial = 20
+        HelicoAxial = 20,
+        PaxialBlade = Axial,
+        Partialcircular = Radial
     }
 
     internal enum PcfPumpImpellerStream
     {
         [EnumAttr("None")]        None = 0,
         [EnumAttr("Single Flow")] Single = 1,
-        [EnumAttr("Double Flow")] Double = 2
+        [EnumAttr("Double Flow")] Double = 2,
+        [EnumAttr("Single Flow")] SingleFlow = Single,
+        [EnumAttr("Double Flow")] DoubleFlow = Double,
+        [EnumAttr("Single Flow")] SingleStream = Single,
+        [EnumAttr("Double Flow")] DoubleStream = Double
     }
 
     /// <summary>
@@ -125,6 +131,7 @@ namespace ZennoRen.PCF.Common
         /// This resolves to 21, one above PowerRequiredHydraulic at 20.
         /// </summary>
         PowerRequiredTotal = PowerRequiredHydraulic+1,
+        PowerRequiredTheoretical = PowerRequiredTotal,
         //
         StageSequenceNo = 90,
         //
@@ -392,6 +399,10 @@ namespace ZennoRen.PCF.Common
         MPPMaxPowerAllowed                                            = MPPIsoSpeed + 61,
         [PcfPumpCurveTypeAttribute(PcfPumpCurveGroup.MPPCurves, PcfPumpCurveDataScope.Characteristic)]
         MPPMaxStagePressRiseAllowed                                   = MPPIsoSpeed + 62,
+        [PcfPumpCurveTypeAttribute(PcfPumpCurveGroup.MPPCurves, PcfPumpCurveDataScope.Characteristic)]
+        IsoPowerHydraulic = MPPIsoPowerHydraulic,
+        [PcfPumpCurveTypeAttribute(PcfPumpCurveGroup.MPPCurves, PcfPumpCurveDataScope.Characteristic)]
+        IsoPowerMixture = MPPIsoPowerTotal,
     }
 
     /// <summary>

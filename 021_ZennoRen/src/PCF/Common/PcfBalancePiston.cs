@@ -372,7 +372,7 @@ namespace ZennoRen.PCF.Common
     /// <param name="densityAverage">[kg/m3]</param>
     /// <param name="pRRD">[kW]: Verluste in Tragrichtung (Richtung += RRD = der EK/erste Stufe)</param>
     /// <param name="pREK">[kW]: Verluste in Verdrängungsrichtung (Richtung - REK der EK/erste Stufe)</param>
-    public bool CalcFrictionLosses_1_007_011(double pistonSpeed, double kinViscosityAverage, double densityAverage, ref double pRRD, ref double pREK, ErrorInfo errInfo)
+    public bool CalcFrictionLosses_1_007_011(double pistonSpeed, double kinViscosityAverage, double densityAverage, out double pRRD, out double pREK, ErrorInfo errInfo)
     {
       // Ein- und Austrittsverluste (<=> Eintrittsbedingungen) entfallen bei Balance Piston 
       //  (In der Summengleichung daher in der Formel enthalten );

@@ -171,7 +171,7 @@ namespace ZennoRen.PCF.Common
                double interpolatedMRed = 0.0;
                // If interpolation fails, a straight line between the top and last candidates is
                // used instead.
-               if (tmpXYArray.IntPolYVal(appliedTrimD2FullPercent, ref interpolatedMRed))
+               if (tmpXYArray.IntPolYVal(appliedTrimD2FullPercent, out interpolatedMRed))
                {
                   mRedOut = interpolatedMRed;
                }

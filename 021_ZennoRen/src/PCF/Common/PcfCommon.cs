@@ -161,6 +161,9 @@ namespace ZennoRen.PCF.Common
         [EnumAttr("View NPSH Curves (Suction Test)")]
         [PcfCalculationCase(PcfCalculationMode.Viewing)]
         View_SuctionTest_Npsh = 340,
+        [PcfCalculationCase(PcfCalculationMode.Viewing)]
+        [EnumAttr("View PPC in Default Format")]
+        View_DefaultFormat = 350,
 
         // Mixing
         [EnumAttr("Mix CurveSets from PPC-Files")]
@@ -529,6 +532,7 @@ namespace ZennoRen.PCF.Common
     internal enum PcfOpRangeType
     {
         None = 0,
+        Undefined = None,
         [PcfObjectCategory(PcfObjectCategory.CharOpRange)]
         SingleStage = 10,
         [PcfObjectCategory(PcfObjectCategory.CharOpRange)]

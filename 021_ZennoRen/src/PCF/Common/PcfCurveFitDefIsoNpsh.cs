@@ -146,7 +146,7 @@ namespace ZennoRen.PCF.Common
       #region find Npsh0 and IsoHead  from curve points         
 
       int ix0 = -1;
-      pumpCurve.IsoNpsh_IsoHead = pumpCurve.IsoNpsh_GetIsoHeadFromXYCurve(0.995, 0, out ix0);
+      pumpCurve.IsoNpsh_IsoHead = pumpCurve.IsoNpsh_GetIsoHeadFromXYCurve(0.995, 0, ref ix0);
       if (ix0 == -1 || pumpCurve.IsoNpsh_IsoHead == 0)
       {
         if (errInfo != null)
@@ -549,12 +549,12 @@ namespace ZennoRen.PCF.Common
       double[] paramArray = MathLib.GetParametrizedArray(xPts, yPts);
       double[] intervalArray = MathLib.GetIntervalArray(paramArray[0], paramArray[ptNo-1], ptNoCurve);
 
-      int errNo = MathLib.CalcClampedSplineCurve(ptNo, paramArray, xPts, 0, 1, ptNoCurve, intervalArray, out xPtsCurve);
+      int errNo = MathLib.CalcClampedSplineCurve(ptNo, paramArray, xPts, 0, 1, ptNoCurve, intervalArray, ref xPtsCurve);
 
       if (errNo == 0)
       {
         // Y is computed only if X succeeded, so a nonzero result may leave yPtsCurve unset.
-        errNo = MathLib.CalcClampedSplineCurve(ptNo, paramArray, yPts, 1, 0, ptNoCurve, intervalArray, out yPtsCurve);
+        errNo = MathLib.CalcClampedSplineCurve(ptNo, paramArray, yPts, 1, 0, ptNoCurve, intervalArray, ref yPtsCurve);
       }
 
       return errNo;
@@ -607,7 +607,7 @@ namespace ZennoRen.PCF.Common
       double paramPt = paramArray[0];
       double yCrdPt = 0;
 
-      int errNo = csplY.CalcClampedSplinePt(paramPt, out yCrdPt);
+      int errNo = csplY.CalcClampedSplinePt(paramPt, ref yCrdPt);
       if (errNo != 0)
       {
         return false;
@@ -624,7 +624,7 @@ namespace ZennoRen.PCF.Common
             break;
           }
 
-          errNo = csplY.CalcClampedSplinePt(paramPt, out yCrdPt);
+          errNo = csplY.CalcClampedSplinePt(paramPt, ref yCrdPt);
           if (errNo != 0)
           {
             return false;
@@ -632,7 +632,7 @@ namespace ZennoRen.PCF.Common
 
           if (yCrdPt > drop3)
           {
-            errNo = csplX.CalcClampedSplinePt(paramPt, out yCrdPt);
+            errNo = csplX.CalcClampedSplinePt(paramPt, ref yCrdPt);
             if (errNo != 0)
             {
               return false;
@@ -660,7 +660,7 @@ namespace ZennoRen.PCF.Common
       paramPt = paramArray[0];
       yCrdPt = 0;
 
-      errNo = csplY.CalcClampedSplinePt(paramPt, out yCrdPt);
+      errNo = csplY.CalcClampedSplinePt(paramPt, ref yCrdPt);
       if (errNo != 0)
       {
         return false;
@@ -675,7 +675,7 @@ namespace ZennoRen.PCF.Common
             break;
           }
 
-          errNo = csplY.CalcClampedSplinePt(paramPt, out yCrdPt);
+          errNo = csplY.CalcClampedSplinePt(paramPt, ref yCrdPt);
           if (errNo != 0)
           {
             return false;
@@ -683,7 +683,7 @@ namespace ZennoRen.PCF.Common
 
           if (yCrdPt > drop1)
           {
-            errNo = csplX.CalcClampedSplinePt(paramPt, out yCrdPt);
+            errNo = csplX.CalcClampedSplinePt(paramPt, ref yCrdPt);
             if (errNo != 0)
             {
               return false;

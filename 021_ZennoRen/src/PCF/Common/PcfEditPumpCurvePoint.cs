@@ -1,6 +1,5 @@
 using System.Drawing;
 
-using ZennoRen.NLib.Base;
 using ZennoRen.NLib.Common;
 
 namespace ZennoRen.PCF.Common

@@ -332,20 +332,20 @@ namespace ZennoRen.PCF.Common
 			// the case of a missing head, end up in the failure branch.
 			if (outPressure > 0.0 && outPressure > inPressure)
 			{
-				double dInWater = PcfFluidPropertyCalcIAPWS.GetDensityWaterIAPWS(pressure : inPressure, temperature : Temperature);
+				double dInWater = PcfFluidPropertyCalcIAPWS.GetDensityWaterIAPWS(pressureBar : inPressure, tempCelsius : Temperature);
 				if (dInWater <= 0.0)
 				{
 					errInfo?.AddMessage(errMsg + "Cannot get density for inlet pressure = {0} bar and temperature = {1} °C.", inPressure.ToString("#0.000"), Temperature.ToString("#0.00"));
 					return false;
 				}
-				double dOutWater = PcfFluidPropertyCalcIAPWS.GetDensityWaterIAPWS(pressure : outPressure, temperature : Temperature);
+				double dOutWater = PcfFluidPropertyCalcIAPWS.GetDensityWaterIAPWS(pressureBar : outPressure, tempCelsius : Temperature);
 				if (dOutWater <= 0.0)
 				{
 					errInfo?.AddMessage(errMsg + "Cannot get density for outlet pressure = {0} bar and temperature = {1} °C.", outPressure.ToString("#0.000"), Temperature.ToString("#0.00"));
 					return false;
 				}
-				double kinViscInWater = PcfFluidPropertyCalcIAPWS.GetKinViscosityWaterIAPWS(pressure : inPressure, temperature : Temperature);
-				double kinViscOutWater = PcfFluidPropertyCalcIAPWS.GetKinViscosityWaterIAPWS(pressure : outPressure, temperature : Temperature);
+				double kinViscInWater = PcfFluidPropertyCalcIAPWS.GetKinViscosityWaterIAPWS(pressureBar : inPressure, tempCelsius : Temperature);
+				double kinViscOutWater = PcfFluidPropertyCalcIAPWS.GetKinViscosityWaterIAPWS(pressureBar : outPressure, tempCelsius : Temperature);
 
 				Density = (dInWater + dOutWater) / 2.0;
 				KinViscosity = (kinViscInWater + kinViscOutWater) / 2.0;

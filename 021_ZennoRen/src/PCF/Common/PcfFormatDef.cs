@@ -608,7 +608,7 @@ namespace ZennoRen.PCF.Common
       // rejected too, because there would be no Y axis.
       if (posOffset == null || posOffset.Length <= 1)
       {
-        throw new PcfSystemException(ReflectionLib.GetMethodFullName(ReflectionLib.GetThisMethodBase(), "Creating default Auto Coordinate System not supported for calculationCase = {0}.", calculationCase));
+        throw new PcfSystemException(ReflectionLib.GetMethodFullName(1, "Creating default Auto Coordinate System not supported for calculationCase = {0}.", calculationCase));
       }
 
       CrdAx xAx = new CrdAx(posOffset[0].X, posOffset[0].Y, ctrOffset[0], ShapeOrientation.Horizontal, unitGroupName[0], UnitClassName.None, UnitSign.None);

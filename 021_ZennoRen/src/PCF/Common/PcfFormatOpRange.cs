@@ -3,9 +3,7 @@ using System.Drawing;
 using System.Xml;
 using System.Xml.Serialization;
 
-using ZennoRen.NLib.Base;
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.Repository;
 
 namespace ZennoRen.PCF.Common
 {

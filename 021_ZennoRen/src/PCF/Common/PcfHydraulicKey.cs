@@ -8,7 +8,7 @@ namespace ZennoRen.PCF.Common
     /// <summary>
     /// Data Type to describe a Pump Calculation Hydraulic Key
     /// </summary>
-    internal class PcfHydraulicKey : PcfBase, IXmlIO
+    internal partial class PcfHydraulicKey : PcfBase, IXmlIO
     {
         /// <summary>
         /// Text to separate items in method IdentityName

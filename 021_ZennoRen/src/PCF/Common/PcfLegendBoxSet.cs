@@ -158,8 +158,8 @@ namespace ZennoRen.PCF.Common
           {
             // The position is the anchor converted to world units plus the box's stored offset.
             // For example, an anchor at world X 40 with OffsetPosX 5 puts the box at X 45.
-            legendBox.WorldPosX = (double)pumpCurve.CrdArea.XAx.BaseUnitToWorld(anchorPt.X) + legendBox.OffsetPosX;
-            legendBox.WorldPosY = (double)pumpCurve.CrdArea.YAx.BaseUnitToWorld(anchorPt.Y) + legendBox.OffsetPosY;
+            legendBox.WorldPosX = (float)pumpCurve.CrdArea.XAx.BaseUnitToWorld(anchorPt.X) + legendBox.OffsetPosX;
+            legendBox.WorldPosY = (float)pumpCurve.CrdArea.YAx.BaseUnitToWorld(anchorPt.Y) + legendBox.OffsetPosY;
             // Item positions follow the box's world position, so they are refreshed after it
             // moves.
             legendBox.RefreshLegendBoxItemPositions();
@@ -183,8 +183,8 @@ namespace ZennoRen.PCF.Common
         {
           if (specPt.GetObjectIdentity().IsEquivalent(legendBox.ObjectLink) && specPt.CrdArea != null)
           {
-            legendBox.WorldPosX = (double)specPt.CrdArea.XAx.BaseUnitToWorld(specPt.X) + legendBox.OffsetPosX;
-            legendBox.WorldPosY = (double)specPt.CrdArea.YAx.BaseUnitToWorld(specPt.Y) + legendBox.OffsetPosY;
+            legendBox.WorldPosX = (float)specPt.CrdArea.XAx.BaseUnitToWorld(specPt.X) + legendBox.OffsetPosX;
+            legendBox.WorldPosY = (float)specPt.CrdArea.YAx.BaseUnitToWorld(specPt.Y) + legendBox.OffsetPosY;
             legendBox.RefreshLegendBoxItemPositions();
             return true;
           }
@@ -203,8 +203,8 @@ namespace ZennoRen.PCF.Common
           XYValue anchorPt = opRange.GetAnchorPointInBaseUnit(legendBox.ObjectLink.ObjectAnchorPos);
           if (anchorPt != null)
           {
-            legendBox.WorldPosX = (double)opRange.CrdArea.XAx.BaseUnitToWorld(anchorPt.X) + legendBox.OffsetPosX;
-            legendBox.WorldPosY = (double)opRange.CrdArea.YAx.BaseUnitToWorld(anchorPt.Y) + legendBox.OffsetPosY;
+            legendBox.WorldPosX = (float)opRange.CrdArea.XAx.BaseUnitToWorld(anchorPt.X) + legendBox.OffsetPosX;
+            legendBox.WorldPosY = (float)opRange.CrdArea.YAx.BaseUnitToWorld(anchorPt.Y) + legendBox.OffsetPosY;
             // Unlike the curve and point cases, item positions are not refreshed here after the
             // box moves.
             return true;

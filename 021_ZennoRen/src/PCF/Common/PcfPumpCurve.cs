@@ -59,6 +59,11 @@ namespace ZennoRen.PCF.Common
     { }
 
     public PcfPumpCurve(PcfPumpCurveType curveType, PcfPumpDataOrigin dataOrigin, UnitGroupName xUnitGroupName, UnitGroupName yUnitGroupName,
+                        UnitClassName xUnitClassName, UnitClassName yUnitClassName)
+      : this(curveType, dataOrigin, xUnitGroupName, yUnitGroupName, xUnitClassName, yUnitClassName, UnitSign.None, UnitSign.None)
+    { }
+
+    public PcfPumpCurve(PcfPumpCurveType curveType, PcfPumpDataOrigin dataOrigin, UnitGroupName xUnitGroupName, UnitGroupName yUnitGroupName,
                         UnitClassName xUnitClassName, UnitClassName yUnitClassName, UnitSign xUnitSign, UnitSign yUnitSign)
     {
       // The specific points and the fitting are created before any property is set, because both
@@ -924,7 +929,7 @@ namespace ZennoRen.PCF.Common
 
       if (!this.XYCurve.DisplayProp.IsDisplayable) { return; }  // display of this curve suppressed
       SymbolF marker = new SymbolF(SymbolShape.MiddleTick, 2f, this.XYCurve.DisplayProp.PenWidthMM, foreColor);
-      TextLabel theLabel = new TextLabel("", 0, 0, System.Drawing.ContentAlignment.BottomCenter, "Arial", 3.0, false, 0);
+      TextLabel theLabel = new TextLabel("", 0, 0, System.Drawing.ContentAlignment.BottomCenter, "Arial", 3.0f, false, 0);
       theLabel.DisplayPropText.TextColor = foreColor;
       theLabel.DisplayPropText.BackColor = System.Drawing.Color.Transparent;
 

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Drawing;
 
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.NUnits;
 
 namespace ZennoRen.PCF.Common
 {

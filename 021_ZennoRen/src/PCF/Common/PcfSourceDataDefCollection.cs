@@ -2,9 +2,7 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 
-using ZennoRen.NLib.Base;
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.Format;
 
 namespace ZennoRen.PCF.Common
 {

@@ -4,9 +4,7 @@ using System.Linq.Expressions;
 using System.Xml;
 using System.Xml.Serialization;
 
-using ZennoRen.NLib.Base;
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.Format;
 
 namespace ZennoRen.PCF.Common
 {

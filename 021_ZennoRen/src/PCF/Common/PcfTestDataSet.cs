@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.Math;
 
 namespace ZennoRen.PCF.Common
 {

@@ -2,10 +2,7 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 
-using ZennoRen.NLib.Base;
 using ZennoRen.NLib.Common;
-using ZennoRen.NLib.Format;
-using ZennoRen.NLib.Repository;
 
 namespace ZennoRen.PCF.Common
 {

@@ -51,7 +51,7 @@ namespace ZennoRen.PCF.Common
         }
 
         public PcfTextBox AddTextBox(string text, float worldPosX, float worldPosY, ContentAlignment worldPosAlignment,
-                                            string fontName, float fontSizeMM, bool fontBold, float textAngle)
+                                            string fontName, float fontSizeMM, bool fontBold, float textAngle = 0f)
         {
             PcfTextBox item = new PcfTextBox(text, worldPosX, worldPosY, worldPosAlignment, 
                                                      fontName, fontSizeMM, fontBold, textAngle);

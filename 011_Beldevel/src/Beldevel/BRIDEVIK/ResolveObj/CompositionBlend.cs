@@ -9,7 +9,7 @@ using PxManagedUtils;
 namespace Beldevel.BRIDEVIK.ResolveObj
 {
     [WrkType("Comp-Blend", "ResolveCalcObject,ResolveObject,ResolveDataType,IFMWFOperationType,IFMWFDataType")]
-    public class CompositionBlend : RslvDataObj, IDisposable
+    public partial class CompositionBlend : RslvDataObj, IDisposable
     {
         #region Internal Variables
         protected unsafe BgrPixel* m_hBitmap;

@@ -10,7 +10,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 	/// Summary description for CompositionLump.
 	/// </summary>
 	[PxManagedUtils.WrkType("Comp-Lump-Delump", "ResolveCalcObject,ResolveObject")]
-    public class CompositionLump : Beldevel.BRIDEVIK.ResolveObj.RslvDataObj, IDisposable
+    public partial class CompositionLump : Beldevel.BRIDEVIK.ResolveObj.RslvDataObj, IDisposable
 	{
         protected static int GiVersion = 1;
 

@@ -15,7 +15,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 	/// Holds a native setup pointer supplied by the caller; this class exposes no members and no
 	/// disposal.
 	/// </summary>
-	public class PxBOPVTSetup
+	public partial class PxBOPVTSetup
 	{
 		private unsafe NativePvtSetup* nativeSetup;
 

@@ -9,7 +9,7 @@ namespace Beldevel.BRIDEVIK.WaterChemistryWrapper
     /// Parallel variant that also keeps a 256-byte native error buffer, read back through
     /// GetLastError.
     /// </summary>
-    public class PhreeqCP: IDisposable
+    public partial class PhreeqCP: IDisposable
     {
         int m_iVersion, m_reveal_input_mode;
         unsafe SByte* m_fData;

@@ -47,8 +47,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.CorrosionCalculator
         /// <summary>
         ///     Create new ResolveDataType
         /// </summary>
-        public CorrosionCalculator()
+        public unsafe CorrosionCalculator()
         {
+            nativeState = Module1.AllocBlock<CorrosionNativeHandle>();
+            _CorrosionIn = new CorrosionInput(nativeState);
+            _CorrosionOut = new CorrosionOutput(nativeState);
+            _CorrosionOut.Results = new Beldevel.BRIDEVIK.ResolveObj.PxMathLib.DataSet(Beldevel.BRIDEVIK.ResolveObj.PxMathLib.DataSetLaunchContext.MicroServer, Beldevel.BRIDEVIK.ResolveObj.PxMathLib.DataSetPreset.BasicData, ResourceStrings.GetString(19310));
         }
 
         #endregion

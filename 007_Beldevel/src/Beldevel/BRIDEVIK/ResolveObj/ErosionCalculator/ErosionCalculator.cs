@@ -55,8 +55,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ErosionCalculator
         }
 
         /// <summary>
-        /// Releases the native document and data block. Both pointers are set to null afterwards,
-        /// so a later call skips releasing them again.
+        /// Releases the native document, data block and model buffer. All three pointers are set to null
+        /// afterwards, so a later call skips releasing them again.
         /// </summary>
         unsafe private void LocalDestroy()
         {
@@ -75,6 +75,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ErosionCalculator
             if (buffer != null)
             {
                 Module1.auvx(buffer);
+                ErosionModel = null;
             }
         }
 

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 
 namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 {
-    public class GradientOutput : RslvOpenServerObj, IDisposable
+    public partial class GradientOutput : RslvOpenServerObj, IDisposable
     {
         private unsafe CalculatorHandle* calculatorHandle;
 
@@ -1824,31 +1824,31 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
             if (num == 0)
             {
                 double value3 = Tout;
-                num = osData.ds(ResourceStrings.GetString(19619), ref value3, new RslvOpenServerVarID(ContextId, 15520));
+                num = osData.ds(ResourceStrings.GetString(19619), ref value3, new RslvOpenServerVarID(ContextId, 15521));
                 if (num == 0)
                 {
                     double value4 = Pmax;
-                    num = osData.ds(ResourceStrings.GetString(17947), ref value4, new RslvOpenServerVarID(ContextId, 15520));
+                    num = osData.ds(ResourceStrings.GetString(17947), ref value4, new RslvOpenServerVarID(ContextId, 15522));
                     if (num == 0)
                     {
                         double value5 = Cmax;
-                        num = osData.ds(ResourceStrings.GetString(17942), ref value5, new RslvOpenServerVarID(ContextId, 15520));
+                        num = osData.ds(ResourceStrings.GetString(17942), ref value5, new RslvOpenServerVarID(ContextId, 15523));
                         if (num == 0)
                         {
                             double value6 = Vmax;
-                            num = osData.ds(ResourceStrings.GetString(17933), ref value6, new RslvOpenServerVarID(ContextId, 15520));
+                            num = osData.ds(ResourceStrings.GetString(17933), ref value6, new RslvOpenServerVarID(ContextId, 15524));
                             if (num == 0)
                             {
                                 double value7 = DPGrav;
-                                num = osData.ds(ResourceStrings.GetString(17928), ref value7, new RslvOpenServerVarID(ContextId, 15520));
+                                num = osData.ds(ResourceStrings.GetString(17928), ref value7, new RslvOpenServerVarID(ContextId, 15525));
                                 if (num == 0)
                                 {
                                     double value8 = DPFric;
-                                    num = osData.ds(ResourceStrings.GetString(17921), ref value8, new RslvOpenServerVarID(ContextId, 15520));
+                                    num = osData.ds(ResourceStrings.GetString(17921), ref value8, new RslvOpenServerVarID(ContextId, 15526));
                                     if (num == 0)
                                     {
                                         double value9 = DPAcc;
-                                        num = osData.ds(ResourceStrings.GetString(18046), ref value9, new RslvOpenServerVarID(ContextId, 15520));
+                                        num = osData.ds(ResourceStrings.GetString(18046), ref value9, new RslvOpenServerVarID(ContextId, 15527));
                                     }
                                 }
                             }

@@ -1,6 +1,6 @@
 using System;
 
-namespace ZennoRen.DE.MPP.UI.CurveFit {
+namespace ZennoRen.NLib.Common {
     // Clamped spline calculation.
     class CurveFitCalcClampedSpline {
         // fields

@@ -1,0 +1,35 @@
+using System;
+using System.Windows.Forms;
+
+namespace ProsperCalculator
+{
+    public partial class WellSourceDataProsperOnLineForm
+    {
+        /// <summary>
+        /// The model file chosen for import, or a note that none is chosen yet.
+        /// </summary>
+        private unsafe string GetFileName()
+        {
+            string file = new string(calcObject.nativeCalc->SourceFile);
+            if (string.IsNullOrEmpty(file))
+                return "No file selected";
+            return (calcObject.nativeCalc->Well.Loaded != 0 ? "Imported: " : "Selected: ") + file;
+        }
+
+        /// <summary>
+        /// Lets the user pick the model file to import and keeps its name in the model.
+        /// </summary>
+        private unsafe void SelectFile()
+        {
+            if (openFileDialogXML.ShowDialog(this) != DialogResult.OK)
+                return;
+            byte[] name = System.Text.Encoding.Default.GetBytes(openFileDialogXML.FileName);
+            int n = Math.Min(name.Length, 259);
+            for (int i = 0; i < n; i++)
+                calcObject.nativeCalc->SourceFile[i] = (sbyte)name[i];
+            calcObject.nativeCalc->SourceFile[n] = 0;
+            calcObject.nativeCalc->Well.Loaded = 0;
+            labelFilename.Text = GetFileName();
+        }
+    }
+}

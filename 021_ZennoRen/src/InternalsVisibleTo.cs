@@ -1,0 +1,2 @@
+// The library's types are internal; the suite's test assembly reaches them (signed with the project key).
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Scientific.Tests, PublicKey=00240000048000009400000006020000002400005253413100040000010001002fb5f77115be22448ef19815e2350eac632bd612b718f7c52706705ec6893e67d9a1a73433f325739d3865bb96eb72f8f2c1dd594db02d20d57521a947f06e9c0c92658a990d49e480adec5d905aa75b77387738cd661e2a1678b62f42ad76311bfa8bbc62bfe932af83b0660f738b18db13c49ed00f0f5082656db4a32a00a1")]

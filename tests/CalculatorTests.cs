@@ -1,0 +1,182 @@
+using System;
+using System.IO;
+using Beldevel.BRIDEVIK.ResolveObj;
+using Beldevel.BRIDEVIK.ResolveObj.CorrosionCalculator;
+using Beldevel.BRIDEVIK.ResolveObj.ErosionCalculator;
+using Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator;
+using Beldevel.BRIDEVIK.ResolveObj.SlugCatcherCalculator;
+using Xunit;
+using Gradient = Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator.ProsperCalculator;
+
+namespace Scientific.Tests
+{
+    public class CalculatorTests
+    {
+        static Gradient Well(double oilRate)
+        {
+            var c = new Gradient();
+            GradientInput i = c.GradientIn;
+            i.Pin = 250; i.Tin = 90; i.OilRate = oilRate; i.WaterRate = 200; i.GasRate = 50000;
+            i.OilAPI = 35; i.GasGrav = 0.7; i.WatSal = 30000; i.CO2 = 2;
+            return c;
+        }
+
+        static CorrosionCalculator Corrosion(double co2)
+        {
+            var c = new CorrosionCalculator();
+            CorrosionInput i = c.CorrosionIn;
+            i.LIFE = 20; i.AVAIL = 95; i.PRS = 50; i.TMP = 60; i.CO2 = co2; i.DIAM = 0.2; i.VSL = 1; i.VSG = 3;
+            i.RHOL = 1000; i.RHOG = 40; i.MUL = 1e-3; i.MUG = 1.5e-5; i.INHRATE = 0.1;
+            return c;
+        }
+
+        static ErosionCalculator Erosion(double vsg)
+        {
+            var c = new ErosionCalculator();
+            ErosionInput i = c.ErosionIn;
+            i.TYPE = 1; i.SDIA = 2.5e-4; i.RHOS = 2650; i.SPRD = 1e-3; i.DIA = 0.15; i.LIFE = 20; i.VSL = 1; i.VSG = vsg;
+            i.RHOL = 800; i.RHOG = 50; i.MUL = 1e-3; i.MUG = 1.5e-5; i.RADCUR = 1.5;
+            return c;
+        }
+
+        static SlugCatcherCalculator SlugCatcher(double ql)
+        {
+            var c = new SlugCatcherCalculator();
+            SlugCatcherInput i = c.SlugCatcherIn;
+            i.RHOL = 800; i.RHOG = 60; i.KFCT = 0.1; i.RT = 300; i.DIA = 0.5; i.LTD = 4; i.QL = ql; i.QG = 2;
+            i.LSFS = 0.8; i.GSFB = 0.7; i.MNSLE = 50; i.MNBLE = 200; i.SLE1000 = 300; i.BLE1000 = 800; i.MUL = 2e-3; i.QOUT = 0.1;
+            return c;
+        }
+
+        [Fact]
+        public void GradientCalculationLosesMoreFrictionPressureAtTheHigherRate()
+        {
+            string model = Path.GetTempFileName();
+            var source = new WellSourceProsperFile { FileName = model };
+            Gradient low = Well(500), high = Well(3000);
+            Gradient.GradientCalculation(low, source);
+            Gradient.GradientCalculation(high, source);
+            File.Delete(model);
+            foreach (GradientOutput o in new[] { low.GradientOut, high.GradientOut })
+            {
+                Assert.Equal(21, o.ProfileCount);
+                Assert.Equal(250 - o.DPGrav - o.DPFric, o.Pout, 6);
+                Assert.True(o.Tout < 90 && o.Pmax == 250);
+            }
+            Assert.True(high.GradientOut.DPFric > 5 * low.GradientOut.DPFric);
+            Assert.True(high.GradientOut.Vmax > low.GradientOut.Vmax);
+        }
+
+        [Fact]
+        public void CorrosionCalculationRisesWithCo2AndWeighsTheInhibitorByAvailability()
+        {
+            CorrosionCalculator low = Corrosion(1), high = Corrosion(5);
+            CorrosionCalculator.CorrosionCalculation(low);
+            CorrosionCalculator.CorrosionCalculation(high);
+            Assert.True(high.CorrosionOut.UNHRATE > low.CorrosionOut.UNHRATE);
+            foreach (CorrosionCalculator c in new[] { low, high })
+            {
+                CorrosionOutput o = c.CorrosionOut;
+                Assert.Equal(0.95 * 0.1 + 0.05 * o.UNHRATE, o.CRSRATE, 9);
+                Assert.Equal(o.CRSRATE * 20, o.CRSLVL, 9);
+            }
+        }
+
+        [Fact]
+        public void ErosionCalculationRisesWithVelocityAndLossIsRateTimesLife()
+        {
+            ErosionCalculator slow = Erosion(5), fast = Erosion(10);
+            ErosionCalculator.ErosionCalculation(slow);
+            ErosionCalculator.ErosionCalculation(fast);
+            Assert.True(fast.ErosionOut.ERTE > 3 * slow.ErosionOut.ERTE);
+            Assert.Equal(fast.ErosionOut.ERTE * 20, fast.ErosionOut.LOSS, 9);
+        }
+
+        [Fact]
+        public void SlugCatcherCalculationHoldsMoreLiquidAtTheHigherRate()
+        {
+            SlugCatcherCalculator low = SlugCatcher(0.05), high = SlugCatcher(0.2);
+            SlugCatcherCalculator.SlugCatcherCalculation(low);
+            SlugCatcherCalculator.SlugCatcherCalculation(high);
+            Assert.Equal(0.05 * 300, low.SlugCatcherOut.HLV, 9);
+            Assert.True(high.SlugCatcherOut.PKTV > low.SlugCatcherOut.PKTV);
+            Assert.True(high.SlugCatcherOut.SCVOL >= high.SlugCatcherOut.PKTV);
+            Assert.Equal(0.1 * Math.Sqrt(740.0 / 60), low.SlugCatcherOut.UMAXG, 9);
+        }
+
+        [Fact]
+        public void InvalidInputsAreRefusedWithTheirMessage()
+        {
+            Gradient noWell = Well(500);
+            Assert.Contains("No document", Assert.Throws<Exception>(() => Gradient.GradientCalculation(noWell)).Message);
+            Gradient noPressure = Well(500);
+            noPressure.GradientIn.Pin = 0;
+            string model = Path.GetTempFileName();
+            Assert.Contains("inlet pressure", Assert.Throws<Exception>(() => Gradient.GradientCalculation(noPressure, new WellSourceProsperFile { FileName = model })).Message);
+            File.Delete(model);
+            Assert.Contains("CO2", Assert.Throws<Exception>(() => CorrosionCalculator.CorrosionCalculation(Corrosion(150))).Message);
+            Assert.Contains("diameter", Assert.Throws<Exception>(() => ErosionCalculator.ErosionCalculation(new ErosionCalculator())).Message);
+            SlugCatcherCalculator heavyGas = SlugCatcher(0.05);
+            heavyGas.SlugCatcherIn.RHOG = 900;
+            Assert.Contains("liquid density", Assert.Throws<Exception>(() => SlugCatcherCalculator.SlugCatcherCalculation(heavyGas)).Message);
+        }
+
+        [Fact]
+        public void FlowingConditionsWrittenByHandleTagDataReadBackIntoTheInputs()
+        {
+            string xml = Path.GetTempFileName();
+            Gradient from = Well(1234), to = new Gradient();
+            from.GradientIn.InjGasRate = 7000; from.GradientIn.InjN2 = 3;
+            Assert.Equal(string.Empty, from.HandleTagData(xml, "UPS", false));
+            Assert.Equal(string.Empty, to.HandleTagData(xml, "UPS", true));
+            File.Delete(xml);
+            Assert.Equal(1234, to.GradientIn.OilRate);
+            Assert.Equal(250, to.GradientIn.Pin);
+            Assert.Equal(7000, to.GradientIn.InjGasRate);
+            Assert.Equal(3, to.GradientIn.InjN2);
+            Assert.Contains("unrecognized tag", to.HandleTagData(xml, "XYZ", true));
+        }
+
+        [Fact]
+        public void SavedCalculatorsReadBackTheirInputsAndResults()
+        {
+            var corrosion = Corrosion(3);
+            CorrosionCalculator.CorrosionCalculation(corrosion);
+            var slug = SlugCatcher(0.1);
+            SlugCatcherCalculator.SlugCatcherCalculation(slug);
+            var erosion = Erosion(8);
+            ErosionCalculator.ErosionCalculation(erosion);
+            var gradient = Well(800);
+            string model = Path.GetTempFileName();
+            Gradient.GradientCalculation(gradient, new WellSourceProsperFile { FileName = model });
+            File.Delete(model);
+            RslvDataObj[] copies = { new CorrosionCalculator(), new SlugCatcherCalculator(), new ErosionCalculator(), new Gradient() };
+            RslvDataObj[] saved = { corrosion, slug, erosion, gradient };
+            for (int k = 0; k < saved.Length; k++)
+            {
+                byte[] bytes = null;
+                string err = string.Empty;
+                Assert.Equal(0, saved[k].GetFileStream(ref bytes, ref err));
+                Assert.Equal(0, copies[k].SetFileStream(bytes, ref err));
+            }
+            Assert.Equal(corrosion.CorrosionOut.CRSLVL, ((CorrosionCalculator)copies[0]).CorrosionOut.CRSLVL);
+            Assert.Equal(slug.SlugCatcherOut.BRG, ((SlugCatcherCalculator)copies[1]).SlugCatcherOut.BRG);
+            Assert.Equal(slug.SlugCatcherOut.VFLG, ((SlugCatcherCalculator)copies[1]).SlugCatcherOut.VFLG);
+            Assert.Equal(erosion.ErosionOut.LOSS, ((ErosionCalculator)copies[2]).ErosionOut.LOSS);
+            Assert.Equal(8, ((ErosionCalculator)copies[2]).ErosionIn.VSG);
+            Assert.Equal(gradient.GradientOut.DPAcc, ((Gradient)copies[3]).GradientOut.DPAcc);
+        }
+
+        [Fact]
+        public void WellFileSourceReportsAMissingFile()
+        {
+            var source = new WellSourceProsperFile { FileName = Path.Combine(Path.GetTempPath(), "no-such-well.model") };
+            var errors = new WrkResolveInterfaceValidationEntries();
+            Assert.False(source.ValidateData(errors));
+            Assert.Single(errors);
+            string err = string.Empty;
+            Assert.Equal(1, source.LoadProsperDocument(IntPtr.Zero, ref err));
+            Assert.Contains("no-such-well.model", err);
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Beldevel.BRIDEVIK.RDOManager;
+using Beldevel.BRIDEVIK.ResolveObj;
+using Beldevel.BRIDEVIK.ResolveObj.CaseManager;
+using Beldevel.BRIDEVIK.ResolveObj.RDOSystem;
+using Xunit;
+
+namespace Scientific.Tests
+{
+    [Collection("Environment")]
+    public class CaseRunnerTests
+    {
+        private static PxFlashCom Comp(double c1, double c3)
+        {
+            var c = new PxFlashCom();
+            c.NumComponents = 2;
+            string[] n = { "C1", "C3" };
+            double[] tc = { -116.63, 206.0 }, pc = { 667.8, 616.3 }, w = { 0.0115, 0.1524 }, mw = { 16.043, 44.097 }, z = { c1, c3 };
+            for (int i = 0; i < 2; i++)
+            {
+                c.set_CompName(i, n[i]); c.set_Composition(i, z[i]); c.set_TCrit(i, tc[i]); c.set_PCrit(i, pc[i]);
+                c.set_Acentric(i, w[i]); c.set_MW(i, mw[i]);
+            }
+            return c;
+        }
+
+        /// <summary>A case blending two wells by mole rates a and b; with no wells the blend has nothing to blend.</summary>
+        private static Case MakeCase(string name, double a, double b, bool wells = true)
+        {
+            var c = new Case(name);
+            RDOSystemManagement.AddNewCopyOfDataObject(c.System, "Blend", new CompositionBlend());
+            if (!wells)
+                return c;
+            RDOSystemManagement.AddNewCopyOfDataObject(c.System, "WellA", Comp(1, 0));
+            RDOSystemManagement.AddNewCopyOfDataObject(c.System, "WellB", Comp(0, 1));
+            foreach (string from in new[] { "WellA", "WellB" })
+            {
+                RDOItem f = c.System.rdo.ItemList[from], t = c.System.rdo.ItemList["Blend"];
+                t.DataObject.Connect(f.DataObject, from, t.DataObject.CanConnectFrom(f.DataObject)[0]);
+                c.System.rdo.ConnectionList.Add(new RDOConnection(f, t, t.DataObject.Ports[0].Name));
+            }
+            var blend = (CompositionBlend)c.System.rdo.ItemList["Blend"].DataObject;
+            blend.set_MoleRate(0, a);
+            blend.set_MoleRate(1, b);
+            return c;
+        }
+
+        private static string RunCaseRunner(string dir, string cmg)
+        {
+            var psi = new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" units.db Case1 _1.cmg 1", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CaseRunner.exe"), cmg))
+            {
+                UseShellExecute = false,
+                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+            };
+            psi.EnvironmentVariables["PXC_JOBID"] = "3";
+            psi.EnvironmentVariables["PXC_TEMPDIR"] = dir;
+            using (var p = Process.Start(psi))
+                Assert.True(p.WaitForExit(60000));
+            return File.ReadAllText(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories)[0]);
+        }
+
+        [Fact]
+        public void CaseRunnerRunsTheNamedCaseAndWritesOnlyItWithItsResults()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cr" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string cmg = Path.Combine(dir, "a.cmg");
+                using (var cm = new CaseManager())
+                {
+                    cm.Cases.Add("Case1", MakeCase("Case1", 30, 70));
+                    cm.Cases.Add("Case2", MakeCase("Case2", 70, 30));
+                    cm.WriteFile(cmg);
+                }
+                string log = RunCaseRunner(dir, cmg);
+                Assert.Contains("Task completed!", log);
+                using (var cm = new CaseManager())
+                {
+                    cm.ReadFile(cmg + "_input_1.cmg");
+                    Assert.Equal(new[] { "Case1" }, cm.Cases.Keys);
+                    var vars = cm.Cases["Case1"].Results.nodes[0].vars;
+                    Assert.Equal(0.3, vars[0].rawValue, 6);
+                    Assert.Equal(0.7, vars[1].rawValue, 6);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void AMissingCaseFileIsLoggedAndNothingIsWritten()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cr" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string log = RunCaseRunner(dir, Path.Combine(dir, "none.cmg"));
+                Assert.Contains("File read of cmg file failed", log);
+                Assert.False(File.Exists(Path.Combine(dir, "none.cmg_input_1.cmg")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void AFailingCaseKeepsItsErrorAndLogsIt()
+        {
+            using (var cm = new CaseManager())
+            {
+                string logged = "";
+                cm.vwfLogging = msg => { logged += msg + "\n"; return 0; };
+                cm.Cases.Add("Case1", MakeCase("Case1", 0, 0, wells: false));
+                Assert.NotEqual(0, CaseManager.RunCase(cm, "Case1"));
+                Assert.False(string.IsNullOrEmpty(cm.Cases["Case1"].LastRunError));
+                Assert.Contains(cm.Cases["Case1"].LastRunError, logged);
+                Assert.Null(cm.Cases["Case1"].Results);
+            }
+        }
+    }
+}

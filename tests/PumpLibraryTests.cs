@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using ZennoRen.MPP.MPPCalc;
+using ZennoRen.MPP.MPPCalcAPI;
+using ZennoRen.NLib.Common;
+using ZennoRen.PCF.Common;
+using Xunit;
+
+namespace Scientific.Tests
+{
+	/// <summary>Part 021: the multiphase pump performance library (units, curve fitting, the MPP API).</summary>
+	public class PumpLibraryTests
+	{
+		/// <summary>The encrypted sample pump configuration that ships with the part.</summary>
+		static string SampleSpec
+		{
+			get
+			{
+				string dir = AppDomain.CurrentDomain.BaseDirectory;     // bin/ (the runner shadow-copies the assembly)
+				return Path.GetFullPath(Path.Combine(dir, "..", "021_ZennoRen", "samples", "SamplePump.mcx"));
+			}
+		}
+
+		static string AddSample()
+		{
+			using (FileStream fs = File.OpenRead(SampleSpec))
+			{
+				MPPPumpInfo info = Library.AddMppConfig(fs);
+				Assert.NotNull(info);
+				return info.PumpName;
+			}
+		}
+
+		[Fact]
+		public void UnitConfig_ConvertsCubicMetresPerHourToUsGpm()
+		{
+			UnitConfig cfg = PcfSystem.GetBaseUnitConfigMPP();
+			cfg.SetActiveUnit(UnitGroupName.VolumeFlow, UnitClassName.VolumeFlow, UnitSign.m3_h);
+			double baseValue = cfg.GetActiveUnitSetting(UnitGroupName.VolumeFlow).ToBaseUnitValue(100.0);
+			Assert.Equal(100.0 / 3600.0, baseValue, 9);      // base unit m3/s
+
+			cfg.SetActiveUnit(UnitGroupName.VolumeFlow, UnitClassName.VolumeFlow, UnitSign.USGPM);
+			Assert.Equal(440.287, cfg.GetActiveUnitSetting(UnitGroupName.VolumeFlow).ToUnitValue(baseValue), 2);
+			Assert.StartsWith("440.3", cfg.ToStringUnitSignText(UnitGroupName.VolumeFlow, baseValue));
+		}
+
+		[Fact]
+		public void PolynomFit_PassesThroughGivenPoints_AndLimitsDegreeToPointCount()
+		{
+			// H = 120 - 0.05 Q - 0.004 Q^2 sampled at 5 flows
+			Func<double, double> h = q => 120 - 0.05 * q - 0.004 * q * q;
+			PcfPumpCurve curve = new PcfPumpCurve(PcfPumpCurveType.Head, PcfPumpDataOrigin.BasePoints,
+				UnitGroupName.PumpFlow, UnitGroupName.PumpHead, UnitClassName.VolumeFlow, UnitClassName.Head);
+			foreach (double q in new[] { 0.0, 40, 80, 120, 160 })
+				curve.XYCurve.AddCurvePoint(q, h(q));
+
+			CurveFitDefPolynom fit = new CurveFitDefPolynom();
+			fit.PolynomDegree = 2;
+			Assert.True(PcfPumpCurveFittingSupport.RefreshFitDefPolynom(curve, fit, new ErrorInfo()));
+			XYCurve fitted = fit.CalcXYFitCurve(1.0, 1.0, 9);
+			foreach (XYCurvePoint p in fitted.CurvePoints)
+				Assert.Equal(h(p.X), p.Y, 6);
+
+			// with two points only a straight line is possible
+			PcfPumpCurve twoPts = new PcfPumpCurve(PcfPumpCurveType.Head, PcfPumpDataOrigin.BasePoints,
+				UnitGroupName.PumpFlow, UnitGroupName.PumpHead, UnitClassName.VolumeFlow, UnitClassName.Head);
+			twoPts.XYCurve.AddCurvePoint(0, 100);
+			twoPts.XYCurve.AddCurvePoint(100, 80);
+			CurveFitDefPolynom line = new CurveFitDefPolynom();
+			line.PolynomDegree = 3;
+			Assert.True(PcfPumpCurveFittingSupport.RefreshFitDefPolynom(twoPts, line, new ErrorInfo()));
+			Assert.Equal(1, line.PolynomDegree);
+		}
+
+		[Fact]
+		public void Api_AddsSamplePump_AndCalculatesOperatingPointsFromTheCurves()
+		{
+			string name = AddSample();
+			Assert.Contains(Library.GetAddedPumpInfoList(), p => p.PumpName == name);
+
+			// state 1: liquid only, flow chosen so that every stage runs at phi = 0.08 of the
+			// hydraulic's table (psi 0.90, eta 0.79); 4 stages trimmed to D2 = 280 mm at 3000 rpm
+			double u2 = Math.PI * 0.280 * 3000 / 60.0;
+			double s2 = Math.PI * 0.280 * (0.025 * 280 / 300.0);
+			double q = 0.08 * s2 * u2;
+			MPPPumpInletData liquid = Library.CreatePumpInletDataFromDesignPoint(name);
+			liquid.GVFPercent = 0;
+			liquid.VolFlowWater = 0.02;
+			liquid.VolFlowOil = q - 0.02;
+			MPPPumpOutletData outLiquid = new MPPPumpOutletData();
+			Assert.True(Library.CalcOpPoint(name, ref liquid, ref outLiquid), outLiquid.ErrorMessage);
+
+			double rho = (liquid.VolFlowOil * liquid.DensityOil + 0.02 * liquid.DensityWater) / q;
+			double dpStagePa = rho * 0.90 * u2 * u2 / 2.0;
+			double casingLoss = (0.3 + 0.2) * rho / 700.0 * Math.Pow(q / 0.1, 2);   // inlet + outlet casing
+			Assert.Equal(0, outLiquid.ErrorId);
+			Assert.InRange(outLiquid.PressureRise, 0.99 * (4 * dpStagePa / 1e5 - casingLoss), 1.01 * (4 * dpStagePa / 1e5 - casingLoss));
+			Assert.Equal(q, outLiquid.VolFlowLiquid, 4);
+			Assert.Equal(0, outLiquid.VolFlowGas);
+			double powerHydraulic = 4 * q * dpStagePa / 0.79 / 1000.0;              // kW, stage efficiency from the table
+			Assert.InRange(outLiquid.PowerReqTotal, 0.98 * powerHydraulic * 1.03, 1.02 * powerHydraulic * 1.03);  // + 3 % mechanical loss
+
+			// state 2: 10 % gas at the inlet: the gas is compressed, the pressure rise drops
+			MPPPumpInletData gas = Library.CreatePumpInletDataFromDesignPoint(name);
+			gas.GVFPercent = 10;
+			MPPPumpOutletData outGas = new MPPPumpOutletData();
+			Assert.True(Library.CalcOpPoint(name, ref gas, ref outGas), outGas.ErrorMessage);
+			Assert.Equal(0, outGas.ErrorId);
+			double gasInlet = (gas.VolFlowOil + gas.VolFlowWater) * gas.GLR;
+			Assert.InRange(outGas.VolFlowGas, 0.0001, gasInlet * gas.PressureAbs / outGas.PressureAbs * 1.05);
+			Assert.Equal(outGas.VolFlowLiquid + outGas.VolFlowGas, outGas.VolFlowTotal, 4);
+			Assert.Equal(gas.PressureAbs + outGas.PressureRise, outGas.PressureAbs, 1);
+			Assert.InRange(outGas.PressureRise, 1.0, outLiquid.PressureRise);
+			Assert.True(outGas.PowerReqTotal > 0);
+		}
+
+		[Fact]
+		public void Api_ReportsLimitsBadInputAndUnknownPump()
+		{
+			string name = AddSample();
+
+			MPPPumpInletData fast = Library.CreatePumpInletDataFromDesignPoint(name);
+			fast.PumpSpeed = 9000;                                   // limit 1000...8000 rpm
+			MPPPumpOutletData result = new MPPPumpOutletData();
+			Assert.False(Library.CalcOpPoint(name, ref fast, ref result));
+			Assert.Equal(Library.ErrId_OutOfDataLimitations, result.ErrorId);
+			Assert.Contains("Pump speed = 9000 rpm out of range", result.ErrorMessage);
+
+			MPPPumpInletData noOil = Library.CreatePumpInletDataFromDesignPoint(name);
+			noOil.DensityOil = 0;
+			Assert.False(Library.CalcOpPoint(name, ref noOil, ref result));
+			Assert.Equal(Library.ErrId_InvalidInletData, result.ErrorId);
+
+			MPPPumpInletData any = Library.CreatePumpInletDataFromDesignPoint(name);
+			Assert.False(Library.CalcOpPoint("no such pump", ref any, ref result));
+			Assert.Equal(Library.ErrId_MppConfigNotAvailable, result.ErrorId);
+		}
+
+		[Fact]
+		public void Api_RefusesAConfigurationThatIsNotEncrypted()
+		{
+			AddSample();
+			// decrypt the sample with the library's own scheme and offer the plain XML
+			string xml;
+			using (FileStream fs = File.OpenRead(SampleSpec))
+			using (var plain = GenLib.GetDecryptingStream(fs, MPPPerformanceCalculation.GetEncryptionPW()))
+			using (var reader = new StreamReader(plain, Encoding.Unicode))
+				xml = reader.ReadToEnd();
+			Assert.Contains("<MPPPerformanceCalculation", xml);
+			Assert.Null(Library.AddMppConfig(new MemoryStream(Encoding.Unicode.GetBytes(xml))));
+		}
+	}
+}
