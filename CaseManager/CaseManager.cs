@@ -76,6 +76,15 @@ namespace Beldevel.BRIDEVIK.ResolveObj.CaseManager
 		public CaseList Cases { get; } = new CaseList();
 
 		/// <summary>
+		/// Reads the case file; the data objects resolve their relative file names against its folder.
+		/// </summary>
+		public new void ReadFile(string path)
+		{
+			PassRslvContext(new WrkResolveContext { resolveFile = Path.GetFullPath(path) });
+			base.ReadFile(path);
+		}
+
+		/// <summary>
 		/// Sets up the units of the data objects of every case.
 		/// </summary>
 		public void SetupUnitsForChildVariables()
@@ -207,6 +216,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj.CaseManager
 					if (unitSystem != null)
 					{
 						c.System.SetAsInteractive(unitSystem);
+					}
+					if (rslvContext != null)
+					{
+						c.System.PassRslvContext(rslvContext);
 					}
 					if (c.System.SetFileStream(system, ref err) != 0)
 					{

@@ -1,9 +1,10 @@
 // Makes the sample case file sample.cmg through the suite's own calls (see README):
 //   cd bin && csharp -r:ResolveObjMgd.dll -r:Beldevel.BRIDEVIK.RDOManager.dll -r:RDOSystem.dll -r:CaseManager.dll \
-//      -r:PxFlashMgd.dll -r:PxPVTMgd.dll ../samples/make-sample.csx
+//      -r:PxFlashMgd.dll -r:PxPVTMgd.dll -r:Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator.dll ../samples/make-sample.csx
 using Beldevel.BRIDEVIK.RDOManager;
 using Beldevel.BRIDEVIK.ResolveObj;
 using Beldevel.BRIDEVIK.ResolveObj.CaseManager;
+using Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator;
 using Beldevel.BRIDEVIK.ResolveObj.RDOSystem;
 
 static class Sample
@@ -49,14 +50,29 @@ static class Sample
         pvt.SolGor = 650;
         pvt.OilAPI = 38;
         RDOSystemManagement.AddNewCopyOfDataObject(sys, "BOPVT", pvt);
+        // A well gradient over the well model file beside the case file, with the first well's composition as its fluid.
+        var well = new WellSourceProsperFile { FileName = System.IO.Path.GetFullPath("../samples/well.dat") };
+        // The host tells the well source which file it is saved in and read from, so that it keeps its model file relative to it.
+        well.SetResolveCallback((ctx, handle, data, cbData) => { cbData.strData[0] = System.IO.Path.GetFullPath(CaseFile); return 0; }, IntPtr.Zero);
+        well.PassRslvContext(new WrkResolveContext { resolveFile = System.IO.Path.GetFullPath(CaseFile) });
+        RDOSystemManagement.AddNewCopyOfDataObject(sys, "Well", well);
+        var gradient = new Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator.ProsperCalculator();
+        GradientInput i = gradient.GradientIn;
+        i.Pin = 3000; i.Tin = 200; i.OilRate = rateA * 100; i.WaterRate = 500; i.GasRate = 1.5;
+        i.OilAPI = 35; i.GasGrav = 0.7; i.WatSal = 30000; i.CO2 = 2;
+        RDOSystemManagement.AddNewCopyOfDataObject(sys, "Gradient", gradient);
+        Connect(sys, "Well", "Gradient", "WellDataSource");
+        Connect(sys, "WellA", "Gradient", "PVTSource");
     }
+
+    const string CaseFile = "../samples/sample.cmg";
 
     public static void Make()
     {
         var manager = new CaseManager();
         MakeCase(manager, "Case1", 30, 70);
         MakeCase(manager, "Case2", 70, 30);
-        manager.WriteFile("../samples/sample.cmg");
+        manager.WriteFile(CaseFile);
         Console.WriteLine("sample.cmg written");
     }
 }

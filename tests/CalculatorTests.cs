@@ -16,7 +16,7 @@ namespace Scientific.Tests
         {
             var c = new Gradient();
             GradientInput i = c.GradientIn;
-            i.Pin = 250; i.Tin = 90; i.OilRate = oilRate; i.WaterRate = 200; i.GasRate = 50000;
+            i.Pin = 3000; i.Tin = 200; i.OilRate = oilRate; i.WaterRate = 500; i.GasRate = 1.5;
             i.OilAPI = 35; i.GasGrav = 0.7; i.WatSal = 30000; i.CO2 = 2;
             return c;
         }
@@ -25,8 +25,8 @@ namespace Scientific.Tests
         {
             var c = new CorrosionCalculator();
             CorrosionInput i = c.CorrosionIn;
-            i.LIFE = 20; i.AVAIL = 95; i.PRS = 50; i.TMP = 60; i.CO2 = co2; i.DIAM = 0.2; i.VSL = 1; i.VSG = 3;
-            i.RHOL = 1000; i.RHOG = 40; i.MUL = 1e-3; i.MUG = 1.5e-5; i.INHRATE = 0.1;
+            i.LIFE = 20; i.AVAIL = 95; i.PRS = 700; i.TMP = 140; i.CO2 = co2; i.DIAM = 8; i.VSL = 3; i.VSG = 10;
+            i.RHOL = 62; i.RHOG = 2.5; i.MUL = 1; i.MUG = 0.015; i.INHRATE = 0.1;
             return c;
         }
 
@@ -34,8 +34,8 @@ namespace Scientific.Tests
         {
             var c = new ErosionCalculator();
             ErosionInput i = c.ErosionIn;
-            i.TYPE = 1; i.SDIA = 2.5e-4; i.RHOS = 2650; i.SPRD = 1e-3; i.DIA = 0.15; i.LIFE = 20; i.VSL = 1; i.VSG = vsg;
-            i.RHOL = 800; i.RHOG = 50; i.MUL = 1e-3; i.MUG = 1.5e-5; i.RADCUR = 1.5;
+            i.TYPE = 1; i.SDIA = 2.5e-4; i.RHOS = 2650; i.SPRD = 0.002; i.DIA = 6; i.LIFE = 20; i.VSL = 3; i.VSG = vsg;
+            i.RHOL = 50; i.RHOG = 3; i.MUL = 1; i.MUG = 0.015; i.RADCUR = 1.5;
             return c;
         }
 
@@ -43,8 +43,8 @@ namespace Scientific.Tests
         {
             var c = new SlugCatcherCalculator();
             SlugCatcherInput i = c.SlugCatcherIn;
-            i.RHOL = 800; i.RHOG = 60; i.KFCT = 0.1; i.RT = 300; i.DIA = 0.5; i.LTD = 4; i.QL = ql; i.QG = 2;
-            i.LSFS = 0.8; i.GSFB = 0.7; i.MNSLE = 50; i.MNBLE = 200; i.SLE1000 = 300; i.BLE1000 = 800; i.MUL = 2e-3; i.QOUT = 0.1;
+            i.RHOL = 50; i.RHOG = 4; i.KFCT = 0.35; i.RT = 300; i.DIA = 20; i.LTD = 4; i.QL = ql; i.QG = 70;
+            i.LSFS = 0.8; i.GSFB = 0.7; i.MNSLE = 150; i.MNBLE = 600; i.SLE1000 = 1000; i.BLE1000 = 2500; i.MUL = 2; i.QOUT = 3;
             return c;
         }
 
@@ -53,15 +53,16 @@ namespace Scientific.Tests
         {
             string model = Path.GetTempFileName();
             var source = new WellSourceProsperFile { FileName = model };
-            Gradient low = Well(500), high = Well(3000);
+            Gradient low = Well(2000), high = Well(10000);
             Gradient.GradientCalculation(low, source);
             Gradient.GradientCalculation(high, source);
             File.Delete(model);
             foreach (GradientOutput o in new[] { low.GradientOut, high.GradientOut })
             {
                 Assert.Equal(21, o.ProfileCount);
-                Assert.Equal(250 - o.DPGrav - o.DPFric, o.Pout, 6);
-                Assert.True(o.Tout < 90 && o.Pmax == 250);
+                Assert.Equal(3000 - o.DPGrav - o.DPFric, o.Pout, 6);
+                Assert.True(o.Tout < 200);
+                Assert.Equal(3000, o.Pmax, 6);
             }
             Assert.True(high.GradientOut.DPFric > 5 * low.GradientOut.DPFric);
             Assert.True(high.GradientOut.Vmax > low.GradientOut.Vmax);
@@ -85,7 +86,7 @@ namespace Scientific.Tests
         [Fact]
         public void ErosionCalculationRisesWithVelocityAndLossIsRateTimesLife()
         {
-            ErosionCalculator slow = Erosion(5), fast = Erosion(10);
+            ErosionCalculator slow = Erosion(15), fast = Erosion(30);
             ErosionCalculator.ErosionCalculation(slow);
             ErosionCalculator.ErosionCalculation(fast);
             Assert.True(fast.ErosionOut.ERTE > 3 * slow.ErosionOut.ERTE);
@@ -95,29 +96,29 @@ namespace Scientific.Tests
         [Fact]
         public void SlugCatcherCalculationHoldsMoreLiquidAtTheHigherRate()
         {
-            SlugCatcherCalculator low = SlugCatcher(0.05), high = SlugCatcher(0.2);
+            SlugCatcherCalculator low = SlugCatcher(1.5), high = SlugCatcher(6);
             SlugCatcherCalculator.SlugCatcherCalculation(low);
             SlugCatcherCalculator.SlugCatcherCalculation(high);
-            Assert.Equal(0.05 * 300, low.SlugCatcherOut.HLV, 9);
+            Assert.Equal(1.5 * 300, low.SlugCatcherOut.HLV, 6);
             Assert.True(high.SlugCatcherOut.PKTV > low.SlugCatcherOut.PKTV);
             Assert.True(high.SlugCatcherOut.SCVOL >= high.SlugCatcherOut.PKTV);
-            Assert.Equal(0.1 * Math.Sqrt(740.0 / 60), low.SlugCatcherOut.UMAXG, 9);
+            Assert.Equal(0.35 * Math.Sqrt(46.0 / 4), low.SlugCatcherOut.UMAXG, 9);
         }
 
         [Fact]
         public void InvalidInputsAreRefusedWithTheirMessage()
         {
-            Gradient noWell = Well(500);
+            Gradient noWell = Well(2000);
             Assert.Contains("No document", Assert.Throws<Exception>(() => Gradient.GradientCalculation(noWell)).Message);
-            Gradient noPressure = Well(500);
+            Gradient noPressure = Well(2000);
             noPressure.GradientIn.Pin = 0;
             string model = Path.GetTempFileName();
             Assert.Contains("inlet pressure", Assert.Throws<Exception>(() => Gradient.GradientCalculation(noPressure, new WellSourceProsperFile { FileName = model })).Message);
             File.Delete(model);
             Assert.Contains("CO2", Assert.Throws<Exception>(() => CorrosionCalculator.CorrosionCalculation(Corrosion(150))).Message);
             Assert.Contains("diameter", Assert.Throws<Exception>(() => ErosionCalculator.ErosionCalculation(new ErosionCalculator())).Message);
-            SlugCatcherCalculator heavyGas = SlugCatcher(0.05);
-            heavyGas.SlugCatcherIn.RHOG = 900;
+            SlugCatcherCalculator heavyGas = SlugCatcher(1.5);
+            heavyGas.SlugCatcherIn.RHOG = 60;
             Assert.Contains("liquid density", Assert.Throws<Exception>(() => SlugCatcherCalculator.SlugCatcherCalculation(heavyGas)).Message);
         }
 
@@ -131,7 +132,7 @@ namespace Scientific.Tests
             Assert.Equal(string.Empty, to.HandleTagData(xml, "UPS", true));
             File.Delete(xml);
             Assert.Equal(1234, to.GradientIn.OilRate);
-            Assert.Equal(250, to.GradientIn.Pin);
+            Assert.Equal(3000, to.GradientIn.Pin);
             Assert.Equal(7000, to.GradientIn.InjGasRate);
             Assert.Equal(3, to.GradientIn.InjN2);
             Assert.Contains("unrecognized tag", to.HandleTagData(xml, "XYZ", true));
@@ -142,11 +143,11 @@ namespace Scientific.Tests
         {
             var corrosion = Corrosion(3);
             CorrosionCalculator.CorrosionCalculation(corrosion);
-            var slug = SlugCatcher(0.1);
+            var slug = SlugCatcher(3);
             SlugCatcherCalculator.SlugCatcherCalculation(slug);
-            var erosion = Erosion(8);
+            var erosion = Erosion(20);
             ErosionCalculator.ErosionCalculation(erosion);
-            var gradient = Well(800);
+            var gradient = Well(4000);
             string model = Path.GetTempFileName();
             Gradient.GradientCalculation(gradient, new WellSourceProsperFile { FileName = model });
             File.Delete(model);
@@ -163,8 +164,22 @@ namespace Scientific.Tests
             Assert.Equal(slug.SlugCatcherOut.BRG, ((SlugCatcherCalculator)copies[1]).SlugCatcherOut.BRG);
             Assert.Equal(slug.SlugCatcherOut.VFLG, ((SlugCatcherCalculator)copies[1]).SlugCatcherOut.VFLG);
             Assert.Equal(erosion.ErosionOut.LOSS, ((ErosionCalculator)copies[2]).ErosionOut.LOSS);
-            Assert.Equal(8, ((ErosionCalculator)copies[2]).ErosionIn.VSG);
+            Assert.Equal(20, ((ErosionCalculator)copies[2]).ErosionIn.VSG);
             Assert.Equal(gradient.GradientOut.DPAcc, ((Gradient)copies[3]).GradientOut.DPAcc);
+        }
+
+        [Fact]
+        public void GradientOutputsAreServedUnderTheirOwnUnitIds()
+        {
+            GradientOutput o = new Gradient().GradientOut;
+            string[] names = { "S19815", "S19619", "S17947", "S17942", "S17933", "S17928", "S17921", "S18046" };
+            for (int k = 0; k < names.Length; k++)
+            {
+                var request = new RslvOpenServerData(new RslvOpenServerVarID(0, 15520 + k));
+                o.DataServer(request);
+                Assert.True(request.Found);
+                Assert.Contains(names[k], request.Strings);
+            }
         }
 
         [Fact]

@@ -112,7 +112,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             {
                 throw new ArgumentException(string.Format("Port '{0}' of {1} does not take {2}", target.Name, GetType().Name, from == null ? "null" : from.GetType().Name));
             }
-            target.incoming.Add(new ResolveObjConnection(from, fromVarName));
+            target.incoming.Add(new ResolveObjConnection(from, fromVarName) { portType = target.Input });
             HandleConnect(from, fromVarName);
         }
 

@@ -23,12 +23,25 @@ namespace Beldevel.BRIDEVIK.ResolveObj
     {
         private object output;
 
-        /// <summary>The connected object's current output (its GetOutput(), or the object itself).</summary>
+        /// <summary>
+        /// The connected object's current output (its GetOutput()), or the object itself when there is no
+        /// output or when only the object is of the port's type.
+        /// </summary>
         public object outObj
         {
-            get { return fromObj == null ? output : (fromObj.GetOutput() ?? fromObj); }
+            get
+            {
+                if (fromObj == null)
+                {
+                    return output;
+                }
+                object o = fromObj.GetOutput();
+                return o == null || (portType != null && !portType.IsInstanceOfType(o) && portType.IsInstanceOfType(fromObj)) ? fromObj : o;
+            }
             set { output = value; }
         }
+        /// <summary>The type the port takes (set by Connect).</summary>
+        public Type portType;
         /// <summary>The connection name (the variable name of the connected object).</summary>
         public string name;
         /// <summary>The connected data object.</summary>

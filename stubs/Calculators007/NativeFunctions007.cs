@@ -1,4 +1,4 @@
-// Stands in for the native functions of the calculator engine that the part's native glue (Module1*.cs, Prosper.Calculator.cs)
+// Stands in for the native functions of the calculator engine that the part's native glue (the Module1 files of part 007)
 // forwards to. Declared only, bound to the stand-in library name of this part; no managed code reaches them.
 using System.Runtime.InteropServices;
 internal unsafe partial class Module1

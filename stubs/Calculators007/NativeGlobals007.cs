@@ -1,5 +1,5 @@
 // Stands in for the native globals and start-up handlers of the calculator engine that the part's native glue
-// (Module1.cs, Prosper.Calculator.cs) sets or registers. Plain static fields here; the handlers are declared only,
+// (the Module1 files of part 007) sets or registers. Plain static fields here; the handlers are declared only,
 // bound to the stand-in library name of this part, as the glue only takes their address.
 using System.Runtime.InteropServices;
 

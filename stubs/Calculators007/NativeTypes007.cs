@@ -1,5 +1,5 @@
-// Stands in for the native C++ types of the well/pipe calculator engine that the part's native glue (Module1*.cs,
-// Prosper.Calculator.cs) and its managed classes only point at. They are opaque here: no fields, the size where the code
+// Stands in for the native C++ types of the well/pipe calculator engine that the part's native glue (the Module1 files
+// of part 007) and its managed classes only point at. They are opaque here: no fields, the size where the code
 // states it (the sized frees in the glue). The data blocks the managed classes read are in CalculatorBlocks007.cs.
 using System.Runtime.InteropServices;
 

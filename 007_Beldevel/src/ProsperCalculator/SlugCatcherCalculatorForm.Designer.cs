@@ -208,7 +208,7 @@ namespace ProsperCalculator
             this.diaTextBox.AutoSize = true;
             this.diaTextBox.BackColor = Color.Transparent;
             this.diaTextBox.IsReadOnlyText = false;
-            this.diaTextBox.LabelCaption = "Vessel diameter";
+            this.diaTextBox.LabelCaption = "Inlet line diameter";
             this.diaTextBox.LabelUnit = "";
             this.diaTextBox.Location = new Point(10, 131);
             this.diaTextBox.Name = "diaTextBox";

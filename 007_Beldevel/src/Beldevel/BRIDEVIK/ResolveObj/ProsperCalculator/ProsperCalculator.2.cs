@@ -51,6 +51,21 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
         }
 
         /// <summary>
+        /// Takes the inlet conditions and results of another gradient calculator (the OilDataSource connection);
+        /// they live in the native block, which the field-by-field copy of the base passes over.
+        /// </summary>
+        public override unsafe void DeepCopy(object objFrom)
+        {
+            ProsperCalculator from = objFrom as ProsperCalculator;
+            if (from == null || from.nativeCalculator == null)
+            {
+                base.DeepCopy(objFrom);
+                return;
+            }
+            *nativeCalculator = *from.nativeCalculator;
+        }
+
+        /// <summary>
         /// Frees the native block, the document and the PVT buffer once.
         /// </summary>
         private unsafe void ReleaseResources()

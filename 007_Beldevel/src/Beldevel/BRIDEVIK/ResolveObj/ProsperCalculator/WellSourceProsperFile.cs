@@ -128,10 +128,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
             // unchanged, as it is absolute.
             string savedInput = FileName;
             ResolveCallbackData data = new ResolveCallbackData(this);
-            // Asks the host for the file being saved. The relative path is computed against that
+            // Asks the host, when it has set its callback, for the file being saved. The relative path is computed against that
             // file and not against the file last loaded, so "Save As" to a new folder stays
             // consistent.
-            callBack(RslvContext.RSLV_CONTEXT_TEST_FILE, callBackHandle, IntPtr.Zero, data);
+            callBack?.Invoke(RslvContext.RSLV_CONTEXT_TEST_FILE, callBackHandle, IntPtr.Zero, data);
             string testFile = data.strData[0];
             try
             {

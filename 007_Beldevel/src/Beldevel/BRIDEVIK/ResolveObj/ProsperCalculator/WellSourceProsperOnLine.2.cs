@@ -35,6 +35,21 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
         }
 
         /// <summary>
+        /// Takes the model of another online well source (the WellSourceData connection); it lives in native memory,
+        /// which the field-by-field copy of the base passes over.
+        /// </summary>
+        public override unsafe void DeepCopy(object objFrom)
+        {
+            WellSourceProsperOnLine from = objFrom as WellSourceProsperOnLine;
+            if (from == null || from.nativeCalc == null || nativeCalc == null)
+            {
+                base.DeepCopy(objFrom);
+                return;
+            }
+            *nativeCalc = *from.nativeCalc;
+        }
+
+        /// <summary>
         /// Frees the model and the gas interface buffer once.
         /// </summary>
         private unsafe void CleanupUnmanaged()

@@ -73,7 +73,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
             // never opens without the file stream.
             if (0 != GetFileStream(ref file_blob, ref file_name))
             {
-                MessageBox.Show("Error accessing air properties file." + file_name);
+                MessageBox.Show("Error accessing the well source data." + file_name);
                 return 1;
             }
 
