@@ -1,10 +1,12 @@
 // Makes the sample case file sample.cmg through the suite's own calls (see README):
 //   cd bin && csharp -r:ResolveObjMgd.dll -r:Beldevel.BRIDEVIK.RDOManager.dll -r:RDOSystem.dll -r:CaseManager.dll \
-//      -r:PxFlashMgd.dll -r:PxPVTMgd.dll -r:Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator.dll ../samples/make-sample.csx
+//      -r:PxFlashMgd.dll -r:PxPVTMgd.dll -r:Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator.dll \
+//      -r:PVTPResolveObjects.dll ../samples/make-sample.csx
 using Beldevel.BRIDEVIK.RDOManager;
 using Beldevel.BRIDEVIK.ResolveObj;
 using Beldevel.BRIDEVIK.ResolveObj.CaseManager;
 using Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator;
+using Beldevel.BRIDEVIK.ResolveObj.PVTP;
 using Beldevel.BRIDEVIK.ResolveObj.RDOSystem;
 
 static class Sample
@@ -63,6 +65,9 @@ static class Sample
         RDOSystemManagement.AddNewCopyOfDataObject(sys, "Gradient", gradient);
         Connect(sys, "Well", "Gradient", "WellDataSource");
         Connect(sys, "WellA", "Gradient", "PVTSource");
+        // The saturation pressure of the second well's fluid at 200 °F.
+        RDOSystemManagement.AddNewCopyOfDataObject(sys, "Psat", new SaturationPressure { InputTemperature = 200, SolveOnExecute = 1 });
+        Connect(sys, "WellB", "Psat", "Composition");
     }
 
     const string CaseFile = "../samples/sample.cmg";

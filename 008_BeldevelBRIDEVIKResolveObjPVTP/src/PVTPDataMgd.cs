@@ -14,6 +14,7 @@ public class PVTPDataTypeAttribute : System.Attribute
     /// The flag is marshalled as a single byte, so native callers reading this attribute see a
     /// 1-byte bool rather than a 4-byte one.
     /// </summary>
+    public PVTPDataTypeAttribute(PVTPDataType _val) : this(_val, false) { }
     public PVTPDataTypeAttribute(PVTPDataType _val, [MarshalAs(UnmanagedType.U1)] bool _isContainer)
 		{
 		DataType_value = _val;

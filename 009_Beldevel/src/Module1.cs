@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Beldevel.BRIDEVIK.ResolveObj;
 
-internal class Module1
+internal partial class Module1
 {
     internal static void CreatePathSurfaceHolder(ref PathSurfaceHolder holder, string path, PVTPResolveObjects.PathToSurfaceForm form)
     {

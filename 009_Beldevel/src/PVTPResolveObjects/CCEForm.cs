@@ -2,7 +2,7 @@
 
 namespace PVTPResolveObjects
 {
-	public class CCEForm : System.Windows.Forms.Form
+	public partial class CCEForm : System.Windows.Forms.Form
 	{
 		private object m_origData;
 		private object m_data;
@@ -846,7 +846,7 @@ namespace PVTPResolveObjects
 		) // Handles btnMainHelp.Click
 		{
 			System.String topic;
-			topic = System.String.Format("This help topic applies to Resolve Objects for Resolve {0} (Object Dev Guide v11.00)", PVTPResolveObjects.Module1.fzs);
+			topic = System.String.Format("This help topic applies to Resolve Objects for Resolve {0} (Object Dev Guide v11.00)", global::Module1.fzs);
 			System.Windows.Forms.Help.ShowHelp(this, "CPVT_Methods.htm", System.Windows.Forms.HelpNavigator.TopicId, topic);
 		}
 

@@ -127,7 +127,7 @@ namespace PVTPResolveObjects
 			// Also need to account for units
 			// create a new DataGridViewTextBoxColumn
 			PropertyInfo[] propertyArray = typeof(IsenthalpicFlashStageResults).GetProperties();
-			stagePropertyInfo = propertyArray;
+			stagePropertyInfo = Array.FindAll(propertyArray, p => p.PropertyType == typeof(double));
 			foreach (PropertyInfo propInfo in propertyArray)
 			{
 				// Check the return type of the property info, since we don't do strings.

@@ -31,16 +31,16 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
       #region Constructor, Destructor
 
       /// <summary>
-      /// Port order fixes the indices used everywhere else: 0 composition, 1 master path, 2
-      /// separator, 3 production, 4 sales. Each port takes at most one incoming connection.
+      /// Port order fixes the indices used everywhere else: 0 composition, 1 separator path, 2
+      /// production, 3 sales, 4 master. Each port takes at most one incoming connection.
       /// </summary>
       protected override void SetPorts()
       {
         this.Ports.Add(new ResolveObjPort(StrTools.Strings((int)IDS.IDS_COMPOSITION_PORT_NAME), typeof(PxFlashCom), 0, 1));
-        this.Ports.Add(new ResolveObjPort(StrTools.Strings((int)IDS.IDS_MASTER_PTS_PORT_NAME), typeof(PathToSurface), 0, 1));
         this.Ports.Add(new ResolveObjPort(StrTools.Strings((int)IDS.IDS_SEP_PTS_PORT_NAME), typeof(PathToSurface), 0, 1));
         this.Ports.Add(new ResolveObjPort(StrTools.Strings((int)IDS.IDS_PROD_PTS_PORT_NAME), typeof(PathToSurface), 0, 1));
         this.Ports.Add(new ResolveObjPort(StrTools.Strings((int)IDS.IDS_SALES_PTS_PORT_NAME), typeof(PathToSurface), 0, 1));
+        this.Ports.Add(new ResolveObjPort(StrTools.Strings((int)IDS.IDS_MASTER_PTS_PORT_NAME), typeof(PathToSurface), 0, 1));
         base.SetPorts();
       }
 

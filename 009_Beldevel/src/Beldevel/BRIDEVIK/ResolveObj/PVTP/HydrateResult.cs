@@ -3,7 +3,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 	/// <summary>
 	/// Carries the outcome of a hydrate formation calculation.
 	/// </summary>
-	public class HydrateResult
+	public partial class HydrateResult
 	{
 		private double _formationPressure;
 

@@ -9,7 +9,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
     /// Per-component efficiency and impurity inputs for an LNG plant; holds the calculator pointer
     /// without owning it, so disposal frees nothing.
     /// </summary>
-    public class LNGPlantEfficiencyObj : LNGPlantEfficiencyTemplate, IDisposable
+    public partial class LNGPlantEfficiencyObj : LNGPlantEfficiencyTemplate, IDisposable
     {
         unsafe Calculator* __pCalculator;
 

@@ -9,7 +9,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
     /// Input settings plus a natively allocated fluid mixture that this object owns and must free
     /// on disposal.
     /// </summary>
-    public class LNGPlantInputs : LNGPlantInputsTemplate, IDisposable
+    public partial class LNGPlantInputs : LNGPlantInputsTemplate, IDisposable
     {
         unsafe Calculator* __pCalculator;
         

@@ -9,7 +9,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
     /// <summary>
     /// Calculation results; holds the calculator pointer without owning it.
     /// </summary>
-    public class LNGPlantResults : LNGPlantResultsTemplate, IDisposable
+    public partial class LNGPlantResults : LNGPlantResultsTemplate, IDisposable
     {
         unsafe Calculator* __pCalculator;
         

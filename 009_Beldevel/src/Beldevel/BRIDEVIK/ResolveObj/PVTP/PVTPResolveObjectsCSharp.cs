@@ -11,7 +11,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
     /// <summary>
     /// Owns the two native result streams and frees them on disposal.
     /// </summary>
-    public class FlashCalcObjectResults: FlashCalculatorResults, IDisposable
+    public partial class FlashCalcObjectResults: FlashCalculatorResults, IDisposable
     {
         unsafe private NativeDataHandle* m_pFlashFluid;
         unsafe private EquilibriumFluidHandle* m_pEquilFluid;

@@ -8,7 +8,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
     ///  This class inherits from PVTPPlantForms.PhaseEnvelopeInputsTemplate to contain additional phase Envelope Inputs
     ///  for the Hydrate and Phase Envelope Generating Tool.
     /// </summary>
-    public class PhaseEnvelopeInputs : PVTPPlantForms.PhaseEnvelopeInputsTemplate, IDisposable
+    public partial class PhaseEnvelopeInputs : PVTPPlantForms.PhaseEnvelopeInputsTemplate, IDisposable
     {
         /// <summary>
         /// The on-disk format version. Version 2 added the serialized fluid object, and version 3

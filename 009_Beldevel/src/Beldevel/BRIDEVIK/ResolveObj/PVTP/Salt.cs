@@ -11,7 +11,7 @@ using System.Drawing.Design;
 namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     [PxManagedUtils.WrkType("Salt", "ResolveCalcObject,ResolveObject,ResolveDataType,IFMWFOperationType,IFMWFDataType")]
-    public partial class Salt : Beldevel.BRIDEVIK.ResolveObj.PVTP.PVTPCalcObj, WrkInterfaces.IWrkAutoCopy
+    public partial class Salt : Beldevel.BRIDEVIK.ResolveObj.PVTP.PVTPCalcObj, PxManagedUtils.WrkInterfaces.IWrkAutoCopy
     {
         /// <summary>
         /// Returns 0 without calling the native solver when there are no salt map tests, so an

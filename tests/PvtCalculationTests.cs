@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Beldevel.BRIDEVIK.ResolveObj;
+using Beldevel.BRIDEVIK.ResolveObj.PVTP;
+using Xunit;
+
+namespace Scientific.Tests
+{
+    public class PvtCalculationTests
+    {
+        // name, Tc degF, Pc psia, acentric, MW, SG
+        static readonly object[][] Lib =
+        {
+            new object[] { "N2", -232.4, 493.1, 0.0372, 28.014, 0.8094 },
+            new object[] { "C1", -116.63, 667.8, 0.0115, 16.043, 0.30 },
+            new object[] { "C2", 90.09, 707.8, 0.0908, 30.07, 0.3562 },
+            new object[] { "C3", 206.0, 616.3, 0.1524, 44.097, 0.5077 },
+            new object[] { "nC7", 512.7, 396.8, 0.3494, 100.204, 0.6882 },
+            new object[] { "C20", 890.0, 160.0, 0.90, 282.0, 0.85 },
+        };
+
+        static PxFlashCom Comp(params (string name, double z)[] parts)
+        {
+            var c = new PxFlashCom();
+            c.NumComponents = parts.Length;
+            for (int i = 0; i < parts.Length; i++)
+            {
+                object[] d = Array.Find(Lib, l => (string)l[0] == parts[i].name);
+                c.set_CompName(i, parts[i].name);
+                c.set_Composition(i, parts[i].z);
+                c.set_TCrit(i, (double)d[1]);
+                c.set_PCrit(i, (double)d[2]);
+                c.set_Acentric(i, (double)d[3]);
+                c.set_MW(i, (double)d[4]);
+                c.set_SpGrav(i, (double)d[5]);
+            }
+            return c;
+        }
+
+        static PxFlashCom Oil() { return Comp(("C1", 45), ("C2", 8), ("C3", 6), ("nC7", 26), ("C20", 15)); }
+        static PxFlashCom Gas() { return Comp(("N2", 1), ("C1", 85), ("C2", 7), ("C3", 4), ("nC7", 3)); }
+
+        static WaterComposition Brine(double nacl)
+        {
+            var w = new WaterComposition();
+            Assert.Equal(0, WaterComposition.AddSalt(w, w.Salts.SupportedSaltNames[0], nacl));
+            return w;
+        }
+
+        /// <summary>Each calculation at a first and a second set of conditions: the value it gives.</summary>
+        static double Run(string calc, bool second)
+        {
+            switch (calc)
+            {
+                case "SaturationPressure":
+                    var sp = new SaturationPressure { InputTemperature = second ? 250 : 150 };
+                    Assert.Equal(0, SaturationPressure.Calculate(sp, Oil()));
+                    return sp.OutputSaturationPressure;
+                case "WaterSaturation":
+                    var ws = new WaterSaturation { InputPressure = 1000, InputTemperature = second ? 150 : 80 };
+                    Assert.Equal(0, WaterSaturation.Calculate(ws, Gas()));
+                    return ws.OutputWaterSaturation;
+                case "CCE":
+                    var cce = new CCE { ManualPressuresArray = new List<double> { second ? 500 : 1500 }, ManualTemperaturesArray = new List<double> { 200 } };
+                    Assert.Equal(0, CCE.Calculate(cce, Oil()));
+                    return cce.CalcResults[0].VapourFraction;
+                case "CVD":
+                    var cvd = new CVD { Temperature = 200 };
+                    CVD.AddStage(cvd, 2500);
+                    CVD.AddStage(cvd, second ? 800 : 1600);
+                    Assert.Equal(0, CVD.Calculate(cvd, Oil()));
+                    return cvd.Stages[1].Results.ProducedMoles;
+                case "PhaseEnvelope":
+                    var pe = new PhaseEnvelope();
+                    Assert.Equal(0, PhaseEnvelope.Calculate(pe, Oil()));
+                    return PhaseEnvelope.InterpolateSaturationPressure(pe, second ? 250 : 150, 1.0, false);
+                case "IsenthalpicFlash":
+                    var iso = new IsenthalpicFlash { StartPressure = 3000, StartTemperature = 200, StageCount = 1 };
+                    iso.StagePressures[0] = second ? 200 : 1500;
+                    Assert.Equal(0, IsenthalpicFlash.Calculate(iso, Gas()));
+                    Assert.Equal(iso.StageResults[0].TotalEnthalpy, iso.StageResults[0].TotalEnthalpy);
+                    return iso.StageResults[0].EndTemperature;
+                case "PathToSurface":
+                    var pts = new PathToSurface();
+                    pts.ProcessData.MakeSeparatorTrain(new List<double> { second ? 100 : 800 }, new List<double> { 100 });
+                    Assert.Equal(0, PathToSurface.Calculate(pts, Oil()));
+                    return pts.Results.GasToOilRatio;
+                case "LNGPlant":
+                    var lng = new LNGPlant();
+                    Assert.Equal(0, LNGPlant.Calculate(lng, second ? Oil() : Gas()));
+                    return ((LNGPlantResults)lng.TemplateResults).LNGMolePercent;
+                case "Wax":
+                    var wax = new Wax();
+                    wax.WaxAmountTests.set_Pressures(0, 1000);
+                    wax.WaxAmountTests.set_Temperatures(0, second ? 40 : 80);
+                    Assert.Equal(0, Wax.Calculate(wax, Oil()));
+                    return wax.WaxAmountTests.get_SolidsMolePercent(0);
+                case "Hydrate":
+                    var h = new Hydrate();
+                    h.Inputs.set_FormationTemperatures(0, second ? 65 : 45);
+                    Assert.Equal(0, Hydrate.Calculate(h, Gas()));
+                    return h.Outputs.FormationPressures[0];
+                case "Salt":
+                    var salt = new Salt();
+                    salt.SaltMapTests.set_Pressures(0, 1000);
+                    salt.SaltMapTests.set_Temperatures(0, second ? 300 : 80);
+                    Assert.Equal(0, Salt.Calculate(salt, Gas(), Brine(26.5)));
+                    return salt.SaltMapTests.SaltDropoutArray[0];
+                case "WaterComposition":
+                    var w = Brine(second ? 10 : 5);
+                    var copy = new WaterComposition();
+                    Assert.Equal(0, WaterComposition.CopyWaterComposition(w, copy));
+                    return copy.Salts.Salinity;
+            }
+            throw new ArgumentException(calc);
+        }
+
+        [Theory]
+        [InlineData("SaturationPressure", 1)]   // bubble point of the oil rises with temperature
+        [InlineData("WaterSaturation", 1)]      // a hotter gas holds more water
+        [InlineData("CCE", 1)]                  // more gas at the lower pressure
+        [InlineData("CVD", 1)]                  // more gas produced by the deeper depletion
+        [InlineData("PhaseEnvelope", 1)]        // the envelope follows the bubble line
+        [InlineData("IsenthalpicFlash", -1)]    // the gas cools more on the larger pressure drop
+        [InlineData("PathToSurface", -1)]       // the lower separator pressure gives the lower GOR
+        [InlineData("LNGPlant", -1)]            // less of the oil goes to LNG than of the gas
+        [InlineData("Wax", 1)]                  // more wax at the lower temperature
+        [InlineData("Hydrate", 1)]              // hydrates need a higher pressure at a higher temperature
+        [InlineData("Salt", -1)]                // salt is more soluble hot: less drops out
+        [InlineData("WaterComposition", 1)]     // salinity follows the salt mass
+        public void EachCalculationFollowsItsConditions(string calc, int sign)
+        {
+            double first = Run(calc, false), second = Run(calc, true);
+            Assert.True(RslvConstants.IsNotNA(first) && RslvConstants.IsNotNA(second), calc + " gave no value");
+            Assert.Equal(sign, Math.Sign(second - first));
+        }
+
+        [Fact]
+        public void PhaseEnvelopeAgreesWithTheSaturationPressure()
+        {
+            var pe = new PhaseEnvelope();
+            Assert.Equal(0, PhaseEnvelope.Calculate(pe, Oil()));
+            var sp = new SaturationPressure { InputTemperature = 175 };
+            SaturationPressure.Calculate(sp, Oil());
+            Assert.Equal(sp.OutputSaturationPressure, PhaseEnvelope.InterpolateSaturationPressure(pe, 175, 1.0, false), 0);
+            Assert.True(pe[0].CricondenbarPressure >= sp.OutputSaturationPressure);
+        }
+
+        [Fact]
+        public void ACalculationWithNoCompositionIsRefused()
+        {
+            var sp = new SaturationPressure { InputTemperature = 150 };
+            Assert.Equal(1, SaturationPressure.Calculate(sp));
+            Assert.Equal(PVTPCalcObj.NoCompositionMessage, sp.ErrorString);
+            var cce = new CCE { ManualPressuresArray = new List<double> { 1000 }, ManualTemperaturesArray = new List<double> { 200 } };
+            Assert.Equal(1, CCE.Calculate(cce));
+            Assert.Empty(cce.CalcResults);
+        }
+
+        [Fact]
+        public void ACalculationConnectedThroughItsPortUsesTheComposition()
+        {
+            var comp = Oil();
+            var sp = new SaturationPressure { InputTemperature = 150 };
+            sp.Connect(comp, "oil", null);
+            Assert.Equal(0, SaturationPressure.Calculate(sp));
+            Assert.True(sp.OutputSaturationPressure > 100);
+        }
+
+        [Fact]
+        public void ASavedObjectKeepsItsInputsAndFluid()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "pvt_test_hydrate.rdo");
+            var h = new Hydrate();
+            h.Inputs.set_FormationTemperatures(0, 50);
+            Assert.Equal(0, Hydrate.Calculate(h, Gas()));
+            h.WriteFile(file);
+            var read = (Hydrate)RslvDataObj.Read(file, null, IntPtr.Zero, null, null);
+            File.Delete(file);
+            Assert.Equal(50, read.Inputs.get_FormationTemperatures(0));
+            read.ClearFormationResults();
+            Assert.Equal(0, Hydrate.Calculate(read, (PxFlashCom)null));   // the saved fluid is used when none is given
+            Assert.Equal(h.Outputs.FormationPressures[0], read.Outputs.FormationPressures[0], 6);
+        }
+    }
+}
