@@ -85,18 +85,18 @@ namespace Scientific.Tests
                 grid.Columns.Add("q", "Note");
                 grid.EnableUndoStack = true;
                 grid.LoadUnitsComponents(ref units, new System.Collections.Generic.List<uint> { 15501u, 0u });
-                Assert.Equal("Pressure (BARa)", grid.Columns[0].HeaderText);
+                Assert.Equal("BARa", grid.Rows[0].Cells[0].Value);   // the units row
 
                 grid.PasteText("11.35539\tfirst\r\n1.01325\tsecond\r\n");
-                Assert.Equal(3, grid.Rows.Count);   // two pasted rows and the new-row placeholder
-                Assert.Equal("second", grid.Rows[1].Cells[1].Value);
-                Assert.Equal(150.0, grid.GetInternalValue(0, 0), 2);
-                Assert.Equal(0.0, grid.GetInternalValue(1, 0), 6);
-                Assert.True(RslvConstants.IsNA(grid.GetInternalValue(2, 0)));
+                Assert.Equal(4, grid.Rows.Count);   // units, two pasted rows and the new-row placeholder
+                Assert.Equal("second", grid.Rows[2].Cells[1].Value);
+                Assert.Equal(150.0, grid.GetInternalValue(1, 0), 2);
+                Assert.Equal(0.0, grid.GetInternalValue(2, 0), 6);
+                Assert.True(RslvConstants.IsNA(grid.GetInternalValue(3, 0)));
 
                 Assert.True(grid.Undo());
-                Assert.Null(grid.Rows[0].Cells[0].Value);
-                Assert.Null(grid.Rows[1].Cells[1].Value);
+                Assert.Null(grid.Rows[1].Cells[0].Value);
+                Assert.Null(grid.Rows[2].Cells[1].Value);
             }
         }
     }

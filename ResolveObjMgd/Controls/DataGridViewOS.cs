@@ -10,7 +10,7 @@ namespace ResolveObjMgdCtrls
 {
     /// <summary>
     /// A clipboard grid whose columns (or cells) are bound to unit variables: cells show values in the user's unit,
-    /// column headers carry the unit, and GetInternalValue converts a cell back to internal units.
+    /// a header row carries the units, and GetInternalValue converts a cell back to internal units.
     /// </summary>
     public class DataGridViewOS : DataGridViewClpbd
     {
@@ -21,7 +21,6 @@ namespace ResolveObjMgdCtrls
         private bool highlightValidData;
         private PxUnits units;
         private List<uint> columnUnitIds = new List<uint>();
-        private readonly Dictionary<DataGridViewColumn, string> baseHeaders = new Dictionary<DataGridViewColumn, string>();
         private List<List<uint>> variableIds;
         private List<List<uint>> contextIds;
         private ResolveCB callback;
@@ -47,20 +46,19 @@ namespace ResolveObjMgdCtrls
             set { highlightValidData = value; Invalidate(); }
         }
 
-        /// <summary>Sets the unit system and the unit variable of each column (index = column index).</summary>
+        /// <summary>
+        /// Sets the unit system and the unit variable of each column (index = column index). Row 0 becomes a read-only
+        /// header row showing each column's unit; data rows follow it.
+        /// </summary>
         public void LoadUnitsComponents(ref PxUnits unitSystem, List<uint> unitIds)
         {
             units = unitSystem;
             columnUnitIds = unitIds == null ? new List<uint>() : new List<uint>(unitIds);
-            for (int c = 0; c < Columns.Count && c < columnUnitIds.Count; c++)
-            {
-                DataGridViewColumn col = Columns[c];
-                string baseHeader;
-                if (!baseHeaders.TryGetValue(col, out baseHeader))
-                    baseHeaders[col] = baseHeader = col.HeaderText;
-                string unit = columnUnitIds[c] == 0 || units == null ? string.Empty : units.GetUnit((int)columnUnitIds[c], false, UnitIndex);
-                col.HeaderText = string.IsNullOrEmpty(unit) ? baseHeader : baseHeader + " (" + unit + ")";
-            }
+            if (RealRowCount == 0)
+                Rows.Add();
+            for (int c = 0; c < Columns.Count; c++)
+                Rows[0].Cells[c].Value = c >= columnUnitIds.Count || columnUnitIds[c] == 0 || units == null ? string.Empty : units.GetUnit((int)columnUnitIds[c], false, UnitIndex);
+            RowHeaderCount = Math.Max(RowHeaderCount, 1);
         }
 
         /// <summary>Per cell variable ids ([row][column]); a nonzero id overrides the column's unit.</summary>
