@@ -178,6 +178,19 @@ namespace Beldevel.BRIDEVIK.ResolveObj
                    (RequestedVarId.ContextId == 0 || RequestedVarId.ContextId == id.ContextId);
         }
 
+        /// <summary>
+        /// What a ds call answers when it does not serve the variable itself: a path request's answer, or 0 when the
+        /// tag names another variable. Null when the tag addresses this variable.
+        /// </summary>
+        private int? NotServed(string name, RslvOpenServerVarID id)
+        {
+            if (IsPathRequest)
+            {
+                return AnswerPath(name, id);
+            }
+            return Addresses(name) ? (int?)null : 0;
+        }
+
         private int AnswerPath(string name, RslvOpenServerVarID id)
         {
             if (!IsRequested(id))
@@ -212,13 +225,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         /// <summary>Offers a double variable: 0 = not addressed, 1 = read or written.</summary>
         public int ds(string name, ref double v, RslvOpenServerVarID id)
         {
-            if (IsPathRequest)
+            int? notServed = NotServed(name, id);
+            if (notServed != null)
             {
-                return AnswerPath(name, id);
-            }
-            if (!Addresses(name))
-            {
-                return 0;
+                return notServed.Value;
             }
             Found = true;
             if (FunctionType == RslvFuncType.Write)
@@ -235,13 +245,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         /// <summary>Offers an int variable.</summary>
         public int ds(string name, ref int v, RslvOpenServerVarID id)
         {
-            if (IsPathRequest)
+            int? notServed = NotServed(name, id);
+            if (notServed != null)
             {
-                return AnswerPath(name, id);
-            }
-            if (!Addresses(name))
-            {
-                return 0;
+                return notServed.Value;
             }
             Found = true;
             if (FunctionType == RslvFuncType.Write)
@@ -258,13 +265,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         /// <summary>Offers a string variable.</summary>
         public int ds(string name, ref string v, RslvOpenServerVarID id)
         {
-            if (IsPathRequest)
+            int? notServed = NotServed(name, id);
+            if (notServed != null)
             {
-                return AnswerPath(name, id);
-            }
-            if (!Addresses(name))
-            {
-                return 0;
+                return notServed.Value;
             }
             Found = true;
             if (FunctionType == RslvFuncType.Write)
@@ -281,13 +285,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         /// <summary>Offers an array: Name[i] addresses one element, Name alone the whole array (comma list).</summary>
         public int ds(string name, ref double[] v, RslvOpenServerVarID id)
         {
-            if (IsPathRequest)
+            int? notServed = NotServed(name, id);
+            if (notServed != null)
             {
-                return AnswerPath(name, id);
-            }
-            if (!Addresses(name))
-            {
-                return 0;
+                return notServed.Value;
             }
             List<double> list = v == null ? new List<double>() : new List<double>(v);
             int ret = ServeList(list, id);
@@ -301,13 +302,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         /// <summary>Offers a list, as the array overload.</summary>
         public int ds(string name, ref List<double> v, RslvOpenServerVarID id)
         {
-            if (IsPathRequest)
+            int? notServed = NotServed(name, id);
+            if (notServed != null)
             {
-                return AnswerPath(name, id);
-            }
-            if (!Addresses(name))
-            {
-                return 0;
+                return notServed.Value;
             }
             if (v == null)
             {
