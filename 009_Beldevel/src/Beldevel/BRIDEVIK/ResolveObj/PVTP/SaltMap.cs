@@ -13,7 +13,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
 	/// <summary>Object wrapper for the SaltSolubilityMap resolve object</summary>
 	/// <seealso cref="RslvOpenServerObj"/>	
-	public partial class SaltMap : RslvOpenServerObj, IDisposable
+	public partial class SaltMap : SaltTestsObj, IDisposable
 	{
 		/// <summary>The native salt map object</summary>
 		private unsafe NativeFluidHandle* _pSaltCalculator;

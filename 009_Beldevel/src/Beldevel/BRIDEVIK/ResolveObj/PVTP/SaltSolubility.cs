@@ -13,7 +13,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
 	/// <summary>Object wrapper for the SaltSolubility resolve object</summary>
 	/// <seealso cref="RslvOpenServerObj"/>	
-	public partial class SaltSolubility : RslvOpenServerObj, IDisposable
+	public partial class SaltSolubility : SaltTestsObj, IDisposable
 	{
 		/// <summary>The native salt calculator object</summary>
 		private unsafe NativeFluidHandle* _pSaltCalculator;
