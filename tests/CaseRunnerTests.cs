@@ -12,19 +12,6 @@ namespace Scientific.Tests
     [Collection("Environment")]
     public class CaseRunnerTests
     {
-        private static PxFlashCom Comp(double c1, double c3)
-        {
-            var c = new PxFlashCom();
-            c.NumComponents = 2;
-            string[] n = { "C1", "C3" };
-            double[] tc = { -116.63, 206.0 }, pc = { 667.8, 616.3 }, w = { 0.0115, 0.1524 }, mw = { 16.043, 44.097 }, z = { c1, c3 };
-            for (int i = 0; i < 2; i++)
-            {
-                c.set_CompName(i, n[i]); c.set_Composition(i, z[i]); c.set_TCrit(i, tc[i]); c.set_PCrit(i, pc[i]);
-                c.set_Acentric(i, w[i]); c.set_MW(i, mw[i]);
-            }
-            return c;
-        }
 
         /// <summary>A case blending two wells by mole rates a and b; with no wells the blend has nothing to blend.</summary>
         private static Case MakeCase(string name, double a, double b, bool wells = true)
@@ -33,8 +20,8 @@ namespace Scientific.Tests
             RDOSystemManagement.AddNewCopyOfDataObject(c.System, "Blend", new CompositionBlend());
             if (!wells)
                 return c;
-            RDOSystemManagement.AddNewCopyOfDataObject(c.System, "WellA", Comp(1, 0));
-            RDOSystemManagement.AddNewCopyOfDataObject(c.System, "WellB", Comp(0, 1));
+            RDOSystemManagement.AddNewCopyOfDataObject(c.System, "WellA", Compositions.Comp(("C1", 1), ("C3", 0)));
+            RDOSystemManagement.AddNewCopyOfDataObject(c.System, "WellB", Compositions.Comp(("C1", 0), ("C3", 1)));
             foreach (string from in new[] { "WellA", "WellB" })
             {
                 RDOItem f = c.System.rdo.ItemList[from], t = c.System.rdo.ItemList["Blend"];
