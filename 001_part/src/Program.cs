@@ -78,13 +78,16 @@ class CaseRunner
             cm.WriteFile(outFile);
             _logger.LogMsg("Task completed!");
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            Console.Error.WriteLine(string.Format("CaseRunner failed with {0}", ex));
+            if (null != _logger) _logger.LogMsg(string.Format("CaseRunner failed with {0}.", ex.Message));
+            Environment.ExitCode = 1;
         }
         finally
         {
-            // Both are disposed even after a failure; the empty catch above means failures end the
-            // run without a message.
+            // Both are disposed even after a failure; the catch above reports failures and sets
+            // a nonzero exit code.
             if (null != cm) cm.Dispose();
             if (null != _logger) _logger.Dispose();
         }
