@@ -42,6 +42,8 @@ internal static partial class LinkModule
 		}
 
 		string assemblyName = sb.ToString();
+		if (assemblyName == name)
+			return null;
 
 		// Assembly.Load throws if the rewritten name cannot be found, so a failed lookup surfaces
 		// as an exception rather than a null return.
