@@ -146,6 +146,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                         // "C:/proj/net.rsl" and "C:/proj/wells/A.prosp" give "wells/A.prosp".
                         // Paths on different drives come back absolute.
                         Uri relativeUri = baseUri.MakeRelativeUri(referenceUri);
+                        if (!relativeUri.IsAbsoluteUri)
                         // Uri escapes spaces and other characters and uses forward slashes.
                         // Unescaping and swapping the separators gives a Windows path that
                         // SetFileStream can combine again.
