@@ -139,7 +139,9 @@ internal sealed class Inflater
                 if (this.storedRemaining > 0)
                 {
                     int num = System.Math.Min(count, this.storedRemaining);
+                    long before = this.input.bitsRead;
                     this.input.ReadBytes(buffer, offset, num);
+                    num = (int)((this.input.bitsRead - before) >> 3);
                     this.window.Write(buffer, offset, num);
                     this.storedRemaining -= num;
                     count -= num;
@@ -435,7 +437,7 @@ internal sealed class Inflater
         internal void Write(byte[] data, int offset, int count)
         {
             this.totalWritten += (long)count;
-            // A write of at least the window size keeps only its first size bytes.
+            // A write of at least the window size keeps only its last size bytes.
             if (count < this.size)
             {
                 if (this.position + count > this.size)
@@ -456,7 +458,7 @@ internal sealed class Inflater
             }
             else
             {
-                Array.Copy(data, offset, this.buffer, 0, this.size);
+                Array.Copy(data, offset + count - this.size, this.buffer, 0, this.size);
                 this.position = 0;
             }
         }
