@@ -2,7 +2,7 @@ internal unsafe partial class Module1
 {
     internal static unsafe void InsertAt(NativeRecordK2 *self, int index, NativeItemK *item)
     {
-        SetAtRaw((Reader*)self, index, (void*)item);
+        InsertAtRaw((Reader*)self, index, (void*)item);
     }
 
     internal static unsafe void Append(NativeRecordK2 *self, NativeItemK *item)
