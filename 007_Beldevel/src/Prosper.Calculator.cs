@@ -381,7 +381,7 @@ internal partial class Module1
 
     internal static unsafe int AddInt32Checked(int* result, int left, int right)
     {
-        if (int.MaxValue - left >= right)
+        if ((long)left + right <= int.MaxValue && (long)left + right >= int.MinValue)
         {
             *result = left + right;
             return 0;
