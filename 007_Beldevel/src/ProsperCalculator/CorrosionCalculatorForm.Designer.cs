@@ -812,6 +812,10 @@ namespace ProsperCalculator
                 this.allowanceResultTextBox.Visible = false;
                 this.availabilityTextBox.Visible = false;
             }
+            if (this.Visible)
+            {
+                this.Save();
+            }
             this.Load();
         }
 
@@ -828,6 +832,10 @@ namespace ProsperCalculator
             else
             {
                 this.phTextBox.Visible = false;
+            }
+            if (this.Visible)
+            {
+                this.Save();
             }
             this.Load();
         }
