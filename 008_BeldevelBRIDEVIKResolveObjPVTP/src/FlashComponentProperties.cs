@@ -182,20 +182,21 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             if (result == 0) result = osData.ds( "CP_OMEGAA", ref omegaA, new RslvOpenServerVarID( ContextId, 16143 ));
             if (result == 0) result = osData.ds( "CP_OMEGAB", ref omegaB, new RslvOpenServerVarID( ContextId, 16144 ));
 
-            // This write-back runs whether or not the ds chain succeeded.
-            for (int n=0; n<200; n++)
+            // Only the values a write changed are stored back (a whole-array write may be
+            // shorter), and only when there is a native object to hold them.
+            for (int n=0; n<200 && gme != null; n++)
             {
-                TCritArray[n] = (tCrit[n] + 459.67) / 1800.0;
-                PCritArray[n] = ((pCrit[n] + 14.696) / 14503.8);
-                VCritArray[n] = vCrit[n];
-                AcentricArray[n] = acentric[n];
-                MWArray[n] = mw[n];
-                SpGravArray[n] = spGrav[n];
-                VsArray[n] = vs[n];
-                TBoilArray[n] = (tBoil[n] + 459.67) / 1.8;
-                ParachorArray[n] = parachor[n];
-                OmegaAArray[n] = omegaA[n];
-                OmegaBArray[n] = omegaB[n];
+                if (n < tCrit.Length && tCrit[n] != get_TCrit(n) * 1800.0 - 459.67) set_TCrit(n, (tCrit[n] + 459.67) / 1800.0);
+                if (n < pCrit.Length && pCrit[n] != get_PCrit(n) * 14503.8 - 14.696) set_PCrit(n, ((pCrit[n] + 14.696) / 14503.8));
+                if (n < vCrit.Length && vCrit[n] != get_VCrit(n)) set_VCrit(n, vCrit[n]);
+                if (n < acentric.Length && acentric[n] != get_Acentric(n)) set_Acentric(n, acentric[n]);
+                if (n < mw.Length && mw[n] != get_MW(n)) set_MW(n, mw[n]);
+                if (n < spGrav.Length && spGrav[n] != get_SpGrav(n)) set_SpGrav(n, spGrav[n]);
+                if (n < vs.Length && vs[n] != get_Vs(n)) set_Vs(n, vs[n]);
+                if (n < tBoil.Length && tBoil[n] != get_TBoil(n) * 1.8 - 459.67) set_TBoil(n, (tBoil[n] + 459.67) / 1.8);
+                if (n < parachor.Length && parachor[n] != get_Parachor(n)) set_Parachor(n, parachor[n]);
+                if (n < omegaA.Length && omegaA[n] != get_OmegaA(n)) set_OmegaA(n, omegaA[n]);
+                if (n < omegaB.Length && omegaB[n] != get_OmegaB(n)) set_OmegaB(n, omegaB[n]);
             }
             // Zero means every variable was served. Otherwise this is the first nonzero code from
             // ds.
