@@ -132,10 +132,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
 
 
-       // Copies back even when an earlier call failed, so partial results from the server are
-       // kept.
-       for (int i=0; i < 200; i++)
-            MoleFractionArray[i] = lo[i];
+       // Copies back the fractions a write changed (a whole-list write may be shorter), when
+       // there is a native object to hold them.
+       for (int i=0; i < lo.Length && i < 200 && getNativePtr() != IntPtr.Zero; i++)
+            if (lo[i] != this[i])
+                this[i] = lo[i];
 
 
        return rc;
