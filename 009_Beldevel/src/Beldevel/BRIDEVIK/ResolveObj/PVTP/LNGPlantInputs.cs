@@ -166,12 +166,16 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
                 {
                     return 1;
                 }
-                // The result of loading the old-format composition is ignored; success is reported
-                // regardless.
-                this.LoadComposition(composition);
+                // The result of loading the old-format composition is checked once the temporary
+                // composition has been disposed; an empty one (saved with none loaded) is no failure.
+                int loadResult = (this.LoadComposition(composition) != 0 && composition.NumComponents > 0) ? 1 : 0;
                 if ((composition != null))
                 {
                     composition.Dispose();
+                }
+                if ((loadResult != 0))
+                {
+                    return 1;
                 }
             }
             else
