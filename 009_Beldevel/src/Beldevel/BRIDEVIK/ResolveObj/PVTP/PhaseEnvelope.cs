@@ -59,10 +59,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			{
 				// The list is cleared first, so each incoming value is appended in order through
 				// the same clamping and length checks as a single-index set.
+				List<double> source = new List<double>(value);
 				vapourMoleFractions.Clear();
-				for (int i = 0; i < value.Count; i++)
+				for (int i = 0; i < source.Count; i++)
 				{
-					set_VapourMoleFractions(i, value[i]);
+					set_VapourMoleFractions(i, source[i]);
 				}
 			}
 		}
