@@ -157,6 +157,13 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             }
 
 
+            ReservoirTemperature = ds_FirstTemp;
+            MinimumTemperature = ds_MinimumTemp;
+            MaximumPressure = ds_MaximumPressure;
+            PressureStep = ds_PressureStep;
+            IntegrationStep = ds_IntegrationStep;
+            IntegrationStepMax = ds_IntegrationStepMax;
+
             // Process result
             if (ret > 0 
                 && dsObj.FunctionType == RslvFuncType.RV_FN_DataServer)
