@@ -86,11 +86,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             // error code, so later variables are not served once one fails.
             while (error == 0)
             {
-                // Values are passed by ref through locals, so anything the server writes back
-                // lands only in the local and is not copied to the property.
+                // Values are passed by ref through locals; only the input temperature written
+                // back by the server is copied to its property.
                 error = dsObj.ds("InputOilTemp", ref temp,
                     new RslvOpenServerVarID(ContextId, 16023)
                 );
+                this.InputTemperature = temp;
                 if (error != 0)
                     break;
                 double psat = this.OutputSaturationPressure;
