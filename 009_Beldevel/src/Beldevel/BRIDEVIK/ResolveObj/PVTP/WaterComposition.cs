@@ -278,8 +278,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 					ReadFromEos(this, GetConnectedComposition());
 				}
 			}
-			// The form is given _editable, not the bEditable argument.
-			using (WaterCompositionForm waterCompositionForm = new WaterCompositionForm(this, _editable))
+			// The form is editable only when both _editable and the bEditable argument allow it.
+			using (WaterCompositionForm waterCompositionForm = new WaterCompositionForm(this, _editable && bEditable))
 			{
 				if (waterCompositionForm.ShowDialog() == DialogResult.OK)
 				{
