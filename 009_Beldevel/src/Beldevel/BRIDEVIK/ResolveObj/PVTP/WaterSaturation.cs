@@ -108,7 +108,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         /// <param name="bEditable">Is window editable?</param>
         public override int Edit(IntPtr wnd, [MarshalAs(UnmanagedType.U1)] bool bEditable)
         {
-            using (WaterSaturationForm form = new WaterSaturationForm(this, _editable))
+            using (WaterSaturationForm form = new WaterSaturationForm(this, bEditable))
             {
                 DialogResult dialogResult = form.ShowDialog();
             }
