@@ -444,7 +444,7 @@ namespace PVTPResolveObjects
             this.btnDeleteStage.TabIndex = 4;
             this.btnDeleteStage.Text = "Delete Selected Stage(s)";
             this.btnDeleteStage.UseVisualStyleBackColor = true;
-            this.btnDeleteStage.Click += new System.EventHandler(this.BtnCopyFromPath_Click);
+            this.btnDeleteStage.Click += new System.EventHandler(this.BtnDeleteStage_Click);
             this.flashPathToSurfaceCtrl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.flashPathToSurfaceCtrl.IsDelegated = false;
             point4 = new System.Drawing.Point(340, 6);
@@ -621,6 +621,11 @@ namespace PVTPResolveObjects
         private void BtnCopyFromPath_Click(object sender, System.EventArgs e)
         {
             CopyFromPathButton_Click();
+        }
+
+        private void BtnDeleteStage_Click(object sender, System.EventArgs e)
+        {
+            DataGridView_KeyDown(this.cvdStagesGridView, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Delete));
         }
 
         private void DataGridView_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
