@@ -853,7 +853,7 @@ namespace PVTPResolveObjects
                     // trailing zeros. The digit checks below only ever see a nonzero last digit,
                     // so they normally return the string unchanged.
                     string str = string.Format("{0:0.###########################################################}",d);
-                    if (str[str.Length - 1] != '0')
+                    if (!str.Contains(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) || str[str.Length - 1] != '0')
                         return str;
                     else if (str[str.Length - 2] != '0')
                         return str.Substring(0, str.Length - 1);
