@@ -505,7 +505,7 @@ namespace PVTPResolveObjects
 		private void m_helpButton_Click(System.Object sender, System.EventArgs e)
 		{
 			string topicURL = string.Format("PvtpRes.chm::/html/{0}", "Path_to_surface_multiple_stream.htm");
-			Help.ShowHelp(this, "PVT PhysPropPackages.CHM", HelpNavigator.TopicId, topicURL);
+			Help.ShowHelp(this, "PVT PhysPropPackages.CHM", HelpNavigator.Topic, topicURL);
 		}
 
 		private void m_OKButton_Click(System.Object sender, System.EventArgs e)
