@@ -46,9 +46,9 @@ namespace PVTPResolveObjects
 				// box as checked.
 				byte recalc = (pe.SolveOnExecute > 0) ? (byte)1 : (byte)0;
 				chkRecalc.Checked = (recalc != 0);
-				// Setup is given the object's own isEditable flag, not the editable argument
-				// passed to the constructor.
-				if (!peCtrl.Setup((PhaseEnvelopeTemplate)pe, pe.isEditable))
+				// Setup is given the editable argument passed to the constructor, combined with
+				// the object's own isEditable flag.
+				if (!peCtrl.Setup((PhaseEnvelopeTemplate)pe, _editable && pe.isEditable))
 					throw new Exception(ResObj.GetString(PVTPData.Strings.ERR_FORM_SETUP));
 			}
 		}
@@ -219,9 +219,9 @@ namespace PVTPResolveObjects
 			// The control commits its edits first, then the recalculation choice is written back.
 			peCtrl.OnOK();
 			PhaseEnvelope pe = _dataObject as PhaseEnvelope;
-			// The recalculation flag is stored only when the object is editable, so on a read-only
-			// envelope the checkbox change is discarded.
-			if (pe != null && pe.isEditable)
+			// The recalculation flag is stored only when the dialog and the object are editable, so
+			// on a read-only envelope the checkbox change is discarded.
+			if (pe != null && _editable && pe.isEditable)
 				pe.SolveOnExecute = (chkRecalc.Checked) ? (byte)1 : (byte)0;
 		}
 
