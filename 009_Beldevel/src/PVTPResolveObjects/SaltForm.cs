@@ -1723,7 +1723,7 @@ namespace PVTPResolveObjects
 
             abortForm.Close();
 
-            MessageBox.Show(this, "Error", "Error", MessageBoxButtons.OK);
+            MessageBox.Show(this, "Calculation complete", "Salt", MessageBoxButtons.OK);
         }
 
         #endregion
