@@ -716,9 +716,8 @@ namespace PVTPResolveObjects
         {
             inhibitorsDataGridView.Columns[1].DefaultCellStyle.BackColor = Color.Tomato;
         }
-        // Only the inhibitor check and the salinity box count here. The state of the salts grid is
-        // not rechecked.
-        if (currentSanity && unitsInputBox1.IsValid)
+        // The inhibitor check, the salinity box and the salts grid all count here.
+        if (currentSanity && unitsInputBox1.IsValid && ResolveSalts())
             okBtnState = 1;
         okButton.Enabled = okBtnState != 0;
     }
@@ -732,7 +731,7 @@ namespace PVTPResolveObjects
     private void helpBtn_Click(Object sender, EventArgs e)
     {
         var helpTopic = Module1.wwo;
-        System.Windows.Forms.Help.ShowHelp(this, " res / PVTPHelp1.chm ", HelpNavigator.TopicId, helpTopic.ToString());
+        System.Windows.Forms.Help.ShowHelp(this, "res/PVTPHelp1.chm", HelpNavigator.TopicId, helpTopic.ToString());
     }
     //resolve salts from the salinity, returns 0 if it was possible
     private int resolveSalinity()
