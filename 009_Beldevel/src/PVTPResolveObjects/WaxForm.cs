@@ -135,8 +135,8 @@ namespace PVTPResolveObjects
 			get
 			{
 				int sigFigs;
-				// strSigFigs holds a numeric format string such as "D6". Substring(1) drops the
-				// format letter, so "D8" yields 8. If the digits don't parse, the count falls back
+				// strSigFigs holds a numeric format string such as "G6". Substring(1) drops the
+				// format letter, so "G8" yields 8. If the digits don't parse, the count falls back
 				// to 6.
 				if(!Int32.TryParse(strSigFigs.Substring(1, strSigFigs.Length-1), out sigFigs))
 				{
@@ -150,7 +150,7 @@ namespace PVTPResolveObjects
 				if(value > 0)
 				{
 					int sigFigs = value;
-					strSigFigs = "D" + sigFigs.ToString();
+					strSigFigs = "G" + sigFigs.ToString();
 				}
 			}
 		}
@@ -773,9 +773,12 @@ namespace PVTPResolveObjects
 			{
 				string pressureText = (string)waxTestPressuresGrid.Rows[row].Cells[0].Value;
 				// The check compares formatted text, not numbers. Each stored pressure is
-				// formatted with strSigFigs and compared with the cell string, so any text
-				// difference counts as a change.
-				if (pressureText != tests.get_Pressures(row).ToString(strSigFigs))
+				// converted to user units, formatted with strSigFigs and compared with the cell
+				// string, so any text difference counts as a change.
+				double storedPressure = tests.get_Pressures(row);
+				string pressure = RslvConstants.IsNotNA(storedPressure)
+					? wax.unitSystem.FieldToUser(PressureUnitId, storedPressure, 1).ToString(strSigFigs) : StringTable.aior(23909);
+				if (pressureText != pressure)
 				{
 					return true;
 				}
@@ -805,9 +808,13 @@ namespace PVTPResolveObjects
 				// Both pressure and temperature are inputs for amount tests, so a text difference
 				// in either column marks the row as changed.
 				string pressureText = (string)testPressuresGrid.Rows[row].Cells[0].Value;
-				string pressure = tests.get_Pressures(row).ToString(strSigFigs);
+				double storedPressure = tests.get_Pressures(row);
+				string pressure = RslvConstants.IsNotNA(storedPressure)
+					? wax.unitSystem.FieldToUser(PressureUnitId, storedPressure, 1).ToString(strSigFigs) : StringTable.aior(23909);
 				string temperatureText = (string)testPressuresGrid.Rows[row].Cells[1].Value;
-				string temperature = tests.get_Temperatures(row).ToString(strSigFigs);
+				double storedTemperature = tests.get_Temperatures(row);
+				string temperature = RslvConstants.IsNotNA(storedTemperature)
+					? wax.unitSystem.FieldToUser(TemperatureUnitId, storedTemperature, 1).ToString(strSigFigs) : StringTable.aior(23909);
 				if (pressureText != pressure || temperatureText != temperature)
 				{
 					return true;
