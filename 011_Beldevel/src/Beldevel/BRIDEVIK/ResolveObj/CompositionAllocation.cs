@@ -236,10 +236,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             private unsafe void FreeNativeBitmap()
             {
                 BgrPixel *ptr = this.m_hBitmap;
-                // The pointer is not cleared after freeing, so a second call would free it again.
+                // The pointer is cleared after freeing, so a second call finds nothing to free.
                 if (ptr != null)
                 {
                     Module1.sjw((void *)ptr);
+                    this.m_hBitmap = null;
                 }
             }
 
