@@ -114,6 +114,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         {
             int iComp;
             double val;
+            int rows = 0;
             List<string> colTC = null;
             List<string> colPC = null;
             List<string> colVC = null;
@@ -158,6 +159,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj
                 // only touches the listed columns. Unknown indices, including 0, are ignored.
                 for (int i = 0; i < dataIn.selectedColumns.Count; i++)
                 {
+                    if (i == 0)
+                    {
+                        rows = dataIn.data[i].Count;
+                    }
                     switch (dataIn.selectedColumns[i])
                     {
                         case 1:
@@ -205,10 +210,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj
                     }
                 }
             }
-            // The loop is bounded by the composition column, so colZ must be present. When
-            // selectedColumns is given without column 1, colZ stays null and colZ.Count throws
-            // before the null checks inside the loop are reached.
-            for (iComp = 0; iComp < colZ.Count; iComp++)
+            // The loop is bounded by the composition column when it is present. When
+            // selectedColumns is given without column 1, the first supplied column bounds it.
+            for (iComp = 0; iComp < (colZ != null ? colZ.Count : rows); iComp++)
             {
                 // Rows beyond NumComponents are ignored, so a pasted table with extra rows cannot
                 // write past the component count. Every other supplied column must have at least
