@@ -11,13 +11,17 @@ internal class NativeBufferHolder : FlagHolder, IDisposable
 
 	private unsafe void ReleaseBuffer()
 	{
-		Module1.smp((void*)this.buffer);
+		if (this.buffer != null)
+		{
+			Module1.smp((void*)this.buffer);
+			this.buffer = null;
+		}
 	}
 
 	[HandleProcessCorruptedStateExceptions]
 	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		// Runs whatever the value of disposing and does not clear the pointer.
+		// Runs whatever the value of disposing; the pointer is cleared once released.
 		this.ReleaseBuffer();
 	}
 
