@@ -124,7 +124,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 		{
 			get
 			{
-				return this.record.AsReadOnly();
+				if (this.record == null)
+				{
+					this.PopulateDataRecords(-1);
+				}
+				return (this.record ?? new List<PxBOPVTTableRecord>()).AsReadOnly();
 			}
 		}
 
