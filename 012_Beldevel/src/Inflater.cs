@@ -312,8 +312,15 @@ internal sealed class Inflater
 
 		internal void ReadBytes(byte[] data, int offset, int count)
 		{
-			int read = stream.Read(data, offset, count);
-			BitPosition += read << 3;
+			while (count > 0) {
+				int read = stream.Read(data, offset, count);
+				if (read <= 0) {
+					throw new EndOfStreamException();
+				}
+				BitPosition += read << 3;
+				offset += read;
+				count -= read;
+			}
 		}
 	}
 
