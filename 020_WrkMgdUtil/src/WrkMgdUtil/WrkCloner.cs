@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using PxManagedUtils;
 
@@ -40,11 +41,19 @@ namespace WrkMgdUtil
                 if (((Array)obj).Length > 0)
                 {
                     Array sourceArray = (Array)obj;
-                    Array toArray = Array.CreateInstance(objType.GetElementType(), sourceArray.Length);
+                    Array toArray = (Array)sourceArray.Clone();
+                    int[] index = new int[sourceArray.Rank];
 
                     for (int i = 0; i < sourceArray.Length; i++)
                     {
-                        toArray.SetValue(Process(sourceArray.GetValue(i)), i);
+                        int rem = i;
+                        for (int d = sourceArray.Rank - 1; d >= 0; d--)
+                        {
+                            int len = sourceArray.GetLength(d);
+                            index[d] = sourceArray.GetLowerBound(d) + rem % len;
+                            rem /= len;
+                        }
+                        toArray.SetValue(Process(sourceArray.GetValue(index)), index);
                     }
 
                     return Convert.ChangeType(toArray, obj.GetType());
@@ -60,9 +69,8 @@ namespace WrkMgdUtil
                 // field the loop skips keeps the value the constructor gave it.
                 object toObj = Activator.CreateInstance(obj.GetType());
 
-                // These flags omit private fields declared in base classes, so those keep their
-                // constructor values.
-                FieldInfo[] fields = objType.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                // Fields declared in every class of the hierarchy, private ones included.
+                FieldInfo[] fields = GetAllFields(objType);
 
                 for (int j = 0; j < fields.Length; j++)
                 {
@@ -107,6 +115,16 @@ namespace WrkMgdUtil
             {
                 throw new ArgumentException("Unknown type");
             }
+        }
+
+        private static FieldInfo[] GetAllFields(Type type)
+        {
+            List<FieldInfo> result = new List<FieldInfo>();
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                result.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly));
+            }
+            return result.ToArray();
         }
     }
 }
