@@ -160,11 +160,11 @@ namespace ZennoRen.MPP.MPPCalc
         public void AddVirtualParams(MPPIsoParamCollection isoParams, double minValue, double maxValue)
         {
             // The step must be positive. With a step of 0 or less, for example from an unlisted
-            // type or a bad XML value, the loop below never ends.
+            // type or a bad XML value, the loop below stops and adds no further values.
             double step = GetValueStep(minValue);
             // minValue itself is never added; the first virtual value lies one step above it.
             double iso = minValue + step;
-            while (iso <= maxValue)
+            while (step > 0 && iso <= maxValue)
             {
                 // A real value within 10 % of the step counts as already present, so no virtual
                 // value is placed right next to it.
