@@ -98,9 +98,9 @@ namespace ZennoRen.MPP.MPPCalc
 
                         if (engineOpPoint_QT_QTR != null)
                         {
-                            // The status is rated on the original point object, which is the one
-                            // that Replace just removed from EngineOpPoints.
-                            pSetOpPointStatus(perfCalc, engineOpPoint_QT_QTR,
+                            // The status is rated on the new point object, which is the one
+                            // that Replace just stored in EngineOpPoints.
+                            pSetOpPointStatus(perfCalc, engineOpPoint_QT_QTR_New,
                                               csc.IsoXYCurves, csc.QtQtrMinXYCurves, csc.QtQtrMaxXYCurves);
                         }
 
@@ -122,7 +122,7 @@ namespace ZennoRen.MPP.MPPCalc
 
                         if (engineOpPoint_QT_QTR != null)
                         {
-                            pSetOpPointStatus(perfCalc, engineOpPoint_QT_QTR,
+                            pSetOpPointStatus(perfCalc, engineOpPoint_QT_QTR_New,
                                               csc.IsoXYCurves, csc.QtQtrMinXYCurves, csc.QtQtrMaxXYCurves);
                         }
 
@@ -138,7 +138,7 @@ namespace ZennoRen.MPP.MPPCalc
 
                         if (engineOpPoint_QT_QTR != null)
                         {
-                            pSetOpPointStatus(perfCalc, engineOpPoint_QT_QTR,
+                            pSetOpPointStatus(perfCalc, engineOpPoint_QT_QTR_New,
                                               csc.IsoXYCurves, csc.QtQtrMinXYCurves, csc.QtQtrMaxXYCurves);
                         }
                     }
