@@ -854,8 +854,10 @@ namespace ZennoRen.MPP.MPPCalc
             }
 
             // The outlet-pressure limit becomes a pressure-rise limit by subtracting the reference
-            // inlet pressure. Example: a 150 bar limit at 20 bar inlet gives 130.
-            double maxPumpPressure = perfCalc.CalcConfig.CalcLimitations.MaxPressPumpOutlet - perfCalc.CalcConfig.ReferenceEngineOpPoint.PressInlet;
+            // inlet pressure. Example: a 150 bar limit at 20 bar inlet gives 130. Inlet-pressure
+            // curves plot outlet pressure, so there the limit is used as it is.
+            bool plotsPressOutlet = IsoXYCurves[0].GetParamVal(PcfPumpParamType.PressPumpInlet, 0.0) > 0.0;
+            double maxPumpPressure = perfCalc.CalcConfig.CalcLimitations.MaxPressPumpOutlet - (plotsPressOutlet ? 0.0 : perfCalc.CalcConfig.ReferenceEngineOpPoint.PressInlet);
             if (maxPumpPressure > 0 && cfgChar.CfgMaxPressPumpOutlet.Visible)
             {
                 // The line spans from the lowest x of the first iso curve to the highest x of the
