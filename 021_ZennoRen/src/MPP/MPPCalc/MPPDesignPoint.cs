@@ -550,10 +550,10 @@ namespace ZennoRen.MPP.MPPCalc
 					}
 					else
 					{
-						// This uses the stored liquid volume flows, not volumes derived from the
-						// given masses, so it only matches the masses if the volumes were already
-						// in step with them.
-						MassFlowGasPumpInlet = VolFlowLiquidPumpInlet * GLRPumpInlet * DensityGasPumpInlet;
+						// The liquid volume is derived from the given masses, so it matches them
+						// whatever the stored volume flows hold.
+						double VolLiqIn = ((DensityOilPumpInlet > 0) ? MassFlowOilPumpInlet / DensityOilPumpInlet : 0) + ((DensityWaterPumpInlet > 0) ? MassFlowWaterPumpInlet / DensityWaterPumpInlet : 0);
+						MassFlowGasPumpInlet = VolLiqIn * GLRPumpInlet * DensityGasPumpInlet;
 					}
 				}
 				else
