@@ -274,6 +274,13 @@ namespace ZennoRen.MPP.MPPCalc
         bool pCalcLeakage_PureGas_7_010_003(PcfBalancePiston balPist, ErrorInfo errInfo)
         {
             double stepWidth = 3.141592653589793;     // pi
+            if (PressDiffGap < 0)
+            {
+                LeakageMassFlowGas = 0;
+                KinViscosityAverage = KinViscosityGasAverage;
+                DensityAverage = DensityGasAverage;
+                return true;
+            }
             double exponent = CpGas / (CpGas - GasConstR);
             double massFlowTermSonSub = Math.Pow(2 / (exponent + 1), 1 / (exponent - 1)) * Math.Sqrt(2 * exponent / (exponent + 1));
             double kinVisc = this.KinViscosityGasAverage;
@@ -433,6 +440,14 @@ namespace ZennoRen.MPP.MPPCalc
                     errInfo.AddError("balPist.LabyrinthSurface = {0} not supported.", balPist.LabyrinthSurface);
                 }
                 return false;
+            }
+
+            if (PressDiffGap < 0)
+            {
+                LeakageMassFlowLiquid = 0;
+                this.KinViscosityAverage = this.KinViscosityLiquid;
+                this.DensityAverage = this.DensityLiquidGapOutlet;
+                return true;
             }
 
             // set start values for iteration loop
