@@ -338,7 +338,7 @@ namespace ZennoRen.MPP.MPPCalc
 		{
 			// Harmonic mass-weighted mixture viscosity. A zero viscosity divides by zero unless
 			// its mass fraction is also zero.
-			get{return 1.0 / (GasMassFract / DynViscosityGas + (1.0 - GasMassFract) / DynViscosityLiquid); }
+			get{return 1.0 / ((GasMassFract > 0 ? GasMassFract / DynViscosityGas : 0) + (1.0 - GasMassFract) / DynViscosityLiquid); }
 		}
 
 		public double GVFGapInlet
