@@ -127,6 +127,7 @@ namespace ZennoRen.MPP.MPPCalc {
                 engineOpPoint.TempAbsOutlet, iterationCount, errInfo)) {
               return false;
             }
+            glrInlet = engineOpPoint.GLRInlet;
             leakageVolFlow = engineOpPoint.LeakCalculator.LeakageVolFlowLiquidGapOutlet;
             volFlowLiquidInlet = engineOpPoint.VolFlowLiquidInlet + leakageVolFlow;
           }
