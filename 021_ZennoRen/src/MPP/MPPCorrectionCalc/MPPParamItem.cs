@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using ZennoRen.NLib.Common;
 using ZennoRen.PCF.Common;
@@ -41,7 +42,7 @@ namespace ZennoRen.MPP.MPPCorrectionCalc
         {
           m_ValueStrings[i] = tmpList[i].Trim();
           double tmp = 0.0;
-          double.TryParse(m_ValueStrings[i], out tmp);
+          double.TryParse(m_ValueStrings[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tmp);
           m_DoubleValues[i] = tmp;
         }
       }
