@@ -134,9 +134,9 @@ namespace ZennoRen.NLib.Common
                     return valueString;
             }
 
-            // The mantissa gets limit+4 zero digits; for limit -2 that gives "#0.00E+00", so
+            // The mantissa gets limit+4 zero digits (none below -4); for limit -2 that gives "#0.00E+00", so
             // 1234.5 becomes "12.35E+02".
-            return value.ToString("#0." + new string('0', maxDecimalPosition + 4) + "E+00");
+            return value.ToString("#0." + new string('0', Math.Max(0, maxDecimalPosition + 4)) + "E+00");
         }
 
         /// <summary>
