@@ -100,8 +100,8 @@ namespace ZennoRen.NLib.Common
             double residue = interval >= subInterval ?
                 Math.Abs(interval - Math.Floor(interval / subInterval) * subInterval) :
                 Math.Abs(subInterval - Math.Floor(subInterval / interval) * interval);
-            // Only an exact zero residue counts as dividing evenly.
-            return residue == 0;
+            double step = Math.Min(interval, subInterval);
+            return residue <= step * 1e-4 || step - residue <= step * 1e-4;
         }
 
         public static bool VerifySubInterval(float interval, float subInterval)
@@ -109,7 +109,8 @@ namespace ZennoRen.NLib.Common
             double residue = interval >= subInterval ?
                 Math.Abs(interval - Math.Floor(interval / subInterval) * subInterval) :
                 Math.Abs(subInterval - Math.Floor(subInterval / interval) * interval);
-            return residue == 0;
+            double step = Math.Min(interval, subInterval);
+            return residue <= step * 1e-4 || step - residue <= step * 1e-4;
         }
 
     }
