@@ -187,8 +187,10 @@ namespace ZennoRen.NLib.Common
 							}
 						}
 					}
-					// A zero pivot gives infinity or NaN here, not an exception.
+					// A zero pivot means the matrix is singular; code 652 is returned.
 					double K5=c[CC,CC];
+					if(K5==0)
+						return 652;
 					K3=K3*K5;
 					c[CC,CC]=1;
 					for(int K1=1; K1<=polyDeg; K1++)
@@ -250,9 +252,8 @@ namespace ZennoRen.NLib.Common
 					double CS=0;
 					for(int Kn=1; Kn<=polyDeg; Kn++)
 						CS=CS+t[Kn]*m[K1,Kn];
-					// m_CalcPointsY is still zero at this point, so the residual equals the fitted
-					// value, not the fitted value minus the measured value.
-					m_ResidualsY[K1-1]= CS-m_CalcPointsY[K1-1];
+					// The residual is the fitted value minus the measured value.
+					m_ResidualsY[K1-1]= CS-m_CurvePtsY[K1-1];
 					m_CalcPointsY[K1-1]=CS;
 					K11= K11 + Math.Pow(m_ResidualsY[K1-1],(double)2);
 					K8=K8+m_CurvePtsY[K1-1];
