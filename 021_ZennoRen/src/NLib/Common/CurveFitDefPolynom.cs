@@ -204,14 +204,18 @@ namespace ZennoRen.NLib.Common
       /// <param name="yFact">Y units conversion factor.</param>
       public void ChangeFitDef(double xFact, double yFact)
       {
-         // The X range follows the X units, but the coefficients are scaled only by yFact.
+         // The X range follows the X units; the coefficients follow both X and Y units.
          this.XMin *= xFact;
          this.XMax *= xFact;
          if (this.m_Coeffs != null)
          {
-            // Each coefficient times yFact scales the whole polynomial value by yFact.
+            // Coefficient i (of x^i) is scaled by yFact / xFact^i for the new units.
+            double xPow = 1;
             for (int i = 0; i < this.m_Coeffs.Length; i++)
-               this.m_Coeffs[i] *= yFact;
+            {
+               this.m_Coeffs[i] *= yFact / xPow;
+               xPow *= xFact;
+            }
          }
       }
       #endregion
