@@ -347,10 +347,9 @@ namespace ZennoRen.NLib.Common
 		/// <remarks>Return the default value if the key is missing, or the enum name value cannot be mapped to an enum value.</remarks>
 		public TEnumType GetVal<TEnumType>(string itemKey, TEnumType defaultEnumValue)
 		{
-			// The default only reaches EnumLib as its name; whether an unmapped name falls back is
-			// decided by GetEnumVal.
+			// A name that does not map to a member returns the default.
 			string str = this.GetVal(itemKey, defaultEnumValue.ToString());
-			return EnumLib.GetEnumVal<TEnumType>(str);
+			return EnumLib.GetEnumVal<TEnumType>(str, defaultEnumValue);
 		}
 
 		/// <summary>Get item value from case insensitive key as enum value</summary>
@@ -358,7 +357,7 @@ namespace ZennoRen.NLib.Common
 		public TEnumType GetVal<TEnumItemKey, TEnumType>(TEnumItemKey enumItemKey, TEnumType defaultEnumValue)
 		{
 			string str = this.GetVal(enumItemKey.ToString(), defaultEnumValue.ToString());
-			return EnumLib.GetEnumVal<TEnumType>(str);
+			return EnumLib.GetEnumVal<TEnumType>(str, defaultEnumValue);
 		}
 
 		/// <summary> Get item value from case insensitive key as string</summary>
