@@ -174,9 +174,9 @@ namespace ZennoRen.NLib.Common
 		public bool LineSegVisible
 		{
 			get { return m_LineSegVisible; }
-			// Unlike the other line segment setters, this one does not clear the cached symbol, so
-			// a symbol already built keeps its old line segment visibility.
-			set { m_LineSegVisible = value; }
+			// Like the other line segment setters, this one clears the cached symbol, so
+			// a symbol already built is rebuilt with the new line segment visibility.
+			set { m_LineSegVisible = value; ClearPointSymbol(); }
 		}
 		/// <summary>
 		/// Gets or sets the dash style of the line segment symbol.
