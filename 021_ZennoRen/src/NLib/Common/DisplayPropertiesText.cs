@@ -469,8 +469,8 @@ namespace ZennoRen.NLib.Common
 			}
 
         /// <summary>
-        /// Values are read through the getters. TextColor, BackColor and BorderColor therefore land
-        /// in the file as currently displayed, including shadow or hidden substitutes. TextOpacity,
+        /// Values are read through the getters, except that TextColor, BackColor and BorderColor are
+        /// written from their stored values, not shadow or hidden substitutes. TextOpacity,
         /// BorderPenWidth and BorderDashStyle are not written.
         /// </summary>
         public void SaveToIniFile(string iniFileSpec, string sectionName)
@@ -519,12 +519,12 @@ namespace ZennoRen.NLib.Common
                 iniFileSpec,
                 sectionName,
                 LinqLib.GetName<DisplayPropertiesText>(p => p.TextColor),
-                this.TextColor);
+                this.TextColorOrig);
             GenLib.WriteIniEntry(
                 iniFileSpec,
                 sectionName,
                 LinqLib.GetName<DisplayPropertiesText>(p => p.BackColor),
-                this.BackColor);
+                this.BackColorOrig);
             GenLib.WriteIniEntry(
                 iniFileSpec,
                 sectionName,
@@ -534,7 +534,7 @@ namespace ZennoRen.NLib.Common
                 iniFileSpec,
                 sectionName,
                 LinqLib.GetName<DisplayPropertiesText>(p => p.BorderColor),
-                this.BorderColor);
+                this.BorderColorOrig);
             }
 
         /// <summary>
