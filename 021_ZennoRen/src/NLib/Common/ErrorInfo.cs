@@ -222,9 +222,9 @@ namespace ZennoRen.NLib.Common
                 ErrInfoType infoType = m_ErrInfoItems[i].InfoType;
                 if (infoType == ErrInfoType.Message)
                 {
-                    // The stored message is passed as a format string, so braces inside it can
-                    // make AppendFormat throw.
-                    messages.AppendFormat(m_ErrInfoItems[i].Message);
+                    // The stored message is appended as plain text, so braces inside it are
+                    // kept as they are.
+                    messages.Append(m_ErrInfoItems[i].Message);
                     messages.Append("<NL><NL>");
                 }
             }
