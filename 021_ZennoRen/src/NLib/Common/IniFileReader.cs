@@ -128,10 +128,10 @@ namespace ZennoRen.NLib.Common
             {
               int i = ss.IndexOf(curSection.ValueSep);   // Has ValueSep (default '=') in it?
               // i >= 1 rejects lines that start with the separator, which would have an empty
-              // name. The name is not trimmed, so "a = b" stores the name "a ".
+              // name. The name is trimmed, so "a = b" stores the name "a".
               if (i >= 1)
               {
-                string entryName = ss.Substring(0, i);
+                string entryName = ss.Substring(0, i).Trim();
                 string entryVal = ss.Substring(i + 1).Trim();
                 curSection.SetVal(entryName, entryVal);
               }
