@@ -784,7 +784,7 @@ namespace ZennoRen.NLib.Common {
 			distanceLine = dist * Math.Sqrt( (bx - ax) * (bx - ax) + ( by - ay) * ( by - ay ) );
 			if ( (factor >= 0) && (factor <= 1) ) {
 				// The perpendicular point is inside the segment → distance is ok
-				distanceSegment = distanceLine;
+				distanceSegment = Math.Abs( distanceLine );
 				return;
 			}
 
