@@ -55,6 +55,9 @@ namespace ZennoRen.NLib.Common
 		[DllImport("gdi32.dll")]
 		static extern int GetMetaFileBitsEx(IntPtr hmf, int nSize, byte[] lpData);
 
+		[DllImport("gdi32.dll")]
+		static extern int GetWinMetaFileBits(IntPtr hemf, int cbData16, byte[] pData16, int iMapMode, IntPtr hdcRef);
+
 		// Convert WMF/EMF data to a metafile handle ...
 		/// <summary>
 		/// Builds a memory metafile from given bytes.
@@ -143,7 +146,7 @@ namespace ZennoRen.NLib.Common
 				{
 					// Create temporary file from placeable Wmf bytes!
 					// Because memory stream is not accepted for metafile in case of placeable Wmf.
-					string tempFileSpec = GenLib.TempPath("TempMetafile.wmf");
+					string tempFileSpec = GenLib.TempPath("TempMetafile" + Guid.NewGuid().ToString("N") + ".wmf");
 					if (File.Exists(tempFileSpec))
 					{
 						File.Delete(tempFileSpec);
@@ -221,7 +224,8 @@ namespace ZennoRen.NLib.Common
 					}
 
 					// Determine buffer size for windows metafile.
-					int metafileSize = GetMetaFileBitsEx(hEmf, 0, null);
+					// 8 = MM_ANISOTROPIC.
+					int metafileSize = GetWinMetaFileBits(hEmf, 0, null, 8, IntPtr.Zero);
 					if (metafileSize <= 0)
 					{
 						if (errInfo != null)
@@ -235,7 +239,7 @@ namespace ZennoRen.NLib.Common
 					byte[] metafileBytes = new byte[metafileSize];
 
 					// Get windows metafile bytes.
-					if (0 == GetMetaFileBitsEx(hEmf, (int)metafileBytes.Length, metafileBytes))
+					if (0 == GetWinMetaFileBits(hEmf, (int)metafileBytes.Length, metafileBytes, 8, IntPtr.Zero))
 					{
 						if (errInfo != null)
 						{
