@@ -15,7 +15,7 @@ namespace ZennoRen.NLib.Common
     public IntPtr hMF;
   }
 
-  [StructLayout(LayoutKind.Sequential)]
+  [StructLayout(LayoutKind.Sequential, Pack = 2)]
   internal struct METAHEADER
   {
     public short mtType;
