@@ -201,7 +201,8 @@ namespace ZennoRen.NLib.Common
       string exePath = GenLib.ExePath("MSAccess32Server.exe");
       if (!File.Exists(exePath))
       {
-        errInfo.AddError("Cannot find executable file {0}", exePath);
+        if (errInfo != null)
+          errInfo.AddError("Cannot find executable file {0}", exePath);
         return null;
       }
 
@@ -224,10 +225,13 @@ namespace ZennoRen.NLib.Common
         // signal that the PipeName argument was missing.
         if (pomPipeProcess.HasExited)  // If process has exited that means that it could not be started
         {
-          if (pomPipeProcess.ExitCode == -1)  // No argumen
-            errInfo.AddError("Missing argument PipeName=xxxxxx.", null);
-          else
-            errInfo.AddError("Server Process could not be started.", null);
+          if (errInfo != null)
+          {
+            if (pomPipeProcess.ExitCode == -1)  // No argumen
+              errInfo.AddError("Missing argument PipeName=xxxxxx.", null);
+            else
+              errInfo.AddError("Server Process could not be started.", null);
+          }
           return null;
         }
 
@@ -264,7 +268,9 @@ namespace ZennoRen.NLib.Common
           }
           else if (state == "ERROR")
           {
-            errInfo.AddError(dataPackage.ReadString(), null);
+            string errText = dataPackage.ReadString();
+            if (errInfo != null)
+              errInfo.AddError(errText, null);
             break;
           }
         }
@@ -274,12 +280,14 @@ namespace ZennoRen.NLib.Common
       }
       catch (System.TimeoutException te)
       {
-        errInfo.AddException(te, "Timeout: Could not connect to pipe server process within {0} seconds.", timeout / 1000);
+        if (errInfo != null)
+          errInfo.AddException(te, "Timeout: Could not connect to pipe server process within {0} seconds.", timeout / 1000);
         return null;
       }
       catch (Exception e)
       {
-        errInfo.AddException(e);
+        if (errInfo != null)
+          errInfo.AddException(e);
         return null;
       }
       finally
@@ -304,11 +312,10 @@ namespace ZennoRen.NLib.Common
 
       OleDbCommand cmd = con.CreateCommand();              // Create cmd object
       cmd.CommandType = CommandType.Text;                  // Command type is Text
-      cmd.CommandText = "SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME LIKE ?";
-      cmd.Parameters.AddWithValue("@tableName", (object)tableName ?? DBNull.Value);
-      // LIKE lets wildcard characters in tableName match several tables. Any non-zero count
+      // The schema restriction matches tableName against the table names. Any non-zero count
       // returns true.
-      int nTable = (int)cmd.ExecuteScalar();               // Number of tables with that name, this is 0 or 1
+      DataTable dt = con.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, tableName, "TABLE" });
+      int nTable = dt.Rows.Count;                          // Number of tables with that name, this is 0 or 1
       if (nTable == 0)
         return false;
       else
