@@ -99,7 +99,7 @@ namespace ZennoRen.NLib.Common
 
 		public RectangleF ToRectangleF()
 		{
-			return new RectangleF(this.Left, this.Top, this.Width, this.Height);
+			return new RectangleF(this.Left, this.Bottom, this.Width, this.Height);
 		}
 
 		/// <summary>
