@@ -203,9 +203,9 @@ namespace ZennoRen.NLib.Common {
 
         // get member value as a string
         public static string GetMemberValue(object obj, string memberName, string defaultValue) {
-            // Because GetMemberInfo is called with throwing enabled, an unknown name throws and
-            // defaultValue is never returned.
-            MemberInfo mi = GetMemberInfo(obj.GetType(), memberName, true);
+            // GetMemberInfo is called with throwing disabled, so an unknown name returns
+            // defaultValue.
+            MemberInfo mi = GetMemberInfo(obj.GetType(), memberName, false);
             if (mi != null) {
                 return GetMemberValueString(obj, mi);
             }
@@ -215,7 +215,7 @@ namespace ZennoRen.NLib.Common {
         }
 
         public static object GetMemberValue(object obj, string memberName, object defaultValue) {
-            MemberInfo mi = GetMemberInfo(obj.GetType(), memberName, true);
+            MemberInfo mi = GetMemberInfo(obj.GetType(), memberName, false);
             if (mi != null) {
                 return GetMemberValue(obj, mi);
             }
