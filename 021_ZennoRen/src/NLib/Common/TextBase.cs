@@ -102,7 +102,10 @@ namespace ZennoRen.NLib.Common {
       [Persist(IsXmlAttribute = true)]
       public ContentAlignment WorldPosAlignment {
          get { return m_WorldPosAlignment; }
-         set { m_WorldPosAlignment = value; }
+         set {
+            m_WorldPosAlignment = value;
+            ClearXYPolygon();
+         }
       }
       [Persist(IsXmlAttribute = true)]
       public float OffsetPosX {
