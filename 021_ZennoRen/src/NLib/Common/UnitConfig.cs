@@ -40,8 +40,7 @@ namespace ZennoRen.NLib.Common
       // object identifyer to handle updates
       Key = Guid.NewGuid().ToString();
       // Key stays empty until this point; every new instance gets a fresh GUID. CloneObjectGraph
-      // creates a new instance, so the clone's Key comes from the deserialized XML or else from
-      // this GUID.
+      // creates a new instance and then copies the source Key over this GUID.
       this.UnitConfigType = unitConfigType;
     }
 
@@ -699,6 +698,7 @@ namespace ZennoRen.NLib.Common
 
       UnitConfig unitConfigClone = new UnitConfig(this.UnitConfigType);
       XmlLib.FromSerializedXmlString(unitConfigClone, unitConfigSerialized);
+      unitConfigClone.Key = Key;
 
       // These setters are applied after deserialization. They pass their values on to every
       // setting, including the ones the XML load created.
