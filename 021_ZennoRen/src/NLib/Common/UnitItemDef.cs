@@ -38,7 +38,7 @@ namespace ZennoRen.NLib.Common
 		{
 			// When the class key is empty the leading ';' is trimmed, so the string is just the
 			// sign key; this is the one-part form the setter reads back.
-			get { return String.Format("{0}{1}{2}", UnitClassName.Key, UnitItemDefSeparator, UnitSign.Key).Trim(new char[] { UnitItemDefSeparator }); }
+			get { return String.Format("{0}{1}{2}", UnitClassName.Key, UnitItemDefSeparator, UnitSign.Key).TrimStart(new char[] { UnitItemDefSeparator }); }
 			set
 			{
 				// Both parts are reset first, so any string that matches neither accepted shape
@@ -55,12 +55,15 @@ namespace ZennoRen.NLib.Common
 				}
 				else if (valueAry.Length == 2)
 				{
-					// A two-part string with either side empty is ignored and keeps the None/None
-					// reset; three or more parts are ignored too.
-					if (valueAry[0].Length > 0 && valueAry[1].Length > 0)
+					// A two-part string with an empty class side is ignored and keeps the None/None
+					// reset; an empty sign side keeps the sign None; three or more parts are ignored too.
+					if (valueAry[0].Length > 0)
 					{
 						UnitClassName = UnitClassName.FromString(valueAry[0]);
-						UnitSign = UnitSign.FromString(valueAry[1]);
+						if (valueAry[1].Length > 0)
+						{
+							UnitSign = UnitSign.FromString(valueAry[1]);
+						}
 					}
 				}
 			}
