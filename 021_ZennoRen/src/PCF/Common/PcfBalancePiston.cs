@@ -399,8 +399,8 @@ namespace ZennoRen.PCF.Common
 
       // Example: 3000 1/min gives 3000 * 2 * pi / 60 = 314.16 rad/s.
       double n = pistonSpeed * 2.0 * Math.PI / 60.0; // Drehzahl Radian
-      // Zero viscosity makes Nj infinite; zero speed makes it zero, and the checks below only
-      // catch infinities, not NaN.
+      // Zero viscosity makes Nj infinite; zero speed makes it zero, and the checks below catch
+      // both infinities and NaN.
       double Nj = n * DBo * DBo / (4.0 * kinViscosityAverage); // Drehzahl Jänecke
       double b = 0.02 * DBo;
       double Rj = Math.Pow(Math.Log10(12.5 / Nj) /
@@ -434,9 +434,9 @@ namespace ZennoRen.PCF.Common
       pREK = (UIREK * densityAverage * Math.Pow(n, 3) * Math.Pow(DBo, 4) * LWi / 16.0) / 1000.0; // unterschiedlich zu RRD
 
 
-      // On infinite results the out values keep the infinities and false is returned; errInfo may
+      // On infinite or NaN results the out values keep those values and false is returned; errInfo may
       // be null.
-      if (Double.IsInfinity(pRRD) || Double.IsInfinity(pREK))
+      if (Double.IsInfinity(pRRD) || Double.IsInfinity(pREK) || Double.IsNaN(pRRD) || Double.IsNaN(pREK))
       {
         if (errInfo != null)
         {
