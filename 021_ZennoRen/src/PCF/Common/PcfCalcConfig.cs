@@ -513,7 +513,7 @@ namespace ZennoRen.PCF.Common
                     // This is the inverse of the getter. With the same corrections, setting a
                     // value and then reading it returns that value, up to floating point. The loss
                     // is taken at the current design flow, so set the flow first.
-                    this.CalcConfigDesignPoint.HeadPumpOutlet = value * this.CalcConfigCorrections.HeadFactor - this.CalcConfigCorrections.GetDynLoss(this.FlowDesignPointRequired);
+                    this.CalcConfigDesignPoint.HeadPumpOutlet = (value - this.CalcConfigCorrections.GetDynLoss(this.FlowDesignPointRequired)) * this.CalcConfigCorrections.HeadFactor;
                 }
                 else
                 {
