@@ -331,12 +331,14 @@ namespace ZennoRen.PCF.Common
     /// <returns>Returns true if all required data in member variables are correct.</returns>
     public bool CheckData_Mixing(ref string dataInfo)
     {
-      // Every source is checked, including pump-characteristic sources, and each missing file is
+      // Every source except pump-characteristic sources is checked, and each missing file is
       // reported with <NL> line markers.
       StringBuilder strBdr = new StringBuilder(80);
 
       foreach (PcfSourceDataDef sdd in this.SourceDataDefs)
       {
+        if (sdd.IsSourcePumpChar) continue;
+
         // check if source perform file name is defined
         if (!File.Exists(sdd.DataProviderName))
         {
