@@ -206,7 +206,7 @@ namespace ZennoRen.PCF.Common
       double geometricAspect = pGetGeometricAspect(xyCurve, pumpCurve.CrdArea, pumpCurve.IsoNpsh_IsoHead, pumpCurve.IsoNpsh_Npsh0);
 
       int ptNo = 0; // reset number of point
-      const int maxPtNo = 20; // maximum number of points
+      int maxPtNo = xyCurve.PtNo + 2; // maximum number of points
       double[] xPts = new double[maxPtNo];
       double[] yPts = new double[maxPtNo];
 
@@ -925,6 +925,7 @@ namespace ZennoRen.PCF.Common
 
         point.X = crdArea.XAx.WorldToBaseUnit(worldPosX);
         point.Y = crdArea.YAx.WorldToBaseUnit(worldPosY);
+        this.SplinePoints.SortByX();
       }
     }
 
