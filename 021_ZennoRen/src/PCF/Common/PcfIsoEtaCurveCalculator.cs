@@ -71,7 +71,7 @@ namespace ZennoRen.PCF.Common
                         // The reference must be untrimmed or trimmed by at most 2 %; a missing or
                         // farther set fails the check.
                         PcfPumpCurveSet c = pumpChar.CharCurveSets.Find_ByTrimFactorD2Full(1.0, -2);
-                        if (c == null || c.TrimFactorD2Full > 2.0)
+                        if (c == null || c.TrimD2FullPercent > 2.0)
                         {
                             errorInfo.AppendFormat("This trim calculation has a CurveSet with an extended impeller of {0} %.<NL>",
                             curveSet.TrimD2FullPercent.ToString("#0.00"));
