@@ -205,8 +205,8 @@ namespace ZennoRen.PCF.Common
           {
             legendBox.WorldPosX = (float)opRange.CrdArea.XAx.BaseUnitToWorld(anchorPt.X) + legendBox.OffsetPosX;
             legendBox.WorldPosY = (float)opRange.CrdArea.YAx.BaseUnitToWorld(anchorPt.Y) + legendBox.OffsetPosY;
-            // Unlike the curve and point cases, item positions are not refreshed here after the
-            // box moves.
+            // As in the curve and point cases, item positions are refreshed after the box moves.
+            legendBox.RefreshLegendBoxItemPositions();
             return true;
           }
         }
