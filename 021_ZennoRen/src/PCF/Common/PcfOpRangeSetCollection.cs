@@ -77,9 +77,8 @@ namespace ZennoRen.PCF.Common
             {
                 List<PcfOpRange> allOpRanges_ZOrderDesc = this.AllOpRanges_ZOrderDesc;
                 int index = allOpRanges_ZOrderDesc.IndexOf(range);
-                // A range that is not in the list gives -1, which passes this check and swaps with
-                // index 0.
-                if (index < (allOpRanges_ZOrderDesc.Count - 1))
+                // A range that is not in the list gives -1 and is skipped.
+                if ((index >= 0) && (index < (allOpRanges_ZOrderDesc.Count - 1)))
                 {
                     int zOrder = allOpRanges_ZOrderDesc[index + 1].ZOrder;
                     allOpRanges_ZOrderDesc[index + 1].ZOrder = allOpRanges_ZOrderDesc[index].ZOrder;
