@@ -204,7 +204,7 @@ namespace ZennoRen.PCF.Common
                 sb.AppendFormat("{0}{1}{1}", Description, separator);
 
             // An empty description yields just the new text, with no leading separator.
-            sb.AppendFormat(descriptionText);
+            sb.Append(descriptionText);
             Description = sb.ToString();
         }
 
