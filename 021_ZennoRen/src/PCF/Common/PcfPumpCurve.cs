@@ -462,15 +462,15 @@ namespace ZennoRen.PCF.Common
       }
     }
 
-    /// <summary>Return minimum x-value calculated as max of the XMin-values taken from all XYCurve-objects in XYCurves-collection.</summary>
+    /// <summary>Return minimum x-value calculated as min x-value taken from all XYCurve-objects in XYCurves-collection.</summary>
     public Double XMin
     {
       get
       {
-        // XMin takes the largest of the per-piece minima, and likewise YMin below. With no pieces
+        // XMin takes the smallest of the per-piece minima, and likewise YMin below. With no pieces
         // all four bounds return 0.0.
         Double xMin = (XYCurves.Count > 0 ? XYCurves[0].XMin : 0.0);
-        for (Int32 k = 1; k < XYCurves.Count; k++) { xMin = Math.Max(xMin, XYCurves[k].XMin); }
+        for (Int32 k = 1; k < XYCurves.Count; k++) { xMin = Math.Min(xMin, XYCurves[k].XMin); }
         return xMin;
       }
     }
@@ -484,13 +484,13 @@ namespace ZennoRen.PCF.Common
         return xMax;
       }
     }
-    /// <summary>Return minimum y-value calculated as max of the YMin-values taken from all XYCurve-objects in XYCurves-collection.</summary>
+    /// <summary>Return minimum y-value calculated as min y-value taken from all XYCurve-objects in XYCurves-collection.</summary>
     public Double YMin
     {
       get
       {
         Double yMin = (XYCurves.Count > 0 ? XYCurves[0].YMin : 0.0);
-        for (Int32 k = 1; k < XYCurves.Count; k++) { yMin = Math.Max(yMin, XYCurves[k].YMin); }
+        for (Int32 k = 1; k < XYCurves.Count; k++) { yMin = Math.Min(yMin, XYCurves[k].YMin); }
         return yMin;
       }
     }
