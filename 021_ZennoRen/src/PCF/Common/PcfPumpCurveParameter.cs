@@ -525,6 +525,10 @@ namespace ZennoRen.PCF.Common
                 ptdNode.DataTreeNodes.Add(utiNode);
                 bool isRightToLeft = false;
                 bool ttbLayout = false;
+                if (this.FirstTestDataSet == null)
+                {
+                    return ptdNode;
+                }
                 // Unit variables come only from the first test data set. Its DataItems act as
                 // value providers for both the unsigned and bracketed unit signs.
                 foreach (ZennoRen.NLib.Common.DataCacheItem dataItem in this.FirstTestDataSet.TestInfo.DataCacheItems)
