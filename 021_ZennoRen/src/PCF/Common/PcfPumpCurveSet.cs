@@ -2598,7 +2598,7 @@ namespace ZennoRen.PCF.Common
 
 			// Read once before any point moves, so every head factor below is relative to the BEP
 			// flow before correction.
-			double bepFlowBU = this.FlowBEPBU;
+			double bepFlow = this.FlowBEP;
 
 			foreach (PcfPumpCurve pumpCurve in this.PumpCurves)
 			{
@@ -2615,7 +2615,7 @@ namespace ZennoRen.PCF.Common
 							// next line, so this order must stay. For a BEP flow of 0.1 and a
 							// point at 0.08 the lookup uses 80 %. A BEP flow of 0 gives infinite
 							// or NaN percentages.
-							double flowDivBEP = flow / bepFlowBU * 100;
+							double flowDivBEP = flow / bepFlow * 100;
 							curvePt.X = curvePt.X * viscCorrMethodDef.FlowFactor;
 							curvePt.Y = curvePt.Y * viscCorrMethodDef.GetHeadFactor(flowDivBEP);
 						}
@@ -2656,7 +2656,7 @@ namespace ZennoRen.PCF.Common
 			}
 
 			// FQ2 operating points (but not design point, is made invalid by procedure).
-			this.CreateAllBEPSpecificPoints(bepFlowBU * viscCorrMethodDef.FlowFactor, false);
+			this.CreateAllBEPSpecificPoints(bepFlow * viscCorrMethodDef.FlowFactor, false);
 
 			return true;
 		}
@@ -3482,6 +3482,8 @@ namespace ZennoRen.PCF.Common
 				curveSet.CreateAllBEPSpecificPoints(curveSet.FlowBEP, false);
 
 				// -- set properties that supply for parallelPumpCurveSet type ---
+				if (curveSet.CurveSetCalcParams == null)
+					curveSet.CurveSetCalcParams = new PcfPumpCurveSetCalcParams();
 				curveSet.CurveSetCalcParams.ParallelPumpNumber = parallelPumpNumber;
 
 				return curveSet;
