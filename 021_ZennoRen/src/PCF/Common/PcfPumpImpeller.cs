@@ -420,10 +420,10 @@ namespace ZennoRen.PCF.Common {
         /// </summary>
         public void ChangeDimensions(double factor) {
             D2Full  *= factor;
-            D2Nominal *= factor;
+            m_D2Nominal *= factor;
             D2Exec  *= factor;
-            D2aExec *= factor;
-            D2iExec *= factor;
+            m_D2aExec *= factor;
+            m_D2iExec *= factor;
             B2      *= factor;
             D1      *= factor;
             D0      *= factor;
