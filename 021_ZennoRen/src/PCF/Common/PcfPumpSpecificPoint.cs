@@ -126,7 +126,16 @@ namespace ZennoRen.PCF.Common
 						"Cannot set object of type {0} as parent for PumpSpecificPoint = {1}.",
 						value.GetType().Name, this.ObjectName));
         else
+        {
+          // Detach from the old parent's collection as well, so no stale entry remains.
+          PcfPumpCurve oldPumpCurve = this.ParentPumpCurve;
+          PcfPumpCharacteristic oldPumpChar = this.ParentPumpChar;
           m_Parent = null;
+          if (oldPumpCurve != null)
+            oldPumpCurve.SpecificPoints.Remove(this);
+          if (oldPumpChar != null)
+            oldPumpChar.CharSpecificPoints.Remove(this);
+        }
       }
 		}
 		/// <summary>
