@@ -580,11 +580,13 @@ namespace ZennoRen.PCF.Common
 				DataCacheItem cachItem_Ref_Qe00 = new DataCacheItem("Ref_Qe00", refQe00.ToString(), TypeCode.Single, TestInfo.ValueSep);
 				TestInfo.DataCacheItems.Add(cachItem_Ref_Qe00);
 				
-				// The indexer is used without a Contains check, so this depends on TestUnits
-				// having a Ref_QE entry whenever a BEP is found.
-				DataCacheItem cachItem_Ref_QE = TestUnits.DataCacheItems["Ref_QE"];
-				DataCacheItem cachItem_Ref_Qe00_Unit = new DataCacheItem("Ref_Qe00", cachItem_Ref_QE.ItemValue, cachItem_Ref_QE.TypeCode, TestUnits.ValueSep);
-				TestUnits.DataCacheItems.Add(cachItem_Ref_Qe00_Unit);
+				// The unit entry is copied only when TestUnits has an optional Ref_QE entry.
+				if (TestUnits.DataCacheItems.Contains("Ref_QE"))
+				{
+					DataCacheItem cachItem_Ref_QE = TestUnits.DataCacheItems["Ref_QE"];
+					DataCacheItem cachItem_Ref_Qe00_Unit = new DataCacheItem("Ref_Qe00", cachItem_Ref_QE.ItemValue, cachItem_Ref_QE.TypeCode, TestUnits.ValueSep);
+					TestUnits.DataCacheItems.Add(cachItem_Ref_Qe00_Unit);
+				}//if
 			}//if
 			
 			curveSet.PumpCurves.Sort_ByOrderNo();
