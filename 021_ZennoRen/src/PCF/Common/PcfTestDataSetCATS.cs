@@ -32,10 +32,10 @@ namespace ZennoRen.PCF.Common
         /// Appended to a Testpkt filter, this keeps only points where all four take-off nominal
         /// flows are 0 or NULL.
         /// </summary>
-        private const string NoneTakeOffFilter = " AND (tp_q_soll_z1=0 OR tp_q_soll_z1=NULL)"
-                                               + " AND (tp_q_soll_z2=0 OR tp_q_soll_z2=NULL)"
-                                               + " AND (tp_q_soll_z3=0 OR tp_q_soll_z3=NULL)"
-                                               + " AND (tp_q_soll_z4=0 OR tp_q_soll_z4=NULL)";
+        private const string NoneTakeOffFilter = " AND (tp_q_soll_z1=0 OR tp_q_soll_z1 IS NULL)"
+                                               + " AND (tp_q_soll_z2=0 OR tp_q_soll_z2 IS NULL)"
+                                               + " AND (tp_q_soll_z3=0 OR tp_q_soll_z3 IS NULL)"
+                                               + " AND (tp_q_soll_z4=0 OR tp_q_soll_z4 IS NULL)";
 
         #endregion
 
