@@ -218,7 +218,7 @@ namespace ZennoRen.PCF.Common
 
 			// cStar scales the argument so that the factor equals 1 + DQ * (1 - ratio) when
 			// flowStar is 1.
-			double cStar = (1.0 + EtaTrimParamDQ * (1 - trimFactorD2Full)) / dummy;
+			double cStar = Math.Sinh((1.0 + EtaTrimParamDQ * (1 - trimFactorD2Full)) / dummy);
 			double trimFactorEtaX = dummy * MathLib.Asinh(flowStar * cStar);
 
 			if (trimD2FullPercent > 0) {
