@@ -170,7 +170,9 @@ namespace ZennoRen.PCF.Common
                 GetUnitSign_ByUnitIdOld(unitIdOld, throwException);
             
             // Get the unit orginzed into a unit class
-            if (unitGroupName != null && unitClassName != null && unitSign != null)
+            if (unitGroupName != null && unitClassName != null && unitSign != null &&
+                unitGroupName != UnitGroupName.None && unitClassName != UnitClassName.None &&
+                unitSign != UnitSign.None)
             {
                 // The result of this lookup is ignored, so the setting is built even if the sign
                 // does not belong to that class.
@@ -182,7 +184,7 @@ namespace ZennoRen.PCF.Common
                     unitGroupName,
                     unitClassName, unitSign);
             }
-            else // Reset to base unit if any null
+            else // Reset to base unit if any null or None
             {
                 // Reset to the base unit setting
                 UnitGroup unitGrp = UnitSystem.UnitSys.GetUnitGroup(unitGroupName);
