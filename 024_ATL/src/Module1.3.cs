@@ -514,7 +514,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool NodeIteratorsDiffer(std.Node56Iterator* self, std.Node56Iterator* _Right)
 	{
-		return *(long*)self == *(long*)_Right;
+		return *(long*)self != *(long*)_Right;
 	}
 
 	internal static unsafe std.Node56Iterator* ClearNodeIterator(std.Node56Iterator* self)
