@@ -32,21 +32,33 @@ namespace WrkMgdUtil
 				// Empty arrays are returned as the same instance, not a new one.
 				if (((Array)obj).Length > 0)
 				{
-					Array arrayOfObjects = Array.CreateInstance(objectType.GetElementType(), ((Array)obj).Length);
-					for (int i = 0; i < ((Array)obj).Length; i++)
-						arrayOfObjects.SetValue(Process(((Array)obj).GetValue(i)), i);
+					Array arrayOfObjects = (Array)((Array)obj).Clone();
+					int[] index = new int[arrayOfObjects.Rank];
+					for (int i = 0; i < arrayOfObjects.Length; i++)
+					{
+						int rem = i;
+						for (int d = arrayOfObjects.Rank - 1; d >= 0; d--)
+						{
+							index[d] = arrayOfObjects.GetLowerBound(d) + rem % arrayOfObjects.GetLength(d);
+							rem /= arrayOfObjects.GetLength(d);
+						}
+						arrayOfObjects.SetValue(Process(((Array)obj).GetValue(index)), index);
+					}
 					return Convert.ChangeType(arrayOfObjects, obj.GetType());
 				}
 				else
 					return obj;
 			}
 
-			// Needs a public parameterless constructor; only fields declared on the runtime type
-			// are copied, so private fields of base classes keep their constructor defaults.
+			// Needs a public parameterless constructor; fields of every class in the hierarchy are
+			// copied, private ones of base classes included.
 			if (objectType.IsClass)
 			{
 				object objectCopy = Activator.CreateInstance(obj.GetType());
-				FieldInfo[] fieldInfo = objectType.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				var fieldList = new System.Collections.Generic.List<FieldInfo>();
+				for (Type t = objectType; t != null; t = t.BaseType)
+					fieldList.AddRange(t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly));
+				FieldInfo[] fieldInfo = fieldList.ToArray();
 
 				for (int i = 0; i < fieldInfo.Length; i++)
 				{
