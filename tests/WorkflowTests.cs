@@ -150,6 +150,17 @@ namespace Scientific.Tests
             Assert.Throws<ArgumentNullException>(() => WrkCloner.DeepCopy(null));
         }
 
+        public class Base { private double kept; public double Kept { get { return kept; } set { kept = value; } } }
+        public class Grid : Base { public double[,] Cells; }
+
+        [Fact]
+        public void DeepCopyKeepsBasePrivateFieldsAndGrids()
+        {
+            var copy = (Grid)WrkCloner.DeepCopy(new Grid { Kept = 5, Cells = new double[,] { { 1, 2 }, { 3, 4 } } });
+            Assert.Equal(5, copy.Kept);
+            Assert.Equal(3, copy.Cells[1, 0]);
+        }
+
         private class NamedWorkflow : IWrkWorkflow
         {
             private readonly string name;
