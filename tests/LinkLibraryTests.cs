@@ -38,6 +38,14 @@ namespace Scientific.Tests
         }
 
         [Fact]
+        public void ResolveLeavesOtherNamesUnresolved()
+        {
+            var handler = (ResolveEventHandler)Delegate.CreateDelegate(typeof(ResolveEventHandler),
+                LedaFlow.GetType("LinkModule").GetMethod("ResolveEventHandler", BindingFlags.Static | BindingFlags.NonPublic));
+            Assert.Null(handler(null, new ResolveEventArgs("NoSuchLibrary")));
+        }
+
+        [Fact]
         public void ExtInterfaceHooksAnswerTheirCodes()
         {
             object ext = Activator.CreateInstance(LedaFlow.GetType("CExtInterface"), true);
