@@ -124,6 +124,27 @@ namespace Scientific.Tests
         }
 
         [Fact]
+        public void AnUnknownCaseNameIsLoggedAsAFailure()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cr" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string cmg = Path.Combine(dir, "a.cmg");
+                using (var cm = new CaseManager())
+                {
+                    cm.Cases.Add("Case2", MakeCase("Case2", 70, 30));
+                    cm.WriteFile(cmg);
+                }
+                Assert.Contains("CaseRunner failed", RunCaseRunner(dir, cmg));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void AFailingCaseKeepsItsErrorAndLogsIt()
         {
             using (var cm = new CaseManager())
