@@ -95,12 +95,13 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         /// </summary>
         private unsafe void ReleaseNative()
         {
-            // m_hBitmap is not set to null after release. A second call into ReleaseNative would
-            // pass the same pointer to Module1.sjw again.
+            // m_hBitmap is set to null after release, so a second call into ReleaseNative finds
+            // nothing to free.
             BgrPixel* hBitmap = m_hBitmap;
             if (hBitmap != null)
             {
                 Module1.sjw((void*)hBitmap);
+                m_hBitmap = null;
             }
         }
         
