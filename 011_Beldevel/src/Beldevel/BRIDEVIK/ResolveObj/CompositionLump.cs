@@ -77,6 +77,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
              if (m_hBitmap != null)
              {
                  Module1.DeleteBitmap(m_hBitmap);
+                 m_hBitmap = null;
              }
          }
 
