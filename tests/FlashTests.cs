@@ -41,6 +41,17 @@ namespace Scientific.Tests
         }
 
         [Fact]
+        public void PastingOnlyTheAcentricColumnSetsItWithoutTheComposition()
+        {
+            PxFlashCom c = Oil();
+            var set = new Beldevel.ResolveMgd.TwoDSetData { selectedColumns = new System.Collections.Generic.List<int> { 5 } };
+            set.data.Add(new System.Collections.Generic.List<string> { "0.1", "0.2", "0.3" });
+            c.SetFormFormattedData(set);
+            Assert.Equal(0.3, c.get_Acentric(2));
+            Assert.Equal(0.2, c.get_Composition(1), 9);
+        }
+
+        [Fact]
         public void MoleWeightMolesAndSurfaceVolumesFollowFromTheComponents()
         {
             PxFlashCom c = Comp(("C1", 1.0), ("C3", 1.0), ("nC10", 2.0)); // normalised to 0.25/0.25/0.5
