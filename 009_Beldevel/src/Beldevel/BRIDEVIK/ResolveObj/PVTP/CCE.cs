@@ -516,9 +516,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
       /// <returns></returns>
       public override int Edit(IntPtr wnd, bool bEditable)
       {
-         // The editable state comes from _editable, not from the bEditable argument. The dialog
-         // result is not used, and 0 is always returned.
-         using (CCEForm frm = new CCEForm(this, this._editable))
+         // The dialog is editable only when both _editable and the bEditable argument allow it.
+         // The dialog result is not used, and 0 is always returned.
+         using (CCEForm frm = new CCEForm(this, this._editable && bEditable))
          {
             DialogResult res = frm.ShowDialog();
          }
