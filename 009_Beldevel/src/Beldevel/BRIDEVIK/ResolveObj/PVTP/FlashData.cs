@@ -317,7 +317,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         {
           
             // The dialog is modal, so the form is disposed only after the user closes it.
-            PVTPResolveObjects.CVDForm cvdForm = new PVTPResolveObjects.CVDForm(this, _editable);
+            PVTPResolveObjects.CVDForm cvdForm = new PVTPResolveObjects.CVDForm(this, _editable && bEditable);
 
             System.Windows.Forms.DialogResult dResults = cvdForm.ShowDialog();
 
