@@ -96,7 +96,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
 		public override int Edit(IntPtr wnd, [MarshalAs(UnmanagedType.U1)] bool bEditable)
 		{
-			using (IsenthalpicFlashForm isenthalpicFlashForm = new IsenthalpicFlashForm(this, _editable))
+			using (IsenthalpicFlashForm isenthalpicFlashForm = new IsenthalpicFlashForm(this, _editable && bEditable))
 			{
 				object value = isenthalpicFlashForm.ShowDialog();
 			}
