@@ -236,8 +236,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         {
             try
             {
-                // Uses the _editable field, not the bEditable argument.
-                using (LNGPlantForm form = new LNGPlantForm(this, _editable))
+                // Editable only when both the _editable field and the bEditable argument allow it.
+                using (LNGPlantForm form = new LNGPlantForm(this, _editable && bEditable))
                 {
                     global::System.Windows.Forms.DialogResult r = form.ShowDialog();
                     if ((((int)(r)) 
