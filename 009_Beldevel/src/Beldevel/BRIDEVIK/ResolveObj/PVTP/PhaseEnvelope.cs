@@ -262,8 +262,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		{
 			try
 			{
-				// The dialog takes the _editable field; the bEditable argument is not passed on.
-				using (PhaseEnvelopeForm phaseEnvelopeForm = new PhaseEnvelopeForm(this, _editable))
+				// The dialog is editable only when both _editable and the bEditable argument allow it.
+				using (PhaseEnvelopeForm phaseEnvelopeForm = new PhaseEnvelopeForm(this, _editable && bEditable))
 				{
 					DialogResult result = phaseEnvelopeForm.ShowDialog();
 				}
