@@ -134,14 +134,14 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         }
 
 		/// <summary>
-		/// The dialog is opened with the _editable field, not the bEditable argument, and the
+		/// The dialog is editable only when both _editable and the bEditable argument allow it; the
 		/// window handle is not used. Always returns 0 whatever the dialog result.
 		/// </summary>
 		public override int Edit(IntPtr wnd, bool bEditable)
 		{
 			try
 			{
-				using (SaltForm saltForm = new SaltForm(this, _editable))
+				using (SaltForm saltForm = new SaltForm(this, _editable && bEditable))
 				{
 					DialogResult result = saltForm.ShowDialog();
 				}
