@@ -252,8 +252,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         #region Resolve Overrides
 
         /// <summary>
-        /// The editable flag comes from the _editable field rather than the bEditable argument, and
-        /// the window handle is not passed to the dialog.
+        /// The dialog is editable only when both the _editable field and the bEditable argument allow
+        /// it; the window handle is not passed to the dialog.
         /// </summary>
         public override int Edit(IntPtr wnd, bool bEditable)
         {
@@ -261,7 +261,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             {
                 // The form is shown modally and disposed on close; the dialog result is not used,
                 // so the method returns 0 however the dialog is closed.
-                using (WaxForm waxForm = new WaxForm(this, _editable))
+                using (WaxForm waxForm = new WaxForm(this, _editable && bEditable))
                 {
                     DialogResult res = waxForm.ShowDialog();
                 }
