@@ -71,7 +71,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
         public override Int32 Edit(System.IntPtr wnd, [MarshalAs(UnmanagedType.U1)] Boolean bEditable)
         {
-            using (SaturationPressureForm dlg = new SaturationPressureForm(this, _editable))
+            using (SaturationPressureForm dlg = new SaturationPressureForm(this, _editable && bEditable))
             {
                 DialogResult r = dlg.ShowDialog();
             }
