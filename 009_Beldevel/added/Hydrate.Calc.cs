@@ -17,7 +17,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         /// <summary>Opens the hydrate editor.</summary>
         public override int Edit(IntPtr wnd, bool bEditable)
         {
-            using (PVTPResolveObjects.HydrateForm form = new PVTPResolveObjects.HydrateForm(this, _editable))
+            using (PVTPResolveObjects.HydrateForm form = new PVTPResolveObjects.HydrateForm(this, _editable && bEditable))
             {
                 form.ShowDialog();
             }
