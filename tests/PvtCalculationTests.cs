@@ -208,5 +208,26 @@ namespace Scientific.Tests
             Assert.Equal(0, Hydrate.Calculate(read, (PxFlashCom)null));   // the saved fluid is used when none is given
             Assert.Equal(h.Outputs.FormationPressures[0], read.Outputs.FormationPressures[0], 6);
         }
+
+        [Fact]
+        public void AnInputTemperatureSetThroughTheDataServerIsKept()
+        {
+            var sp = new SaturationPressure { InputTemperature = 150 };
+            Assert.True(RslvOpenServerData.Set(sp, "InputOilTemp", "220"));
+            Assert.Equal(220, sp.InputTemperature);
+        }
+
+        [Fact]
+        public void AComponentPropertySetThroughTheDataServerIsKeptAndTheRestUnchanged()
+        {
+            var sp = new SaturationPressure { InputTemperature = 150 };
+            Assert.Equal(0, SaturationPressure.Calculate(sp, Oil()));
+            FlashComponentProperties props = sp.InputEOSProperties;
+            double tc = props.get_TCrit(1);
+            Assert.True(RslvOpenServerData.Set(props, "CP_MW[0]", "17.5"));
+            Assert.Equal(17.5, props.get_MW(0));
+            Assert.Equal(tc, props.get_TCrit(1));
+            Assert.Equal(5, props.NumComponents);
+        }
     }
 }
