@@ -699,11 +699,11 @@ namespace PVTPResolveObjects
         // always follows the grid.
         resolveSaltsToSalinity();
 
-        if (!saltsInvalid && unitsInputBox1.IsValid)
+        if (editable && !saltsInvalid && unitsInputBox1.IsValid && resolveInhibitors())
             okBtnState = 1;
 
-        // OK is enabled only when the salts pass and the salinity box is valid. An edit in this
-        // grid can also re-enable OK on a dialog opened as not editable.
+        // OK is enabled only on an editable dialog when the salts and inhibitors pass and the
+        // salinity box is valid.
         okButton.Enabled = okBtnState != 0;
     }
     private void inhibitorsDataGridView_CellValueChanged(Object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -717,16 +717,15 @@ namespace PVTPResolveObjects
             inhibitorsDataGridView.Columns[1].DefaultCellStyle.BackColor = Color.Tomato;
         }
         // The inhibitor check, the salinity box and the salts grid all count here.
-        if (currentSanity && unitsInputBox1.IsValid && ResolveSalts())
+        if (editable && currentSanity && unitsInputBox1.IsValid && ResolveSalts())
             okBtnState = 1;
         okButton.Enabled = okBtnState != 0;
     }
 
     private void unitsInputBox1_InputsChanged(Object sender, EventArgs e)
     {
-        // A salinity change sets OK from the box alone. This can overrule an earlier failure shown
-        // in either grid.
-        okButton.Enabled = unitsInputBox1.IsValid;
+        // A salinity change sets OK from the box and both grids.
+        okButton.Enabled = editable && unitsInputBox1.IsValid && ResolveSalts() && resolveInhibitors();
     }
     private void helpBtn_Click(Object sender, EventArgs e)
     {
