@@ -1167,6 +1167,13 @@ namespace PVTPResolveObjects
             }
         }
 
+        /// <summary>A stored field value as its grid cell shows it: in user units, or the null string for NA.</summary>
+        string UserText(Beldevel.BRIDEVIK.ResolveObj.PVTP.Salt salt, int unitType, double fieldValue)
+        {
+            return Beldevel.BRIDEVIK.ResolveObj.RslvConstants.IsNotNA(fieldValue)
+                ? salt.unitSystem.FieldToUser(unitType, fieldValue, 1).ToString(numberFormat) : PVTPDataObj.NullString;
+        }
+
         bool SaltMapInputsChanged()
         {
             Beldevel.BRIDEVIK.ResolveObj.PVTP.Salt salt = workingData as Beldevel.BRIDEVIK.ResolveObj.PVTP.Salt;
@@ -1197,11 +1204,11 @@ namespace PVTPResolveObjects
                 string presCell = (string)saltMapGrid.Rows[i].Cells[0].Value;
                 string tempCell = (string)saltMapGrid.Rows[i].Cells[1].Value;
 
-                // Stored values are formatted with the same numberFormat as the cells and compared
-                // as text. Differences smaller than the displayed significant figures are
-                // therefore not seen as changes.
-                string presStr = saltMap.get_Pressures(i).ToString(numberFormat);
-                string tempStr = saltMap.get_Temperatures(i).ToString(numberFormat);
+                // Stored values are shown in user units with the same numberFormat as the cells
+                // and compared as text. Differences smaller than the displayed significant figures
+                // are therefore not seen as changes.
+                string presStr = UserText(salt, PressureUnitType, saltMap.get_Pressures(i));
+                string tempStr = UserText(salt, TemperatureUnitType, saltMap.get_Temperatures(i));
 
                 if (presCell != presStr || tempCell != tempStr)
                 {
@@ -1239,8 +1246,8 @@ namespace PVTPResolveObjects
                 string presCell = (string)solubilityGrid.Rows[i].Cells[0].Value;
                 string tempCell = (string)solubilityGrid.Rows[i].Cells[1].Value;
 
-                string presStr = saltSol.get_Pressures(i).ToString(numberFormat);
-                string tempStr = saltSol.get_Temperatures(i).ToString(numberFormat);
+                string presStr = UserText(salt, PressureUnitType, saltSol.get_Pressures(i));
+                string tempStr = UserText(salt, TemperatureUnitType, saltSol.get_Temperatures(i));
 
                 if (presCell != presStr || tempCell != tempStr)
                 {
