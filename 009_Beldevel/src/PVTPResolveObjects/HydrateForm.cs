@@ -963,10 +963,9 @@ namespace PVTPResolveObjects
 
                 for (int row = 0; row < rowCount; row++)
                 {
-                    // Cells are compared as text against doubleToString of the stored field value,
-                    // with no unit conversion. If the display unit differs from the field unit, an
-                    // unchanged row can still count as changed, and the inputs are just rewritten.
-                    if ((String)formationInputGridView.Rows[row].Cells[0].Value != this.doubleToString(inp.get_FormationTemperatures(row)))
+                    // Cells are compared as text against doubleToString of the stored value in
+                    // user units, as the grid shows it.
+                    if ((String)formationInputGridView.Rows[row].Cells[0].Value != this.doubleToString(i.unitSystem.FieldToUser((int)PhysicalQuantity.Temperature, inp.get_FormationTemperatures(row), 1)))
                         return true;
                 }
             }
@@ -992,11 +991,11 @@ namespace PVTPResolveObjects
 
                 for (int row = 0; row < rowCount; row++)
                 {
-                    if ((String)appearancePressureInput.Rows[row].Cells[0].Value != this.doubleToString(inputs.get_AppearanceTemperatures(row)))
+                    if ((String)appearancePressureInput.Rows[row].Cells[0].Value != this.doubleToString(h.unitSystem.FieldToUser((int)PhysicalQuantity.Temperature, inputs.get_AppearanceTemperatures(row), 1)))
                         return true;
                     // The indexer on inputs holds appearance pressures, matching
                     // setAppearanceInputs, which writes them by index.
-                    if ((String)appearancePressureInput.Rows[row].Cells[1].Value != this.doubleToString(inputs[row]))
+                    if ((String)appearancePressureInput.Rows[row].Cells[1].Value != this.doubleToString(h.unitSystem.FieldToUser((int)PhysicalQuantity.Pressure, inputs[row], 1)))
                         return true;
                 }
             }
@@ -1466,7 +1465,7 @@ namespace PVTPResolveObjects
 
             form1.Close();
 
-            MessageBox.Show(this, StringTable.aior(23471), "Calculation Error", MessageBoxButtons.OK);
+            MessageBox.Show(this, StringTable.aior(23471), "Hydrate", MessageBoxButtons.OK);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
