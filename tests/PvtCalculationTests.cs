@@ -229,5 +229,18 @@ namespace Scientific.Tests
             Assert.Equal(tc, props.get_TCrit(1));
             Assert.Equal(5, props.NumComponents);
         }
+
+        [Fact]
+        public void TheSaltEditorLeavesUntouchedTestsAsStoredInMetricUnits()
+        {
+            var salt = new Salt { unitSystem = new PxUnits(Path.Combine(Path.GetDirectoryName(new Uri(typeof(PxUnits).Assembly.CodeBase).LocalPath), "units.db"), null) };
+            salt.CreateUnitControls(salt.unitSystem);
+            salt.unitSystem.SetUnitSystem((int)UnitSystemType.Metric, false);
+            salt.SaltMapTests.set_Pressures(0, 1000);
+            salt.SaltMapTests.set_Temperatures(0, 80);
+            using (var form = new PVTPResolveObjects.SaltForm(salt, true))   // OK on the untouched grid
+                typeof(PVTPResolveObjects.SaltForm).GetMethod("OkButton_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            Assert.Equal(1000, salt.SaltMapTests.get_Pressures(0));
+        }
     }
 }
