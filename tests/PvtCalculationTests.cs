@@ -242,5 +242,19 @@ namespace Scientific.Tests
                 typeof(PVTPResolveObjects.SaltForm).GetMethod("OkButton_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
             Assert.Equal(1000, salt.SaltMapTests.get_Pressures(0));
         }
+
+        [Fact]
+        public void TheHydrateEditorShowsRoundTemperaturesWhole()
+        {
+            var h = new Hydrate { unitSystem = new PxUnits(string.Empty, null) };
+            h.Inputs.set_FormationTemperatures(0, 100);
+            h.Inputs.set_FormationTemperatures(1, 10);
+            using (var form = new PVTPResolveObjects.HydrateForm(h, true))
+            {
+                var grid = (System.Windows.Forms.DataGridView)typeof(PVTPResolveObjects.HydrateForm).GetField("formationInputGridView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                Assert.Equal("100", grid.Rows[0].Cells[0].Value);
+                Assert.Equal("10", grid.Rows[1].Cells[0].Value);
+            }
+        }
     }
 }
