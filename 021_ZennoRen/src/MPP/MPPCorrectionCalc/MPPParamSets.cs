@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using ZennoRen.NLib.Common;
 using ZennoRen.PCF.Common;
@@ -96,7 +97,7 @@ namespace ZennoRen.MPP.MPPCorrectionCalc
       // Strings shorter than two characters make Substring throw.
       string code = rhoStarValueString.Substring(0, 2);
       double value = double.NaN;
-      bool b = double.TryParse(rhoStarValueString.Substring(2), out value);
+      bool b = double.TryParse(rhoStarValueString.Substring(2), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
       switch (code)
       {
         case "EQ":
