@@ -151,5 +151,43 @@ namespace Scientific.Tests
 			Assert.Contains("<MPPPerformanceCalculation", xml);
 			Assert.Null(Library.AddMppConfig(new MemoryStream(Encoding.Unicode.GetBytes(xml))));
 		}
+
+		[Fact]
+		public void DesignPoint_GasMassFromGlr_UsesLiquidVolumeOfTheGivenMasses()
+		{
+			// masses given with GLR: the stored volume flows are still 0 and must not be used
+			MPPDesignPoint dp = new MPPDesignPoint(new MPPFluidProperties());
+			dp.PressPumpInlet = 10;
+			dp.TempPumpInlet = 40;
+			dp.DensityGiven = true;
+			dp.DensityOilPumpInlet = 800;
+			dp.DensityWaterPumpInlet = 1000;
+			dp.DensityGasPumpInlet = 10;
+			dp.VolFlowGiven = false;
+			dp.GLRGiven = true;
+			dp.GLRPumpInlet = 0.5;
+			dp.MassFlowOilPumpInlet = 40;                            // 0.05 m3/s
+			dp.MassFlowWaterPumpInlet = 20;                          // 0.02 m3/s
+			Assert.True(dp.RefreshDependencies());
+			Assert.Equal(0.07 * 0.5 * 10, dp.MassFlowGasPumpInlet, 9);
+			Assert.Equal(0.035, dp.VolFlowGasPumpInlet, 9);
+		}
+
+		[Fact]
+		public void CorrectionParamItem_ReadsDotDecimalsWhateverTheCulture()
+		{
+			System.Globalization.CultureInfo old = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				var item = new ZennoRen.MPP.MPPCorrectionCalc.MPPParamItem();
+				item.ValueList = "2.5; 0.75";
+				Assert.Equal(new[] { 2.5, 0.75 }, item.DoubleValues);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = old;
+			}
+		}
 	}
 }
