@@ -188,6 +188,27 @@ namespace Scientific.Tests
 			{
 				System.Threading.Thread.CurrentThread.CurrentCulture = old;
 			}
+
+        [Fact]
+		public void PolynomFitDef_ChangeFitDef_KeepsCurveInNewUnits()
+		{
+			// y = 1 + 2 x on 0..1; x to 2 x, y to 3 y: the point (1, 3) becomes (2, 9)
+			CurveFitDefPolynom fit = new CurveFitDefPolynom();
+			fit.PolynomDegree = 1;
+			fit.Coeffs = new[] { 1.0, 2.0 };
+			fit.XMax = 1;
+			fit.ChangeFitDef(2, 3);
+			XYCurve curve = fit.CalcXYFitCurve(1, 1, 2);
+			Assert.Equal(2, curve.CurvePoints[1].X, 9);
+			Assert.Equal(9, curve.CurvePoints[1].Y, 9);
+		}
+
+		[Fact]
+		public void ErrorInfo_MessageListKeepsBracesOfAStoredMessage()
+		{
+			ErrorInfo info = new ErrorInfo();
+			info.AddMessage("File {0} not found.", "C:\\{temp}\\a.mcx");
+			Assert.Equal("File C:\\{temp}\\a.mcx not found.", info.GetMessageList());
 		}
 	}
 }
