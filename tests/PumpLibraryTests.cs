@@ -209,6 +209,33 @@ namespace Scientific.Tests
 			ErrorInfo info = new ErrorInfo();
 			info.AddMessage("File {0} not found.", "C:\\{temp}\\a.mcx");
 			Assert.Equal("File C:\\{temp}\\a.mcx not found.", info.GetMessageList());
+
+        [Fact]
+		public void IsoNpshFit_AcceptsMoreThanTwentyMeasuredPoints()
+		{
+			// 23 points between the 96 % head and the 99.5 % plateau, then the plateau at 50 m
+			PcfPumpCurve curve = new PcfPumpCurve(PcfPumpCurveType.IsoNpsh, PcfPumpDataOrigin.BasePoints,
+				UnitGroupName.PumpNpsh, UnitGroupName.PumpHead, UnitClassName.Head, UnitClassName.Head);
+			for (int k = 0; k < 23; k++)
+				curve.XYCurve.AddCurvePoint(1 + k, 48.5 + 0.05 * k);
+			curve.XYCurve.AddCurvePoint(24, 50);
+			curve.XYCurve.AddCurvePoint(25, 50);
+			PcfCurveFitDefIsoNpsh fit = new PcfCurveFitDefIsoNpsh();
+			Assert.True(fit.InitFitDefFromPumpCurve(curve, new ErrorInfo()));
+			Assert.Equal(24, curve.IsoNpsh_Npsh0);
+		}
+
+		[Fact]
+		public void CalcConfig_RequiredDesignHeadReadsBackWithDynLossAndHeadFactor()
+		{
+			PcfCalcConfig cc = new PcfCalcConfig("test");
+			cc.CalcConfigCorrections.HeadFactor = 0.9;
+			cc.CalcConfigCorrections.ApplyDynLoss = true;
+			cc.CalcConfigCorrections.DynLossFlow = 0.1;
+			cc.CalcConfigCorrections.DynLossHead = 4;
+			cc.CalcConfigDesignPoint.FlowPumpOutlet = 0.1;
+			cc.HeadDesignPointRequired = 100;
+			Assert.Equal(100, cc.HeadDesignPointRequired, 9);
 		}
 	}
 }
