@@ -237,5 +237,16 @@ namespace Scientific.Tests
 			cc.HeadDesignPointRequired = 100;
 			Assert.Equal(100, cc.HeadDesignPointRequired, 9);
 		}
+
+        [Fact]
+		public void ImpellerClone_ScalesTrimDiametersOnce()
+		{
+			PcfPumpImpeller imp = new PcfPumpImpeller(UnitSign.mm);
+			imp.D2Full = 300;
+			imp.D2Exec = 280;
+			PcfPumpImpeller half = imp.CloneShallow(0.5);
+			Assert.Equal(140, half.D2iExec, 6);	// unset: follows D2Exec
+			Assert.Equal(150, half.D2Nominal, 6);	// unset: follows D2Full
+		}
 	}
 }
