@@ -188,8 +188,9 @@ namespace Scientific.Tests
 			{
 				System.Threading.Thread.CurrentThread.CurrentCulture = old;
 			}
+		}
 
-        [Fact]
+		[Fact]
 		public void PolynomFitDef_ChangeFitDef_KeepsCurveInNewUnits()
 		{
 			// y = 1 + 2 x on 0..1; x to 2 x, y to 3 y: the point (1, 3) becomes (2, 9)
@@ -209,8 +210,9 @@ namespace Scientific.Tests
 			ErrorInfo info = new ErrorInfo();
 			info.AddMessage("File {0} not found.", "C:\\{temp}\\a.mcx");
 			Assert.Equal("File C:\\{temp}\\a.mcx not found.", info.GetMessageList());
+		}
 
-        [Fact]
+		[Fact]
 		public void IsoNpshFit_AcceptsMoreThanTwentyMeasuredPoints()
 		{
 			// 23 points between the 96 % head and the 99.5 % plateau, then the plateau at 50 m
@@ -238,7 +240,7 @@ namespace Scientific.Tests
 			Assert.Equal(100, cc.HeadDesignPointRequired, 9);
 		}
 
-        [Fact]
+		[Fact]
 		public void ImpellerClone_ScalesTrimDiametersOnce()
 		{
 			PcfPumpImpeller imp = new PcfPumpImpeller(UnitSign.mm);
@@ -247,6 +249,19 @@ namespace Scientific.Tests
 			PcfPumpImpeller half = imp.CloneShallow(0.5);
 			Assert.Equal(140, half.D2iExec, 6);	// unset: follows D2Exec
 			Assert.Equal(150, half.D2Nominal, 6);	// unset: follows D2Full
+		}
+
+		[Fact]
+		public void AdvancedTrim_MovesEfficiencyBepByOnePlusDqTimesTrim()
+		{
+			XYCurve eta = new XYCurve();
+			foreach (double q in new[] { 0.0, 50, 100, 150, 200 })
+				eta.AddCurvePoint(q, 0.8 - 0.00004 * (q - 100) * (q - 100));
+			PcfTrimMethodDefPumpSpecificAdvanced def = new PcfTrimMethodDefPumpSpecificAdvanced();
+			def.EtaTrimParamCQ = 1;
+			def.EtaTrimParamDQ = 0.5;
+			Assert.True(def.ChangeEtaXYCurve_ByVariableFactors(eta, 20, 1, 1, new ErrorInfo()));
+			Assert.Equal(110, eta.CurvePoints[2].X, 1);	// BEP 100 * (1 + 0.5 * 0.2)
 		}
 	}
 }
