@@ -45,10 +45,17 @@ namespace WrkMgdUtil
 				{
 					// Each element is copied recursively into a new array of the same element type
 					// and length.
-					Array copy = Array.CreateInstance(type.GetElementType(), source.Length);
+					Array copy = (Array)source.Clone();
+					int[] index = new int[copy.Rank];
 					for (int i = 0; i < source.Length; i++)
 					{
-						copy.SetValue(Process(source.GetValue(i)), i);
+						int rem = i;
+						for (int d = copy.Rank - 1; d >= 0; d--)
+						{
+							index[d] = copy.GetLowerBound(d) + rem % copy.GetLength(d);
+							rem /= copy.GetLength(d);
+						}
+						copy.SetValue(Process(source.GetValue(index)), index);
 					}
 					return Convert.ChangeType(copy, obj.GetType());
 				}
@@ -61,9 +68,11 @@ namespace WrkMgdUtil
 
 			// Requires a public parameterless constructor; types without one make this throw.
 			object clone = Activator.CreateInstance(obj.GetType());
-			// Only fields declared on the runtime type and public fields it inherits are found;
-			// private fields of base classes are not copied.
-			FieldInfo[] fields = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			// Fields of every class in the hierarchy are copied, private ones of base classes included.
+			var fieldList = new System.Collections.Generic.List<FieldInfo>();
+			for (Type t = type; t != null; t = t.BaseType)
+				fieldList.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
+			FieldInfo[] fields = fieldList.ToArray();
 			foreach (FieldInfo field in fields)
 			{
 				// Pointer fields are left at their default in the clone.
