@@ -1,6 +1,6 @@
 // Stands in for the native MFC, ATL, C runtime, STL and simulator-link structures that LedaFlowLink110 (part 006)
 // handles only through pointers. Each is opaque; a size is given where the code states one (the deleting destructors
-// and allocator calls of Module1.2.cs).
+// and allocator calls of Module1.NativeMethods.cs).
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
