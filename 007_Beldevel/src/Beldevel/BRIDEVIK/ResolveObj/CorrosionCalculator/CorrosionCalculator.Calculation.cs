@@ -7,15 +7,6 @@ namespace Beldevel.BRIDEVIK.ResolveObj.CorrosionCalculator
     public partial class CorrosionCalculator
     {
         /// <summary>
-        /// The handle passed with the Resolve callback, under the name the editor uses.
-        /// </summary>
-        internal IntPtr axtc
-        {
-            get { return _callBackHandle; }
-            set { _callBackHandle = value; }
-        }
-
-        /// <summary>
         /// Checks the inputs and calculates the uninhibited and inhibited CO2 corrosion rates and the metal loss;
         /// the three results go into the output data set. 0 on success, else 1 with the message.
         /// </summary>
