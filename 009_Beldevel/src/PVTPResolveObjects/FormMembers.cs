@@ -71,7 +71,7 @@ namespace PVTPResolveObjects
     public partial class PathToSurfaceForm
     {
         /// <summary>Save: writes the edits back like OK, leaving the dialog open.</summary>
-        private void ahtz(object sender, EventArgs e)
+        private void saveButton_Click(object sender, EventArgs e)
         {
             okButton_Click(sender, e);
         }

@@ -438,7 +438,7 @@ namespace PVTPResolveObjects
             saveButton.TabIndex = 4;
             saveButton.Text = StringTable.aior(23149);
             saveButton.UseVisualStyleBackColor = true;
-            saveButton.Click += ahtz;
+            saveButton.Click += saveButton_Click;
             // 
             // solveOnExecuteCheckBox
             // 

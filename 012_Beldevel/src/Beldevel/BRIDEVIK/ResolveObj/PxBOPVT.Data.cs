@@ -19,7 +19,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         }
 
         /// <summary>Releases the native session and bitmap.</summary>
-        private unsafe void mev()
+        private unsafe void ReleaseNativeResources()
         {
             if (m_pSession != null)
             {

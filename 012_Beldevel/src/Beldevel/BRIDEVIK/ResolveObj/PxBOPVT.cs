@@ -138,9 +138,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 
 		private void CleanupAll()
 		{
-			// Managed tables are released first, then native state through mev.
+			// Managed tables are released first, then native state through ReleaseNativeResources.
 			CleanupMgd();
-			mev();
+			ReleaseNativeResources();
 		}
 
 
@@ -543,7 +543,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 			}
 			else
 			{
-				mev();
+				ReleaseNativeResources();
 			}
 		}
 

@@ -12,21 +12,21 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         internal bool isEditable { get { return _editable; } }
 
         /// <summary>Sets up the calculator.</summary>
-        private void aiak()
+        private void InitializeCalculator()
         {
             curveErrors.Clear();
         }
 
         /// <summary>Frees the curves and the calculator.</summary>
-        private void aiam()
+        private void ReleaseCalculator()
         {
-            aiaj();
+            ClearCurves();
             if (inputs != null) inputs.Dispose();
             if (calculator != null) { Module1.aead(calculator, 12296uL); calculator = null; }
         }
 
         /// <summary>Clears the curves.</summary>
-        private void aiaj()
+        private void ClearCurves()
         {
             if (results != null) foreach (PhaseEnvelopeResults r in results) r.Dispose();
             curveErrors.Clear();

@@ -162,7 +162,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			}
 			else
 			{
-				aiam();
+				ReleaseCalculator();
 			}
 		}
 
@@ -216,7 +216,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			// The inputs share the calculator pointer, so it must be assigned before this line.
 			inputs = new PhaseEnvelopeInputs(calculator);
 			results = new RslvOpenServerList<PhaseEnvelopeResults>();
-			aiak();
+			InitializeCalculator();
 			solveOnExecute = false;
 			hasResults = false;
 			calculationPending = false;
@@ -224,7 +224,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
 		private void DisposeManaged()
 		{
-			aiam();
+			ReleaseCalculator();
 		}
 
 		public override int DataServer(RslvOpenServerData dsObj)
@@ -317,7 +317,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
 		public override void ClearResults()
 		{
-			aiaj();
+			ClearCurves();
 			results.Clear();
 			hasResults = false;
 		}

@@ -6,7 +6,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
     public partial class WaterSaturation
     {
         /// <summary>Sets the inputs to not-available.</summary>
-        private void aijp()
+        private void SetInputsNotAvailable()
         {
             InputTemperature = RslvConstants.LdNA;
             InputPressure = RslvConstants.LdNA;

@@ -60,7 +60,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
         private void ReleaseResources()
         {
-            aijp();
+            SetInputsNotAvailable();
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             // directly and still chains to the base class with false.
             try
             {
-                aijp();
+                SetInputsNotAvailable();
             }
             finally
             {

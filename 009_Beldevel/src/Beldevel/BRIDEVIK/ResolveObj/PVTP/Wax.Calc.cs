@@ -16,7 +16,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         }
 
         /// <summary>Releases the calculator.</summary>
-        private void ailk()
+        private void ReleaseWaxCalculator()
         {
             if (m_pWaxCalculator != null) { PvtpFluids.Free(m_pWaxCalculator); m_pWaxCalculator = null; }
         }

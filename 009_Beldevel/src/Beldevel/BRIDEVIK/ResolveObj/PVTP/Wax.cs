@@ -434,7 +434,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
         private void DisposeManaged()
 		{
-			this.ailk();
+			this.ReleaseWaxCalculator();
 		}
 
 		/// <summary>
@@ -444,8 +444,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool disposing)
 		{
-			// Both branches release through ailk, and the finally blocks make sure the base class
-			// still runs its disposal if ailk throws.
+			// Both branches release through ReleaseWaxCalculator, and the finally blocks make sure the base class
+			// still runs its disposal if ReleaseWaxCalculator throws.
 			if (disposing)
 			{
 				try
@@ -461,7 +461,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			{
 				try
 				{
-					this.ailk();
+					this.ReleaseWaxCalculator();
 				}
 				finally
 				{
