@@ -2003,7 +2003,7 @@ namespace ZenlaRel
 
 			if ((m_CursorTool.Active) && (m_ShowCursorMarker == true))
 			{
-				int ScreenX = x_chart.Axes.Bottom.CalcXPosValue((double) xVal);
+				int ScreenX = x_chart.Axes.Bottom.CalcXPosValue(xVal);
 				g.Brush.Visible = true;
 				g.Brush.Solid = true;
 				g.Pen.Color = Color.Black;
@@ -2018,7 +2018,7 @@ namespace ZenlaRel
 						// X of the series' first and last points.
 						if ((ScreenX > x_chart.Series[i].CalcXPos(0)) & (ScreenX < x_chart.Series[i].CalcXPos(x_chart.Series[i].Count - 1)))
 						{
-							ScreenY = x_chart.Series[i].GetVertAxis.CalcYPosValue( (double)
+							ScreenY = x_chart.Series[i].GetVertAxis.CalcYPosValue(
 								InterpolateLineSeries(
 								(x_chart.Series[i] as Steema.TeeChart.Styles.Custom), xVal) );
 							g.Brush.Color = x_chart.Series[i].Color;
@@ -2362,7 +2362,7 @@ namespace ZenlaRel
 							{
 								// Scientific format with one to three decimals. Example: 12345.6
 								// shows as 1.235E+4.
-								x_chart.Series[i].Title = x_chart.Series[i].Title + "\r\n(" + System.Convert.ToString(e.XValue.ToString("0.0##E+0")) + ",  ";
+								x_chart.Series[i].Title = x_chart.Series[i].Title + "\r\n(" + e.XValue.ToString("0.0##E+0") + ",  ";
 							}
 
 
