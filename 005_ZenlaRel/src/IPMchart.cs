@@ -188,7 +188,7 @@ namespace ZenlaRel
 		public void ShowLabelInAnnotation()
 		{
 			m_AnnotationShowLabel = true;
-			AxisBottomLabelSetStyle(2);		// A point's 'x' and 'Labels' are not shown together
+			AxisBottomLabelSetStyle((int)AxisLabelStyle.Value);		// A point's 'x' and 'Labels' are not shown together
 		}
 		public void HideLabelInAnnotation()
 		{
@@ -632,7 +632,7 @@ namespace ZenlaRel
 		{
 			if (x_chart.Header.Transparent)
 				return (int)CYesNo.Yes;
-			return 2;
+			return (int)CYesNo.No;
 		}
         
 		public void HeaderSetTransparent(System.Boolean bNewValue)
