@@ -1204,17 +1204,17 @@ namespace ZenlaRel
 			}
 			else
 			{
-				int y=0;
+				int rotateToolFound=0;
 				for (i=0;i<x_chart.Tools.Count;i++)
 				{
 					Steema.TeeChart.Tools.Rotate RotateTool = x_chart.Tools[i] as Steema.TeeChart.Tools.Rotate;
 					if (RotateTool != null)
 					{
-						y = 1;
+						rotateToolFound = 1;
 						RotateTool.Active = true;
 					}
 				}
-				if (y == 0)
+				if (rotateToolFound == 0)
 				{
 					Steema.TeeChart.Tools.Rotate RotateToolNew = new Steema.TeeChart.Tools.Rotate();
 					x_chart.Tools.Add(RotateToolNew);
@@ -1375,21 +1375,21 @@ namespace ZenlaRel
 
 		public Int32 ToolsAdd(Int32 iValue)
 		{ 
-			Int32 test;
+			Int32 toolIndex;
 			
 			switch (iValue)
 			{
 				case (int)ToolsType.Rotate:
 					Steema.TeeChart.Tools.Rotate RotateTool = new Steema.TeeChart.Tools.Rotate();
-					test = x_chart.Tools.Add(RotateTool);
+					toolIndex = x_chart.Tools.Add(RotateTool);
 					m_ActiveRotateTool = true;
-					return test;
+					return toolIndex;
 				case (int)ToolsType.Rectangle:
 					RectangleTool RectangleTool1 = new RectangleTool();
-					test = x_chart.Tools.Add(RectangleTool1);	// Add a rectangle annotation tool
+					toolIndex = x_chart.Tools.Add(RectangleTool1);	// Add a rectangle annotation tool
 					RectangleTool1.Dragging+=new RectangleToolDraggingEventHandler(rectangleDragging);
 					RectangleTool1.Dragged+=new RectangleToolDraggedEventHandler(rectangleDragged);
-					return test;
+					return toolIndex;
 				default:
 					return 0;
 			}
@@ -1675,9 +1675,9 @@ namespace ZenlaRel
 					Steema.TeeChart.Styles.IsoSurface ChartSeries3D = (item as Steema.TeeChart.Styles.IsoSurface);
 						if (ChartSeries3D != null)
 						{
-							double TValue = 0;
-							double LValue = 0;
-							// Clicked returns -1 when no cell is under the mouse. T and L then
+							double xValue = 0;
+							double zValue = 0;
+							// Clicked returns -1 when no cell is under the mouse. x and z then
 							// stay 0, and 0 is what gets accumulated.
 							int index = ChartSeries3D.Clicked(e.X, e.Y);
 							if ((ChartSeries3D.Visible == true) && (index != -1))
@@ -1687,11 +1687,11 @@ namespace ZenlaRel
 								ChartSeries3D.CalcZPos(index);
 								ChartSeries3D.CalcXPos(index);
 								ChartSeries3D.CalcYPos(index);
-								TValue = ChartSeries3D.XValues[index];
-								TValue = Math.Round(TValue, 2);
+								xValue = ChartSeries3D.XValues[index];
+								xValue = Math.Round(xValue, 2);
 								double y_value = Math.Round(ChartSeries3D.YValues[index], 2);
-								LValue = ChartSeries3D.ZValues[index];
-								LValue = Math.Round(LValue, 2);
+								zValue = ChartSeries3D.ZValues[index];
+								zValue = Math.Round(zValue, 2);
 
 							}
 
@@ -1708,7 +1708,7 @@ namespace ZenlaRel
 								// twentieth is dropped. Any older copy of the new value is then
 								// reset to the sentinel. Example: [5, 7, empty…] plus a new 7
 								// gives [7, 5, 7…], then [7, 5, empty…].
-								Event1Array[0] = TValue;
+								Event1Array[0] = xValue;
 								for ( int i=1; i<20; i++)
 								{
 									Event1Array[i] = tempEvent[i-1];
@@ -1722,14 +1722,14 @@ namespace ZenlaRel
 								// Index [1] needs the axis title to have at least two
 								// space-separated words, with the unit as the second word.
 								// Otherwise Split gives too few items and the indexer throws.
-								String[] vAxisDepthTitle2 = x_chart.Axes.Bottom.Title.Text.Split(' ');
+								String[] vAxisBottomTitle = x_chart.Axes.Bottom.Title.Text.Split(' ');
 
 								selRes = "Selected Lengths:";
 								for ( int i=0; i<20; i++)
 								{
 									if (Event1Array[i] < 3.2E+35)
 									{
-										selRes = selRes + crChar + Event1Array[i] + spaceChar + vAxisDepthTitle2[1];
+										selRes = selRes + crChar + Event1Array[i] + spaceChar + vAxisBottomTitle[1];
 									}
 								}
 
@@ -1744,7 +1744,7 @@ namespace ZenlaRel
 								{
 									tempEvent[c] = Event2Array[c];
 								}
-								Event2Array[0] = LValue;
+								Event2Array[0] = zValue;
 								for ( int i=1; i<20; i++)
 								{
 									Event2Array[i] = tempEvent[i-1];
@@ -1756,12 +1756,12 @@ namespace ZenlaRel
 								}
 
 								selRes = "Selected Times: ";
-								String[] vAxisDepthTitle3 = x_chart.Axes.Depth.Title.Text.Split(' ');
+								String[] vAxisDepthTitle = x_chart.Axes.Depth.Title.Text.Split(' ');
 								for ( int i=0; i<20; i++)
 								{
 									if (Event2Array[i] < 3.2E+35)
 									{
-										selRes = selRes + crChar + Event2Array[i] + spaceChar + vAxisDepthTitle3[1];
+										selRes = selRes + crChar + Event2Array[i] + spaceChar + vAxisDepthTitle[1];
 									}
 								}
 							}
@@ -1895,7 +1895,7 @@ namespace ZenlaRel
 					{
 						String selRes = "";
 						String spaceChar = " ";
-						String tChar = "\n";
+						String crChar = "\n";
 						
 						double xvalue = 0;
 						double yvalue = 0;
@@ -1928,8 +1928,8 @@ namespace ZenlaRel
 							String[] vAxisLeftTitle = selRes.Split(' ');
 
 							// label text showing formatted axes, z and t values.  
-							labelText = vAxisLeftTitle[0] + spaceChar + yvalue + spaceChar + vAxisLeftTitle[1] + tChar +
-								vAxisBottomTitle[0] + spaceChar + xvalue +	spaceChar + vAxisBottomTitle[1] + tChar + 
+							labelText = vAxisLeftTitle[0] + spaceChar + yvalue + spaceChar + vAxisLeftTitle[1] + crChar +
+								vAxisBottomTitle[0] + spaceChar + xvalue +	spaceChar + vAxisBottomTitle[1] + crChar + 
 								vAxisDepthTitle[0] + spaceChar + zvalue + spaceChar + vAxisDepthTitle[1];
 						}
 						else
@@ -1944,14 +1944,14 @@ namespace ZenlaRel
 
 						if (iKeyEvent1 == 1) //data selection for L only
 						{
-							String[] vAxisDepthTitle = x_chart.Axes.Bottom.Title.Text.Split(' ');
+							String[] vAxisBottomTitle = x_chart.Axes.Bottom.Title.Text.Split(' ');
 
 							selRes = "Selected Lengths:";
 							for ( int i=0; i<20; i++)
 							{
 								if (Event1Array[i] < 3.2E+35)
 								{
-									selRes = selRes + tChar + Event1Array[i] + spaceChar + vAxisDepthTitle[1];
+									selRes = selRes + crChar + Event1Array[i] + spaceChar + vAxisBottomTitle[1];
 								}
 							}
 						}
@@ -1959,12 +1959,12 @@ namespace ZenlaRel
 						if (iKeyEvent2 == 1) //data selection for T 
 						{
 							selRes = "Selected Times: ";
-							String[] myVAxisDepthTitle = x_chart.Axes.Depth.Title.Text.Split(' ');
+							String[] vAxisDepthTitle = x_chart.Axes.Depth.Title.Text.Split(' ');
 							for ( int i=0; i<20; i++)
 							{
 								if (Event2Array[i] < 3.2E+35)
 								{
-									selRes = selRes + tChar + Event2Array[i] + spaceChar + myVAxisDepthTitle[1];
+									selRes = selRes + crChar + Event2Array[i] + spaceChar + vAxisDepthTitle[1];
 								}
 							}
 						}
@@ -2340,7 +2340,7 @@ namespace ZenlaRel
 			if (m_CursorTool.Active == true)
 			{
 				xVal = e.XValue;
-				double ScreenY = 0;	// y value to show in tool
+				double yValue = 0;	// y value to show in tool
 				for (int i = 0; i < x_chart.Series.Count; i++)
 				{
 					if ((x_chart.Series[i] is Steema.TeeChart.Styles.Custom) & (x_chart.Series[i].Visible == true))
@@ -2366,10 +2366,10 @@ namespace ZenlaRel
 							}
 
 
-							ScreenY = InterpolateLineSeries(
+							yValue = InterpolateLineSeries(
 								(x_chart.Series[i] as Steema.TeeChart.Styles.Custom) , e.XValue);
 
-							x_chart.Series[i].Title = x_chart.Series[i].Title + ScreenY.ToString("0.0##E+0") + ")";
+							x_chart.Series[i].Title = x_chart.Series[i].Title + yValue.ToString("0.0##E+0") + ")";
 						}
 					}
 
