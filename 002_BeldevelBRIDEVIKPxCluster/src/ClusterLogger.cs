@@ -58,7 +58,7 @@ namespace Beldevel.BRIDEVIK.PxCluster
                 // With no job name the folder is keyed only by the temp folder and job ID, so
                 // unnamed jobs with the same ID share one folder; their files differ only by
                 // process ID.
-                return String.Format(a.PXC_FMT_LOG_POST, tempDir, jobId);
+                return String.Format(ClusterLogFormats.PXC_FMT_LOG_POST, tempDir, jobId);
             } else {
                 char[] invalidChars = Path.GetInvalidFileNameChars();
                 string jobNameClone = (string)jobName.Clone();
@@ -71,7 +71,7 @@ namespace Beldevel.BRIDEVIK.PxCluster
                     jobNameClone = jobNameClone.Replace(c.ToString(), "");
                 }
 
-                var jd = String.Format(a.PXC_FMT_LOG_NAMED, tempDir, jobId, jobNameClone);
+                var jd = String.Format(ClusterLogFormats.PXC_FMT_LOG_NAMED, tempDir, jobId, jobNameClone);
                 // Path < 260 characters or all sorts of horrible things can happen.
                 return jd.Substring(0, Math.Min(jd.Length, 240));
             }
@@ -83,7 +83,7 @@ namespace Beldevel.BRIDEVIK.PxCluster
         /// <returns></returns>
         string cEvents()
         {
-            return String.Format(a.PXC_FMT_LOG_FILE, jobDir(), processId);
+            return String.Format(ClusterLogFormats.PXC_FMT_LOG_FILE, jobDir(), processId);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace Beldevel.BRIDEVIK.PxCluster
             jobName = _jobName;
             clusterDir = Environment.GetEnvironmentVariable(ENV_CLUSTERDIR);
             jobHost = Environment.GetEnvironmentVariable(ENV_HOST);
-            tempDir = Environment.GetEnvironmentVariable(a.PXC_ENV_LEGACY);
+            tempDir = Environment.GetEnvironmentVariable(ClusterLogFormats.PXC_ENV_LEGACY);
             string siJobId = Environment.GetEnvironmentVariable(ENV_JOBID);
 
             // A missing variable leaves jobId at 0 and an unparsable one forces it to 0; either
@@ -196,7 +196,7 @@ namespace Beldevel.BRIDEVIK.PxCluster
             }
 
             // Format our text for output: timestamp, then text
-            string realText = String.Format(a.PXC_LOG_MESSAGE_DOT, DateTime.Now.ToString(a.PXC_FILE_TIMESTAMP), text);
+            string realText = String.Format(ClusterLogFormats.PXC_LOG_MESSAGE_DOT, DateTime.Now.ToString(ClusterLogFormats.PXC_FILE_TIMESTAMP), text);
 
             // Automatically flush so events appear immediately to anything monitoring the file
             outputTextStyle.WriteLine(realText);

@@ -3,7 +3,7 @@ namespace Beldevel.BRIDEVIK.PxCluster
     /// <summary>
     /// Names and formats of the cluster event log (folder per job, file per process).
     /// </summary>
-    internal static class a
+    internal static class ClusterLogFormats
     {
         /// <summary>{0} = temp folder, {1} = job ID</summary>
         public static readonly string PXC_FMT_LOG_POST = "{0}/events/job{1}";
