@@ -23,13 +23,13 @@ class CaseRunner
             string dbFilePath = args[1];
             string caseName = args[2];
             string caseOutputPath = args[3];
-            string lvl = args[4];
-            int lvll = 0;
+            string logLevelArg = args[4];
+            int logLevel = 0;
             // A level that doesn't parse leaves 0, so the logger gets false unless the level is a
             // positive integer.
-            int.TryParse(lvl, out lvll);
+            int.TryParse(logLevelArg, out logLevel);
 
-            _logger = new Beldevel.BRIDEVIK.PxCluster.ClusterLogger(caseName,lvll>0);
+            _logger = new Beldevel.BRIDEVIK.PxCluster.ClusterLogger(caseName,logLevel>0);
             _logger.LogMsg(string.Format("CaseManager input file:  {0}, dbPath: {1}, case name: {2}", casMngInputFilePath, dbFilePath, caseName));
             // Create the PxUnits object.  This is required so that when we initialize the CaseManager
             // which contains the data for the Case manager dispatcher file (CMG), the objects will
