@@ -35,7 +35,7 @@ namespace Beldevel.BRIDEVIK.PxCluster
         // TextWriter doesn't implement AutoFlush, so we need to go through StreamWriter
         // http://www.opensource.apple.com/source/mono/mono-8.8/corlib/System.IO/TextWriter.cs
         // http://www.opensource.apple.com/source/mono/mono-8.8/corlib/System.IO/StreamWriter.cs
-        TextWriter outputTextStyle; // StreamWriter
+        TextWriter outputWriter; // StreamWriter
         /// <summary>
         ///  Return if this isn't a slot job (e.g. local connection) or no temp dir has been specified
         /// </summary>
@@ -43,7 +43,7 @@ namespace Beldevel.BRIDEVIK.PxCluster
         bool enabled()
         {
             // All three conditions are needed before any file or stream exists, so LogMsg can rely
-            // on outputTextStyle being set whenever this returns true.
+            // on outputWriter being set whenever this returns true.
             return (jobId != 0 && !string.IsNullOrEmpty(tempDir) && !outputDisabled);
         }
 
@@ -81,7 +81,7 @@ namespace Beldevel.BRIDEVIK.PxCluster
         /// Returns the name of the output file
         /// </summary>
         /// <returns></returns>
-        string cEvents()
+        string eventsFilePath()
         {
             return String.Format(ClusterLogFormats.PXC_FMT_LOG_FILE, jobDir(), processId);
         }
@@ -125,16 +125,16 @@ namespace Beldevel.BRIDEVIK.PxCluster
 
             // The writer wraps outputStream, which may already be closed here, so its close can
             // fail and that failure is ignored.
-            if (outputTextStyle != null)
+            if (outputWriter != null)
             {
                 try
                 {
-                    outputTextStyle.Close();
+                    outputWriter.Close();
                 }
                 catch (Exception) {}
                 finally
                 {
-                    outputTextStyle.Dispose();
+                    outputWriter.Dispose();
                 }
             }
         }
@@ -183,8 +183,8 @@ namespace Beldevel.BRIDEVIK.PxCluster
                 }
 
                 // Set up our output filestream
-                outputStream = new FileStream(cEvents(), FileMode.Create, FileAccess.Write, FileShare.Read);
-                outputTextStyle = new StreamWriter(outputStream);
+                outputStream = new FileStream(eventsFilePath(), FileMode.Create, FileAccess.Write, FileShare.Read);
+                outputWriter = new StreamWriter(outputStream);
             }
         }
 
@@ -199,10 +199,10 @@ namespace Beldevel.BRIDEVIK.PxCluster
             string realText = String.Format(ClusterLogFormats.PXC_LOG_MESSAGE_DOT, DateTime.Now.ToString(ClusterLogFormats.PXC_FILE_TIMESTAMP), text);
 
             // Automatically flush so events appear immediately to anything monitoring the file
-            outputTextStyle.WriteLine(realText);
+            outputWriter.WriteLine(realText);
             // Flushing after every line makes each message visible to a reader right away, at the
             // cost of a write per message.
-            outputTextStyle.Flush();
+            outputWriter.Flush();
         }
     }
 }
