@@ -1,6 +1,6 @@
 // The integer constants a COM host passes to IPMchart (series classes, yes/no answers, legend, axis,
-// order, scroll, tool and position codes). They were referenced by IPMchart.cs but defined nowhere.
-// Values run in declaration order; CYesNo.No is 2, as HeaderGetTransparent returns it.
+// order, scroll, tool and position codes). Values run in declaration order, except CYesNo (Yes = 1,
+// No = 2).
 namespace ZenlaRel
 {
 	public enum SeriesClasses { Line, Bar, Horizontal_Bar, Area, Point, Pie, Points3D, IsoSurface, Surface = IsoSurface }
