@@ -187,11 +187,11 @@ namespace ProsperCalculator
             Help.ShowHelp(this, "ResolveHelp.chm", HelpNavigator.TopicId, Module1.WellSourceHelpTopic.ToString());
 		}
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Designer components are released first, and the base form is disposed even if that
             // throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

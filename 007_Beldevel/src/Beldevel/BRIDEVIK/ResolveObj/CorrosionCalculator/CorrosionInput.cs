@@ -202,13 +202,13 @@ public partial class CorrosionInput : RslvOpenServerObj, IDisposable
 	}
 
 	/// <summary>
-	/// A_0 is true from the public Dispose and runs full cleanup; otherwise only unmanaged state is
+	/// disposing is true from the public Dispose and runs full cleanup; otherwise only unmanaged state is
 	/// released.
 	/// </summary>
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (A_0)
+		if (disposing)
 		{
 			CleanUp();
 			return;

@@ -98,13 +98,13 @@ public partial class CorrosionOutput : RslvOpenServerObj, IDisposable
 	}
 
 	/// <summary>
-	/// A_0 true means an explicit Dispose. False means finalizer-style cleanup, which only releases
+	/// disposing true means an explicit Dispose. False means finalizer-style cleanup, which only releases
 	/// unmanaged state.
 	/// </summary>
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (A_0)
+		if (disposing)
 		{
 			CleanUp();
 			return;

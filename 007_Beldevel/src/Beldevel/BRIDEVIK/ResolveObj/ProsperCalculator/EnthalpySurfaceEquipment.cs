@@ -17,13 +17,13 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
         {
             this.pathIDStruct = p;
         }
-        public static void CreateUnits(PxUnits A_0)
+        public static void CreateUnits(PxUnits units)
         {
             // Each call registers one variable id (15653 to 15664) under the shared parent id
             // 15501. An empty group string gives a variable no unit group. The ids must not clash
             // with those in PipeInsulation, which uses 15652.
             string cgroup = "";
-            A_0.CreateNewVar(15653,
+            units.CreateNewVar(15653,
                 22,
                 cgroup,
                 cgroup,
@@ -34,7 +34,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "";
-            A_0.CreateNewVar(15654,
+            units.CreateNewVar(15654,
                 22,
                 cgroup,
                 cgroup,
@@ -46,7 +46,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
             // The two CONC/DENSITY pairs differ only in id, so each id needs its own registration.
             cgroup = "MASSRATE";
-            A_0.CreateNewVar(15655,
+            units.CreateNewVar(15655,
                 17,
                 cgroup,
                 cgroup,
@@ -57,7 +57,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "PRESS";
-            A_0.CreateNewVar(15656,
+            units.CreateNewVar(15656,
                 17,
                 cgroup,
                 cgroup,
@@ -68,7 +68,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "";
-            A_0.CreateNewVar(15657,
+            units.CreateNewVar(15657,
                 0,
                 cgroup,
                 cgroup,
@@ -79,7 +79,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "";
-            A_0.CreateNewVar(15658,
+            units.CreateNewVar(15658,
                 22,
                 cgroup,
                 cgroup,
@@ -90,7 +90,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "VISC";
-            A_0.CreateNewVar(15659,
+            units.CreateNewVar(15659,
                 24,
                 cgroup,
                 cgroup,
@@ -101,7 +101,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "";
-            A_0.CreateNewVar(15660,
+            units.CreateNewVar(15660,
                 0,
                 cgroup,
                 cgroup,
@@ -112,7 +112,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "CONC";
-            A_0.CreateNewVar(15661,
+            units.CreateNewVar(15661,
                 67,
                 cgroup,
                 cgroup,
@@ -123,7 +123,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "DENSITY";
-            A_0.CreateNewVar(15662,
+            units.CreateNewVar(15662,
                 93,
                 cgroup,
                 cgroup,
@@ -134,7 +134,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "CONC";
-            A_0.CreateNewVar(15663,
+            units.CreateNewVar(15663,
                 67,
                 cgroup,
                 cgroup,
@@ -145,7 +145,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
                 -1);
 
             cgroup = "DENSITY";
-            A_0.CreateNewVar(15664,
+            units.CreateNewVar(15664,
                 93,
                 cgroup,
                 cgroup,

@@ -18,12 +18,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
         {
             this.pathIDStruct = p;
         }
-        public static void CreateUnits(PxUnits A_0)
+        public static void CreateUnits(PxUnits units)
         {
             // This registers id 15652 under parent 15501, next to the surface equipment ids 15653
             // to 15664, so ids must stay distinct across both classes.
             string lpCaption = "";
-            A_0.CreateNewVar(15652,
+            units.CreateNewVar(15652,
                             24,
                             lpCaption,
                             lpCaption,

@@ -60,9 +60,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 			}
 		}
 
-        public override int CreateUnitControls(PxUnits A_0)
+        public override int CreateUnitControls(PxUnits units)
         {
-            return CreateUnits(A_0);
+            return CreateUnits(units);
         }
 
         public override int Edit(IntPtr wnd, [MarshalAs(UnmanagedType.U1)] bool bEditable)
@@ -319,11 +319,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
         }
         #endregion
         #region Auto
-        public static int CreateUnits(PxUnits A_0)
+        public static int CreateUnits(PxUnits units)
 		{
 			unsafe
 			{
-				Module1.CreateProsperUnits((NativeUnits*)A_0.m_pNewUnits);
+				Module1.CreateProsperUnits((NativeUnits*)units.m_pNewUnits);
 			}
 			return (int)RslvCalcStatus.RSLV_STATUS_OK;
 		}
@@ -361,11 +361,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 		}
 		bool disposed = false;
         [HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// The true branch comes from Dispose() and also suppresses finalization. The false
 			// branch only runs Cleanup.
-			if (A_0)
+			if (disposing)
 			{
 				Destroy();
 			}
