@@ -651,43 +651,44 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Sets the three solver coefficients olu, mtt and mtr from the category code in kind. The
-	/// option argument is never read. Any kind outside 0..3, including negative values, gets the
-	/// same values as kind 0.
+	/// Sets the target material's erosion constants from the material code: density
+	/// erosionMaterialDensity (g/cm3), erosion constant erosionMaterialK and velocity exponent
+	/// erosionVelocityExponent. The option argument is never read. Any material outside 0..3,
+	/// including negative values, gets the same values as material 0.
 	/// </summary>
-	internal static void ConfigureSolverParams(int kind, int option)
+	internal static void SetErosionMaterialConstants(int material, int option)
 	{
-		switch (kind)
+		switch (material)
 		{
 			case 0:
-				olu = 7.8;
-				mtt = 2E-09;
-				mtr = 2.6;
+				erosionMaterialDensity = 7.8;
+				erosionMaterialK = 2E-09;
+				erosionVelocityExponent = 2.6;
 				break;
-			// Kind 1 differs from kind 0 only in olu, 4.5 instead of 7.8.
+			// Material 1 differs from material 0 only in erosionMaterialDensity, 4.5 instead of 7.8.
 			case 1:
-				olu = 4.5;
-				mtt = 2E-09;
-				mtr = 2.6;
+				erosionMaterialDensity = 4.5;
+				erosionMaterialK = 2E-09;
+				erosionVelocityExponent = 2.6;
 				break;
-			// Kinds 2 and 3 share olu = 1.8 and mtr = 3.6 and differ only in mtt: 3E-10 for kind 2
-			// and 6E-10 for kind 3.
+			// Materials 2 and 3 share erosionMaterialDensity = 1.8 and erosionVelocityExponent = 3.6
+			// and differ only in erosionMaterialK: 3E-10 for material 2 and 6E-10 for material 3.
 			case 2:
-				olu = 1.8;
-				mtt = 3E-10;
-				mtr = 3.6;
+				erosionMaterialDensity = 1.8;
+				erosionMaterialK = 3E-10;
+				erosionVelocityExponent = 3.6;
 				break;
 			case 3:
-				olu = 1.8;
-				mtt = 6E-10;
-				mtr = 3.6;
+				erosionMaterialDensity = 1.8;
+				erosionMaterialK = 6E-10;
+				erosionVelocityExponent = 3.6;
 				break;
 			// Keep this branch in step with case 0. Unknown codes are meant to behave exactly like
-			// kind 0.
+			// material 0.
 			default:
-				olu = 7.8;
-				mtt = 2E-09;
-				mtr = 2.6;
+				erosionMaterialDensity = 7.8;
+				erosionMaterialK = 2E-09;
+				erosionVelocityExponent = 2.6;
 				break;
 		}
 	}

@@ -6,7 +6,7 @@
 //  - corrosion: de Waard-Milliams CO2 rate (1991) with a pH factor and a flow (wall shear) factor; inhibitor
 //    availability weighting; metal loss over the life (rates mm/year, allowance and loss inches, life years).
 //  - erosion: DNV-style particle impact erosion E = K U^n F(a) / (rho_t A) with the material constants the part's
-//    own Module1.ConfigureSolverParams sets; geometry factor for bends (sand size m, sand density kg/m3, rate mm/year, loss inches).
+//    own Module1.SetErosionMaterialConstants sets; geometry factor for bends (sand size m, sand density kg/m3, rate mm/year, loss inches).
 //  - slug catcher: Souders-Brown gas velocity limit, Stokes droplet settling (150 micron), slug/bubble volumes from
 //    slug lengths over the inlet line, vessel sized to hold the peak liquid under the gas space.
 // Field units of the blocks: pressure psig, temperature degF, liquid rate STB/d, gas rate MMscf/d, diameter and level
@@ -165,8 +165,8 @@ namespace Calculators007Engines
             impactAngle = 0;
             if (!(e->DIA > 0) || e->SPRD < 0 || !(e->RHOS > 0) || !(e->SDIA > 0)) { err = "Pipe diameter, sand density and sand size must be greater than zero and the sand rate not negative."; return 1; }
             if (e->VSL < 0 || e->VSG < 0 || e->VSL + e->VSG <= 0) { err = "The superficial velocities must not be negative and one must be greater than zero."; return 1; }
-            Module1.ConfigureSolverParams(e->MAT, e->DEF);
-            double rhoT = Module1.olu * 1000.0, K = Module1.mtt, nExp = Module1.mtr;
+            Module1.SetErosionMaterialConstants(e->MAT, e->DEF);
+            double rhoT = Module1.erosionMaterialDensity * 1000.0, K = Module1.erosionMaterialK, nExp = Module1.erosionVelocityExponent;
             double vsl = e->VSL * U.Ft, vsg = e->VSG * U.Ft, rhol = e->RHOL * U.LbFt3, rhog = e->RHOG * U.LbFt3, dia = e->DIA * U.Inch;
             double up = vsl + vsg;                                               // particle impact velocity ~ mixture velocity
             double rhoM = (vsl * rhol + vsg * rhog) / up;

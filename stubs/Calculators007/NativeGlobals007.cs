@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 internal unsafe partial class Module1
 {
     internal static bool eiw;
-    internal static double olu, mtt, mtr;
+    internal static double erosionMaterialDensity, erosionMaterialK, erosionVelocityExponent;
     internal static int omv;
     internal static bool nativeInitialized;
     internal static int databaseOptionChecked;
