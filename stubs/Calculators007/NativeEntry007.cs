@@ -67,8 +67,8 @@ namespace ProsperCalculator
 {
     static partial class Module1
     {
-        internal static int pys;
-        internal static int mpg;
+        internal static int GradientHelpTopic;
+        internal static int CalculatorHelpTopic;
         internal static int WellSourceHelpTopic;
     }
 }

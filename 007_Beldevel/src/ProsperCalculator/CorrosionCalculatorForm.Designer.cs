@@ -790,7 +790,7 @@ namespace ProsperCalculator
 
         private void HelpButtonClick(object sender, EventArgs e)
         {
-            int topicId = Module1.mpg;
+            int topicId = Module1.CalculatorHelpTopic;
             Help.ShowHelp(this, ResourceStrings.azrd(16766), HelpNavigator.TopicId, topicId.ToString());
         }
 

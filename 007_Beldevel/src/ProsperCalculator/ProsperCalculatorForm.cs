@@ -146,9 +146,9 @@ namespace ProsperCalculator
 
         private void btHelp_Click(object sender, EventArgs e)
         {
-            // The help topic is picked by the numeric ID in Module1.pys. It is passed as a string
+            // The help topic is picked by the numeric ID in Module1.GradientHelpTopic. It is passed as a string
             // because HelpNavigator.TopicId expects the topic as a string parameter.
-            int helpId = Module1.pys;
+            int helpId = Module1.GradientHelpTopic;
             Help.ShowHelp(this, ResourceStrings.azrd(16766), HelpNavigator.TopicId, helpId.ToString());
         }
     }

@@ -169,7 +169,7 @@ namespace ProsperCalculator
 
         private void HelpButtonClick(object sender, EventArgs e)
         {
-            Help.ShowHelp(this, ResourceStrings.azrd(16766), HelpNavigator.TopicId, Module1.mpg.ToString());
+            Help.ShowHelp(this, ResourceStrings.azrd(16766), HelpNavigator.TopicId, Module1.CalculatorHelpTopic.ToString());
         }
     }
 }
