@@ -777,22 +777,22 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Reference-counted lock. Only the first acquirer, when omv is 0, calls auwq(6, 1, 0, 0). If
-	/// that call returns 0, the method returns false and leaves omv unchanged, so the caller must
+	/// Reference-counted lock. Only the first acquirer, when sessionLockCount is 0, calls auwq(6, 1, 0, 0). If
+	/// that call returns 0, the method returns false and leaves sessionLockCount unchanged, so the caller must
 	/// not call ReleaseSessionLock. Nested acquirers skip auwq and only raise the count, so two
-	/// nested calls leave omv at 2.
+	/// nested calls leave sessionLockCount at 2.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool TryAcquireSessionLock(SessionState* state)
 	{
-		if (omv == 0 && auwq(6, 1, 0, 0) == 0)
+		if (sessionLockCount == 0 && auwq(6, 1, 0, 0) == 0)
 		{
 			return false;
 		}
 		// The count is raised only after the outer acquisition has succeeded, or when it was
-		// already held. A failed first attempt therefore leaves omv at 0, and the next caller
+		// already held. A failed first attempt therefore leaves sessionLockCount at 0, and the next caller
 		// retries auwq.
-		omv++;
+		sessionLockCount++;
 		return true;
 	}
 
@@ -802,10 +802,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ReleaseSessionLock(SessionState* state)
 	{
-		omv = omv - 1;
-		// auwr runs only when the count drops back to 0. With omv at 2, the first release only
+		sessionLockCount = sessionLockCount - 1;
+		// auwr runs only when the count drops back to 0. With sessionLockCount at 2, the first release only
 		// brings it to 1, and the second release frees the resource.
-		if (omv == 0)
+		if (sessionLockCount == 0)
 		{
 			auwr(6, 0);
 		}

@@ -7,7 +7,7 @@ internal unsafe partial class Module1
 {
     internal static bool eiw;
     internal static double erosionMaterialDensity, erosionMaterialK, erosionVelocityExponent;
-    internal static int omv;
+    internal static int sessionLockCount;
     internal static bool nativeInitialized;
     internal static int databaseOptionChecked;
     internal static char* databaseDialogText;
