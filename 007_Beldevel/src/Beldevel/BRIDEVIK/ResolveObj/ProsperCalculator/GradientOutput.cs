@@ -102,11 +102,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
         /// </summary>
         public double get_PressureProfile(int n)
         {
-            int num = n;
             double result;
             // Only the upper bound is checked, so a profile of 3 points answers n = 3 or n = 100
             // with LdNA.
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].Pressure;
             }
@@ -137,9 +136,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_TemperatureProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].Temperature;
             }
@@ -170,9 +168,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_TVDProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].TVD;
             }
@@ -203,9 +200,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_MSDProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].MSD;
             }
@@ -236,9 +232,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_GradientProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].Gradient;
             }
@@ -269,9 +264,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_HoldupProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].Holdup;
             }
@@ -302,9 +296,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_HTCProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].HTC;
             }
@@ -335,9 +328,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_StaticGradientProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].StaticGradient;
             }
@@ -368,9 +360,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_FrictionGradientProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].FrictionGradient;
             }
@@ -401,9 +392,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_GravityDPProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].GravityDP;
             }
@@ -434,9 +424,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_FrictionDPProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].FrictionDP;
             }
@@ -467,9 +456,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_SlipLiquidVelocityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].SlipLiquidVelocity;
             }
@@ -500,9 +488,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_SlipGasVelocityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].SlipGasVelocity;
             }
@@ -533,9 +520,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_SlipWaterVelocityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].SlipWaterVelocity;
             }
@@ -566,9 +552,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_SuperficialLiquidVelocityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].SuperficialLiquidVelocity;
             }
@@ -599,9 +584,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_SuperficialGasVelocityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].SuperficialGasVelocity;
             }
@@ -632,9 +616,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_SuperficialWaterVelocityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].SuperficialWaterVelocity;
             }
@@ -665,9 +648,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_TurnerVelocityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].TurnerVelocity;
             }
@@ -698,9 +680,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_ErosionalVelocityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].ErosionalVelocity;
             }
@@ -731,9 +712,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_CFactorProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].CFactor;
             }
@@ -764,9 +744,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_OilDensityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].OilDensity;
             }
@@ -797,9 +776,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_GasDensityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].GasDensity;
             }
@@ -830,9 +808,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_WaterDensityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].WaterDensity;
             }
@@ -863,9 +840,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_LiquidDensityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].LiquidDensity;
             }
@@ -896,9 +872,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_MixtureDensityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].MixtureDensity;
             }
@@ -929,9 +904,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_OilViscosityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].OilViscosity;
             }
@@ -962,9 +936,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_GasViscosityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].GasViscosity;
             }
@@ -995,9 +968,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_WaterViscosityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].WaterViscosity;
             }
@@ -1028,9 +1000,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_LiquidViscosityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].LiquidViscosity;
             }
@@ -1061,9 +1032,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_OilFVFProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].OilFVF;
             }
@@ -1094,9 +1064,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_GasFVFProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].GasFVF;
             }
@@ -1127,9 +1096,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_WaterFVFProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].WaterFVF;
             }
@@ -1160,9 +1128,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_OilEnthalpyProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].OilEnthalpy;
             }
@@ -1193,9 +1160,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_GasEnthalpyProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].GasEnthalpy;
             }
@@ -1226,9 +1192,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_WaterEnthalpyProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].WaterEnthalpy;
             }
@@ -1259,9 +1224,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_OilConductivityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].OilConductivity;
             }
@@ -1292,9 +1256,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_GasConductivityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].GasConductivity;
             }
@@ -1325,9 +1288,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_WaterConductivityProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].WaterConductivity;
             }
@@ -1358,9 +1320,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_OilSpecHeatProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].OilSpecHeat;
             }
@@ -1391,9 +1352,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_GasSpecHeatProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].GasSpecHeat;
             }
@@ -1424,9 +1384,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_WaterSpecHeatProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].WaterSpecHeat;
             }
@@ -1457,9 +1416,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_TotalMassFlowProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].TotalMassFlow;
             }
@@ -1490,9 +1448,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_OilMassFlowProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].OilMassFlow;
             }
@@ -1523,9 +1480,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 
         public double get_GasMassFlowProfile(int n)
         {
-            int num = n;
             double result;
-            if (num < profile.Count)
+            if (n < profile.Count)
             {
                 result = profile[n].GasMassFlow;
             }
@@ -1565,9 +1521,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
         {
             get
             {
-                int num = n;
-                double result;
-                if (num < profile.Count)
+                    double result;
+                if (n < profile.Count)
                 {
                     result = profile[n].WaterMassFlow;
                 }
