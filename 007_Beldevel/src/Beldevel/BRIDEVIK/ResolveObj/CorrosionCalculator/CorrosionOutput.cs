@@ -48,22 +48,22 @@ public partial class CorrosionOutput : RslvOpenServerObj, IDisposable
 		// Values are copied into locals because ds takes them by ref. Any value written back to a
 		// local is not stored on the object.
 		double inhVal = UNHRATE;
-		int num = osData.ds((string)ResourceStrings.GetString(19201), ref inhVal, new RslvOpenServerVarID(ContextId, 15587));
-		if (num == 0)
+		int status = osData.ds((string)ResourceStrings.GetString(19201), ref inhVal, new RslvOpenServerVarID(ContextId, 15587));
+		if (status == 0)
 		{
 			double corrosionRate = CRSRATE;
-			num = osData.ds((string)ResourceStrings.GetString(19321), ref corrosionRate, new RslvOpenServerVarID(ContextId, 15588));
-			if (num == 0)
+			status = osData.ds((string)ResourceStrings.GetString(19321), ref corrosionRate, new RslvOpenServerVarID(ContextId, 15588));
+			if (status == 0)
 			{
 				double corrosionLevel = CRSLVL;
-				num = osData.ds((string)ResourceStrings.GetString(19313), ref corrosionLevel, new RslvOpenServerVarID(ContextId, 15589));
+				status = osData.ds((string)ResourceStrings.GetString(19313), ref corrosionLevel, new RslvOpenServerVarID(ContextId, 15589));
 			}
 		}
-		if (num > 0 && osData.FunctionType == RslvFuncType.List)
+		if (status > 0 && osData.FunctionType == RslvFuncType.List)
 		{
 			osData.AppendString(GetDataServerLabel());
 		}
-		return num;
+		return status;
 	}
 
 	public override string GetDataServerLabel()

@@ -1775,35 +1775,35 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
             // A zero result means this name did not match, so the next name is tried. The first
             // nonzero result ends the chain. The order of the nested checks therefore decides
             // which entry answers a request.
-            int num = osData.ds(ResourceStrings.GetString(19815), ref value2, new RslvOpenServerVarID(ContextId, 15520));
-            if (num == 0)
+            int status = osData.ds(ResourceStrings.GetString(19815), ref value2, new RslvOpenServerVarID(ContextId, 15520));
+            if (status == 0)
             {
                 double value3 = Tout;
-                num = osData.ds(ResourceStrings.GetString(19619), ref value3, new RslvOpenServerVarID(ContextId, 15521));
-                if (num == 0)
+                status = osData.ds(ResourceStrings.GetString(19619), ref value3, new RslvOpenServerVarID(ContextId, 15521));
+                if (status == 0)
                 {
                     double value4 = Pmax;
-                    num = osData.ds(ResourceStrings.GetString(17947), ref value4, new RslvOpenServerVarID(ContextId, 15522));
-                    if (num == 0)
+                    status = osData.ds(ResourceStrings.GetString(17947), ref value4, new RslvOpenServerVarID(ContextId, 15522));
+                    if (status == 0)
                     {
                         double value5 = Cmax;
-                        num = osData.ds(ResourceStrings.GetString(17942), ref value5, new RslvOpenServerVarID(ContextId, 15523));
-                        if (num == 0)
+                        status = osData.ds(ResourceStrings.GetString(17942), ref value5, new RslvOpenServerVarID(ContextId, 15523));
+                        if (status == 0)
                         {
                             double value6 = Vmax;
-                            num = osData.ds(ResourceStrings.GetString(17933), ref value6, new RslvOpenServerVarID(ContextId, 15524));
-                            if (num == 0)
+                            status = osData.ds(ResourceStrings.GetString(17933), ref value6, new RslvOpenServerVarID(ContextId, 15524));
+                            if (status == 0)
                             {
                                 double value7 = DPGrav;
-                                num = osData.ds(ResourceStrings.GetString(17928), ref value7, new RslvOpenServerVarID(ContextId, 15525));
-                                if (num == 0)
+                                status = osData.ds(ResourceStrings.GetString(17928), ref value7, new RslvOpenServerVarID(ContextId, 15525));
+                                if (status == 0)
                                 {
                                     double value8 = DPFric;
-                                    num = osData.ds(ResourceStrings.GetString(17921), ref value8, new RslvOpenServerVarID(ContextId, 15526));
-                                    if (num == 0)
+                                    status = osData.ds(ResourceStrings.GetString(17921), ref value8, new RslvOpenServerVarID(ContextId, 15526));
+                                    if (status == 0)
                                     {
                                         double value9 = DPAcc;
-                                        num = osData.ds(ResourceStrings.GetString(18046), ref value9, new RslvOpenServerVarID(ContextId, 15527));
+                                        status = osData.ds(ResourceStrings.GetString(18046), ref value9, new RslvOpenServerVarID(ContextId, 15527));
                                     }
                                 }
                             }
@@ -1813,11 +1813,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
             }
             // For a write that was handled, the label is appended to the output so the entry can
             // be addressed by name later.
-            if (num > 0 && osData.FunctionType == RslvFuncType.Write)
+            if (status > 0 && osData.FunctionType == RslvFuncType.Write)
             {
                 osData.AppendString(GetDataServerLabel());
             }
-            return num;
+            return status;
         }
 
         /// <summary>
