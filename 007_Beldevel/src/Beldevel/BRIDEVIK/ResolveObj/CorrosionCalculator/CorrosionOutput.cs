@@ -47,8 +47,8 @@ public partial class CorrosionOutput : RslvOpenServerObj, IDisposable
 		}
 		// Values are copied into locals because ds takes them by ref. Any value written back to a
 		// local is not stored on the object.
-		double inhVal = UNHRATE;
-		int status = osData.ds((string)ResourceStrings.GetString(19201), ref inhVal, new RslvOpenServerVarID(ContextId, 15587));
+		double uninhibitedRate = UNHRATE;
+		int status = osData.ds((string)ResourceStrings.GetString(19201), ref uninhibitedRate, new RslvOpenServerVarID(ContextId, 15587));
 		if (status == 0)
 		{
 			double corrosionRate = CRSRATE;

@@ -53,24 +53,24 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 				double oilRate = this.OilRate;
 				double waterRate = this.WaterRate;
 				double gasRate = this.GasRate;
-				double h2S = this.H2S;
-				double cO = this.CO2;
-				double n = this.N2;
+				double h2s = this.H2S;
+				double co2 = this.CO2;
+				double n2 = this.N2;
 				double watSal = this.WatSal;
 				double oilAPI = this.OilAPI;
 				double gasGrav = this.GasGrav;
 				double injGasRate = this.InjGasRate;
 				double injGasGrav = this.InjGasGrav;
 				double injH2S = this.InjH2S;
-				double injCO = this.InjCO2;
-				double injN = this.InjN2;
+				double injCO2 = this.InjCO2;
+				double injN2 = this.InjN2;
 				int status = osData.ds("GAS.avk", ref pin, new RslvOpenServerVarID(this.ContextId, 15501));
 				// Each call runs only if every earlier one returned 0, so the first nonzero status
 				// stops the chain and later variables are not visited. The numeric IDs are not in
 				// name order; each name must keep its own ID.
-				if (status == 0 && (status = osData.ds("TIN.avk", ref tin, new RslvOpenServerVarID(this.ContextId, 15502))) == 0 && (status = osData.ds("OIL.avk", ref oilRate, new RslvOpenServerVarID(this.ContextId, 15503))) == 0 && (status = osData.ds("WAT.avk", ref waterRate, new RslvOpenServerVarID(this.ContextId, 15504))) == 0 && (status = osData.ds("SEP.avk", ref gasRate, new RslvOpenServerVarID(this.ContextId, 15505))) == 0 && (status = osData.ds("H2S.avk", ref h2S, new RslvOpenServerVarID(this.ContextId, 15507))) == 0 && (status = osData.ds("_CO2.avk", ref cO, new RslvOpenServerVarID(this.ContextId, 15509))) == 0 && (status = osData.ds("N2.avk", ref n, new RslvOpenServerVarID(this.ContextId, 15508))) == 0 && (status = osData.ds("WSAL.avk", ref watSal, new RslvOpenServerVarID(this.ContextId, 15513))) == 0 && (status = osData.ds("API.avk", ref oilAPI, new RslvOpenServerVarID(this.ContextId, 15516))) == 0 && (status = osData.ds("SPG.avk", ref gasGrav, new RslvOpenServerVarID(this.ContextId, 15514))) == 0 && (status = osData.ds("GIN.avk", ref injGasRate, new RslvOpenServerVarID(this.ContextId, 15506))) == 0 && (status = osData.ds("_PG.avk", ref injGasGrav, new RslvOpenServerVarID(this.ContextId, 15515))) == 0 && (status = osData.ds("H2SIN.avk", ref injH2S, new RslvOpenServerVarID(this.ContextId, 15510))) == 0 && (status = osData.ds("CO2IN.avk", ref injCO, new RslvOpenServerVarID(this.ContextId, 15512))) == 0)
+				if (status == 0 && (status = osData.ds("TIN.avk", ref tin, new RslvOpenServerVarID(this.ContextId, 15502))) == 0 && (status = osData.ds("OIL.avk", ref oilRate, new RslvOpenServerVarID(this.ContextId, 15503))) == 0 && (status = osData.ds("WAT.avk", ref waterRate, new RslvOpenServerVarID(this.ContextId, 15504))) == 0 && (status = osData.ds("SEP.avk", ref gasRate, new RslvOpenServerVarID(this.ContextId, 15505))) == 0 && (status = osData.ds("H2S.avk", ref h2s, new RslvOpenServerVarID(this.ContextId, 15507))) == 0 && (status = osData.ds("_CO2.avk", ref co2, new RslvOpenServerVarID(this.ContextId, 15509))) == 0 && (status = osData.ds("N2.avk", ref n2, new RslvOpenServerVarID(this.ContextId, 15508))) == 0 && (status = osData.ds("WSAL.avk", ref watSal, new RslvOpenServerVarID(this.ContextId, 15513))) == 0 && (status = osData.ds("API.avk", ref oilAPI, new RslvOpenServerVarID(this.ContextId, 15516))) == 0 && (status = osData.ds("SPG.avk", ref gasGrav, new RslvOpenServerVarID(this.ContextId, 15514))) == 0 && (status = osData.ds("GIN.avk", ref injGasRate, new RslvOpenServerVarID(this.ContextId, 15506))) == 0 && (status = osData.ds("_PG.avk", ref injGasGrav, new RslvOpenServerVarID(this.ContextId, 15515))) == 0 && (status = osData.ds("H2SIN.avk", ref injH2S, new RslvOpenServerVarID(this.ContextId, 15510))) == 0 && (status = osData.ds("CO2IN.avk", ref injCO2, new RslvOpenServerVarID(this.ContextId, 15512))) == 0)
 				{
-					status = osData.ds("N2IN.avk", ref injN, new RslvOpenServerVarID(this.ContextId, 15511));
+					status = osData.ds("N2IN.avk", ref injN2, new RslvOpenServerVarID(this.ContextId, 15511));
 				}
 				// On a positive status with function type 3, this object's label is appended to
 				// osData, so the caller gets the name of the object whose variable failed.

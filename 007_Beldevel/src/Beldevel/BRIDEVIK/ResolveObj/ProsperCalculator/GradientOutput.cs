@@ -1771,39 +1771,39 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
             }
             // Each value is copied into a local because ds takes it by reference. Writing to the
             // local does not change the property.
-            double value2 = Pout;
+            double pout = Pout;
             // A zero result means this name did not match, so the next name is tried. The first
             // nonzero result ends the chain. The order of the nested checks therefore decides
             // which entry answers a request.
-            int status = osData.ds(ResourceStrings.GetString(19815), ref value2, new RslvOpenServerVarID(ContextId, 15520));
+            int status = osData.ds(ResourceStrings.GetString(19815), ref pout, new RslvOpenServerVarID(ContextId, 15520));
             if (status == 0)
             {
-                double value3 = Tout;
-                status = osData.ds(ResourceStrings.GetString(19619), ref value3, new RslvOpenServerVarID(ContextId, 15521));
+                double tout = Tout;
+                status = osData.ds(ResourceStrings.GetString(19619), ref tout, new RslvOpenServerVarID(ContextId, 15521));
                 if (status == 0)
                 {
-                    double value4 = Pmax;
-                    status = osData.ds(ResourceStrings.GetString(17947), ref value4, new RslvOpenServerVarID(ContextId, 15522));
+                    double pmax = Pmax;
+                    status = osData.ds(ResourceStrings.GetString(17947), ref pmax, new RslvOpenServerVarID(ContextId, 15522));
                     if (status == 0)
                     {
-                        double value5 = Cmax;
-                        status = osData.ds(ResourceStrings.GetString(17942), ref value5, new RslvOpenServerVarID(ContextId, 15523));
+                        double cmax = Cmax;
+                        status = osData.ds(ResourceStrings.GetString(17942), ref cmax, new RslvOpenServerVarID(ContextId, 15523));
                         if (status == 0)
                         {
-                            double value6 = Vmax;
-                            status = osData.ds(ResourceStrings.GetString(17933), ref value6, new RslvOpenServerVarID(ContextId, 15524));
+                            double vmax = Vmax;
+                            status = osData.ds(ResourceStrings.GetString(17933), ref vmax, new RslvOpenServerVarID(ContextId, 15524));
                             if (status == 0)
                             {
-                                double value7 = DPGrav;
-                                status = osData.ds(ResourceStrings.GetString(17928), ref value7, new RslvOpenServerVarID(ContextId, 15525));
+                                double dpGrav = DPGrav;
+                                status = osData.ds(ResourceStrings.GetString(17928), ref dpGrav, new RslvOpenServerVarID(ContextId, 15525));
                                 if (status == 0)
                                 {
-                                    double value8 = DPFric;
-                                    status = osData.ds(ResourceStrings.GetString(17921), ref value8, new RslvOpenServerVarID(ContextId, 15526));
+                                    double dpFric = DPFric;
+                                    status = osData.ds(ResourceStrings.GetString(17921), ref dpFric, new RslvOpenServerVarID(ContextId, 15526));
                                     if (status == 0)
                                     {
-                                        double value9 = DPAcc;
-                                        status = osData.ds(ResourceStrings.GetString(18046), ref value9, new RslvOpenServerVarID(ContextId, 15527));
+                                        double dpAcc = DPAcc;
+                                        status = osData.ds(ResourceStrings.GetString(18046), ref dpAcc, new RslvOpenServerVarID(ContextId, 15527));
                                     }
                                 }
                             }
