@@ -54,49 +54,49 @@ public partial class CorrosionInput : RslvOpenServerObj, IDisposable
 		double temperature = TMP;
 		double co2 = CO2;
 		double inhibitorRate = INHRATE;
-		int status = osData.ds((string)ResourceStrings.GetString(19293), ref life, new RslvOpenServerVarID(ContextId, 15572));
+		int status = osData.ds(ResourceStrings.GetString(19293), ref life, new RslvOpenServerVarID(ContextId, 15572));
 		if (status == 0)
 		{
-			status = osData.ds((string)ResourceStrings.GetString(19288), ref availability, new RslvOpenServerVarID(ContextId, 15573));
+			status = osData.ds(ResourceStrings.GetString(19288), ref availability, new RslvOpenServerVarID(ContextId, 15573));
 			if (status == 0)
 			{
-				status = osData.ds((string)ResourceStrings.GetString(19286), ref allowableMetalLoss, new RslvOpenServerVarID(ContextId, 15574));
+				status = osData.ds(ResourceStrings.GetString(19286), ref allowableMetalLoss, new RslvOpenServerVarID(ContextId, 15574));
 				if (status == 0)
 				{
-					status = osData.ds((string)ResourceStrings.GetString(19276), ref pH, new RslvOpenServerVarID(ContextId, 15575));
+					status = osData.ds(ResourceStrings.GetString(19276), ref pH, new RslvOpenServerVarID(ContextId, 15575));
 					if (status == 0)
 					{
-						status = osData.ds((string)ResourceStrings.GetString(19273), ref pipeDiameter, new RslvOpenServerVarID(ContextId, 15576));
+						status = osData.ds(ResourceStrings.GetString(19273), ref pipeDiameter, new RslvOpenServerVarID(ContextId, 15576));
 						if (status == 0)
 						{
-							status = osData.ds((string)ResourceStrings.GetString(19268), ref liquidVelocity, new RslvOpenServerVarID(ContextId, 15577));
+							status = osData.ds(ResourceStrings.GetString(19268), ref liquidVelocity, new RslvOpenServerVarID(ContextId, 15577));
 							if (status == 0)
 							{
-								status = osData.ds((string)ResourceStrings.GetString(19264), ref gasVelocity, new RslvOpenServerVarID(ContextId, 15578));
+								status = osData.ds(ResourceStrings.GetString(19264), ref gasVelocity, new RslvOpenServerVarID(ContextId, 15578));
 								if (status == 0)
 								{
-									status = osData.ds((string)ResourceStrings.GetString(19388), ref liquidDensity, new RslvOpenServerVarID(ContextId, 15579));
+									status = osData.ds(ResourceStrings.GetString(19388), ref liquidDensity, new RslvOpenServerVarID(ContextId, 15579));
 									if (status == 0)
 									{
-										status = osData.ds((string)ResourceStrings.GetString(19387), ref gasDensity, new RslvOpenServerVarID(ContextId, 15580));
+										status = osData.ds(ResourceStrings.GetString(19387), ref gasDensity, new RslvOpenServerVarID(ContextId, 15580));
 										if (status == 0)
 										{
-											status = osData.ds((string)ResourceStrings.GetString(19382), ref liquidViscosity, new RslvOpenServerVarID(ContextId, 15581));
+											status = osData.ds(ResourceStrings.GetString(19382), ref liquidViscosity, new RslvOpenServerVarID(ContextId, 15581));
 											if (status == 0)
 											{
-												status = osData.ds((string)ResourceStrings.GetString(19378), ref gasViscosity, new RslvOpenServerVarID(ContextId, 15582));
+												status = osData.ds(ResourceStrings.GetString(19378), ref gasViscosity, new RslvOpenServerVarID(ContextId, 15582));
 												if (status == 0)
 												{
-													status = osData.ds((string)ResourceStrings.GetString(19374), ref systemPressure, new RslvOpenServerVarID(ContextId, 15583));
+													status = osData.ds(ResourceStrings.GetString(19374), ref systemPressure, new RslvOpenServerVarID(ContextId, 15583));
 													if (status == 0)
 													{
-														status = osData.ds((string)ResourceStrings.GetString(19370), ref temperature, new RslvOpenServerVarID(ContextId, 15584));
+														status = osData.ds(ResourceStrings.GetString(19370), ref temperature, new RslvOpenServerVarID(ContextId, 15584));
 														if (status == 0)
 														{
-															status = osData.ds((string)ResourceStrings.GetString(19366), ref co2, new RslvOpenServerVarID(ContextId, 15585));
+															status = osData.ds(ResourceStrings.GetString(19366), ref co2, new RslvOpenServerVarID(ContextId, 15585));
 															if (status == 0)
 															{
-																status = osData.ds((string)ResourceStrings.GetString(19362), ref inhibitorRate, new RslvOpenServerVarID(ContextId, 15586));
+																status = osData.ds(ResourceStrings.GetString(19362), ref inhibitorRate, new RslvOpenServerVarID(ContextId, 15586));
 															}
 														}
 													}
@@ -121,7 +121,7 @@ public partial class CorrosionInput : RslvOpenServerObj, IDisposable
 
 	public override string GetDataServerLabel()
 	{
-		return (string)ResourceStrings.GetString(19354);
+		return ResourceStrings.GetString(19354);
 	}
 
 	/// <summary>

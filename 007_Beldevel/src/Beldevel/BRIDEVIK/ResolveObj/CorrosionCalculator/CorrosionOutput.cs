@@ -48,15 +48,15 @@ public partial class CorrosionOutput : RslvOpenServerObj, IDisposable
 		// Values are copied into locals because ds takes them by ref. Any value written back to a
 		// local is not stored on the object.
 		double uninhibitedRate = UNHRATE;
-		int status = osData.ds((string)ResourceStrings.GetString(19201), ref uninhibitedRate, new RslvOpenServerVarID(ContextId, 15587));
+		int status = osData.ds(ResourceStrings.GetString(19201), ref uninhibitedRate, new RslvOpenServerVarID(ContextId, 15587));
 		if (status == 0)
 		{
 			double corrosionRate = CRSRATE;
-			status = osData.ds((string)ResourceStrings.GetString(19321), ref corrosionRate, new RslvOpenServerVarID(ContextId, 15588));
+			status = osData.ds(ResourceStrings.GetString(19321), ref corrosionRate, new RslvOpenServerVarID(ContextId, 15588));
 			if (status == 0)
 			{
 				double corrosionLevel = CRSLVL;
-				status = osData.ds((string)ResourceStrings.GetString(19313), ref corrosionLevel, new RslvOpenServerVarID(ContextId, 15589));
+				status = osData.ds(ResourceStrings.GetString(19313), ref corrosionLevel, new RslvOpenServerVarID(ContextId, 15589));
 			}
 		}
 		if (status > 0 && osData.FunctionType == RslvFuncType.List)
@@ -68,7 +68,7 @@ public partial class CorrosionOutput : RslvOpenServerObj, IDisposable
 
 	public override string GetDataServerLabel()
 	{
-		return (string)ResourceStrings.GetString(19310);
+		return ResourceStrings.GetString(19310);
 	}
 
 	/// <summary>

@@ -72,9 +72,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 				{
 					status = osData.ds("N2IN.avk", ref injN2, new RslvOpenServerVarID(this.ContextId, 15511));
 				}
-				// On a positive status with function type 3, this object's label is appended to
+				// On a positive status with a List request, this object's label is appended to
 				// osData, so the caller gets the name of the object whose variable failed.
-				if (status > 0 && osData.FunctionType == (RslvFuncType)3)
+				if (status > 0 && osData.FunctionType == RslvFuncType.List)
 				{
 					osData.AppendString(this.GetDataServerLabel());
 				}
