@@ -217,7 +217,7 @@ namespace ProsperCalculator
 
         private void helpButton_Click(object sender, EventArgs e)
         {
-            int currentTopicId = Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator.Global_Section1.TopicID;
+            int currentTopicId = Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator.OnLineWellSourceHelp.TopicID;
             // A topic id of 0 opens the start page without navigation; any other id is cast to
             // unsigned and sent as a TopicId jump within the same help file.
             if (currentTopicId == 0)

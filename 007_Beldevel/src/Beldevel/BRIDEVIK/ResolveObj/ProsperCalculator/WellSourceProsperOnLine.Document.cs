@@ -153,7 +153,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
     /// <summary>
     /// Help topic of the online well source's editor.
     /// </summary>
-    internal static class Global_Section1
+    internal static class OnLineWellSourceHelp
     {
         internal static int TopicID;
     }
