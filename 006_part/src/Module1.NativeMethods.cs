@@ -7,10 +7,10 @@ internal partial class Module1
 	/// 0 of the flag is set, so a zero flag destroys in place and leaves the storage to the caller.
 	/// The pointer is returned either way.
 	/// </summary>
-	internal static unsafe void* gdq(CXmlModuleData* self, uint A_0)
+	internal static unsafe void* DeleteXmlModuleData(CXmlModuleData* self, uint flags)
 	{
 		gdy(self);
-		if ((A_0 & 1u) != 0u)
+		if ((flags & 1u) != 0u)
 		{
 			delete(self, 120uL);
 		}
@@ -21,10 +21,10 @@ internal partial class Module1
 	/// Same deleting-destructor pattern for an 80-byte object: destroy always, free only when bit 0
 	/// of the flag is set.
 	/// </summary>
-	internal static unsafe void* gds(CXmlEquipmentVariable* self, uint A_0)
+	internal static unsafe void* DeleteXmlEquipmentVariable(CXmlEquipmentVariable* self, uint flags)
 	{
 		gea(self);
-		if ((A_0 & 1u) != 0u)
+		if ((flags & 1u) != 0u)
 		{
 			delete(self, 80uL);
 		}
@@ -35,10 +35,10 @@ internal partial class Module1
 	/// Same deleting-destructor pattern for a 176-byte object. The size passed to delete must match
 	/// the object size or the sized deallocation is wrong.
 	/// </summary>
-	internal static unsafe void* gdu(CXmlEquipmentItem* self, uint A_0)
+	internal static unsafe void* DeleteXmlEquipmentItem(CXmlEquipmentItem* self, uint flags)
 	{
 		gec(self);
-		if ((A_0 & 1u) != 0u)
+		if ((flags & 1u) != 0u)
 		{
 			delete(self, 176uL);
 		}
@@ -474,7 +474,7 @@ internal partial class Module1
 	/// A null string handle reports length 0 without calling SysStringLen, which keeps an empty
 	/// wrapper from being dereferenced.
 	/// </summary>
-	internal static unsafe uint gin(_bstr_t.Data_t* self)
+	internal static unsafe uint BstrLength(_bstr_t.Data_t* self)
 	{
 		ulong num = (ulong)(*(long*)self);
 		uint result = ((num == 0L) ? 0u : SysStringLen(num));
@@ -485,44 +485,44 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe int gis(CExtFileIOString* self, double* A_0)
+	internal static unsafe int gis(CExtFileIOString* self, double* value)
 	{
-		return giu(A_0, self);
+		return giu(value, self);
 	}
 
-	internal static unsafe int gis(CExtFileIOString* self, sbyte* A_0)
+	internal static unsafe int gis(CExtFileIOString* self, sbyte* value)
 	{
-		return giv(A_0, self);
+		return giv(value, self);
 	}
 
-	internal static unsafe int gis(CExtFileIOString* self, int* A_0)
+	internal static unsafe int gis(CExtFileIOString* self, int* value)
 	{
-		return giw(A_0, self);
+		return giw(value, self);
 	}
 
-	internal static unsafe int gis(CExtFileIOString* self, uint* A_0)
+	internal static unsafe int gis(CExtFileIOString* self, uint* value)
 	{
-		return gix(A_0, self);
+		return gix(value, self);
 	}
 
-	internal static unsafe int ljd(CExtFileIOString* self, uint* A_0)
+	internal static unsafe int ljd(CExtFileIOString* self, uint* value)
 	{
-		return giy(A_0, self);
+		return giy(value, self);
 	}
 
-	internal static unsafe int gis(CExtFileIOString* self, short* A_0)
+	internal static unsafe int gis(CExtFileIOString* self, short* value)
 	{
-		return giz(A_0, self);
+		return giz(value, self);
 	}
 
-	internal static unsafe int gis(CExtFileIOString* self, bool* A_0)
+	internal static unsafe int gis(CExtFileIOString* self, bool* value)
 	{
-		return gja(A_0, self);
+		return gja(value, self);
 	}
 
-	internal static unsafe int ljc(CExtFileIOString* self, int* A_0)
+	internal static unsafe int ljc(CExtFileIOString* self, int* value)
 	{
-		return gjb(A_0, self);
+		return gjb(value, self);
 	}
 
 	/// <summary>
@@ -574,7 +574,7 @@ internal partial class Module1
 	/// <summary>
 	/// Maps the end-of-file marker -1 to 0; every other value passes through unchanged.
 	/// </summary>
-	internal static unsafe int gkt(int* _Meta)
+	internal static unsafe int NotEof(int* _Meta)
 	{
 		int num = *_Meta;
 		int result = ((num != -1) ? num : 0);
@@ -591,7 +591,7 @@ internal partial class Module1
 	/// byte untouched in that case.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool gkx(sbyte* _Byte, _iobuf* _File)
+	internal static unsafe bool ReadByte(sbyte* _Byte, _iobuf* _File)
 	{
 		int num = fgetc(_File);
 		if (num == -1)
@@ -603,7 +603,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool gky(sbyte _Byte, _iobuf* _File)
+	internal static unsafe bool WriteByte(sbyte _Byte, _iobuf* _File)
 	{
 		return fputc(_Byte, _File) != -1;
 	}
@@ -613,7 +613,7 @@ internal partial class Module1
 	/// result.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool gkz(sbyte* _Byte, _iobuf* _File)
+	internal static unsafe bool UnreadByte(sbyte* _Byte, _iobuf* _File)
 	{
 		return ungetc((byte)(*_Byte), _File) != -1;
 	}
@@ -680,7 +680,7 @@ internal partial class Module1
 	/// Returns 1 when the key cannot be opened. Once the key is open it returns 0 whatever
 	/// RegDeleteValueA reports, so a value that is absent still counts as success.
 	/// </summary>
-	internal static unsafe int gpa(sbyte* sSubKey, sbyte* szValueString, HKEY__* hRoot)
+	internal static unsafe int DeleteRegistryValue(sbyte* sSubKey, sbyte* szValueString, HKEY__* hRoot)
 	{
 		HKEY__* hkey = got(1u, sSubKey, hRoot);
 		if (hkey == null)
@@ -713,7 +713,7 @@ internal partial class Module1
 	/// boundary, so it is mirrored around the ceiling to give a linear value. Example: -1.25 has
 	/// ceiling -1, and -1 - (-0.25) gives -0.75.
 	/// </summary>
-	internal static double grb(double date)
+	internal static double DoubleFromDate(double date)
 	{
 		if (date > 0.0 - 5.787037037037037E-06)
 		{
@@ -906,7 +906,7 @@ internal partial class Module1
 	/// <summary>
 	/// Removes every element, from index 0 with a count of -1.
 	/// </summary>
-	internal static unsafe void gwg(CStringArray* self)
+	internal static unsafe void RemoveAllStrings(CStringArray* self)
 	{
 		iea(self, 0L, -1L);
 	}
