@@ -63,20 +63,17 @@ public unsafe partial struct NativeFluidHandle
 
 internal unsafe partial class Module1
 {
-    public const double aart = -1.0e30, RUNDEFINED = -1.0e30;
-    public static void* aecc(ulong size) { return PvtpFluids.Alloc(size, null); }
-    public static void aead(void* p, ulong size) { PvtpFluids.Free(p); }
+    public const double RUNDEFINED = -1.0e30;
     public static void* MemAllocate(ulong size) { return PvtpFluids.Alloc(size, null); }
     public static void MemFree(void* p, ulong size) { PvtpFluids.Free(p); }
     /// <summary>Phase envelope calculator: its record holds the ranges and curves.</summary>
     public static doi* acwr(doi* block) { PvtpFluids.Set(block, new PvtpRecord()); return block; }
-    public static void aecu(FluidHandle* f) { PvtpFluids.Set(f, null); }
     public static FluidHandle* ConstructMixture(FluidHandle* block) { PvtpFluids.Set(block, null); return block; }
     public static void DestroyMixture(FluidHandle* f) { PvtpFluids.Set(f, null); }
-    public static double aedw(dmk* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? aart : r.Get("Min"); }
-    public static double aedv(dmk* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? aart : r.Get("Max"); }
-    public static double aedt(dmj* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? aart : r.Get("Min"); }
-    public static double aeds(dmj* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? aart : r.Get("Max"); }
+    public static double aedw(dmk* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Min"); }
+    public static double aedv(dmk* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Max"); }
+    public static double aedt(dmj* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Min"); }
+    public static double aeds(dmj* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Max"); }
 
     /// <summary>Salt dropout over the map tests: NaCl solubility at each (P,T) against the water's
     /// salinity (the water-vapour adjustment concentrates the brine by the vapour pressure share);

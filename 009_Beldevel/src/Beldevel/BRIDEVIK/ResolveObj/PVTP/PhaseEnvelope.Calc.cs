@@ -22,7 +22,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         {
             ClearCurves();
             if (inputs != null) inputs.Dispose();
-            if (calculator != null) { Module1.aead(calculator, 12296uL); calculator = null; }
+            if (calculator != null) { Module1.MemFree(calculator, 12296uL); calculator = null; }
         }
 
         /// <summary>Clears the curves.</summary>

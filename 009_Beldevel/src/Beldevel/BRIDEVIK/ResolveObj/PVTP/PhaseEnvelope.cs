@@ -75,8 +75,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			{
 				return vapourMoleFractions[index];
 			}
-			// An out-of-range index returns Module1.aart rather than throwing.
-			return Module1.aart;
+			// An out-of-range index returns Module1.RUNDEFINED rather than throwing.
+			return Module1.RUNDEFINED;
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
@@ -180,9 +180,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		private unsafe void Initialise()
 		{
 			plantHandle = null;
-			// The block size must match the one handed back to aead below; the finally block
+			// The block size must match the one handed back to MemFree below; the finally block
 			// releases the memory only if construction threw.
-			void* memory = Module1.aecc(12296uL);
+			void* memory = Module1.MemAllocate(12296uL);
 			doi* allocated = (doi*)memory;
 			bool constructed = false;
 			doi* created;
@@ -203,7 +203,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			{
 				if (!constructed)
 				{
-					Module1.aead(allocated, 12296uL);
+					Module1.MemFree(allocated, 12296uL);
 				}
 			}
 			calculator = created;

@@ -42,9 +42,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             if (hPxCalcObj != null)
             {
                 FluidHandle* calcFluid = hPxCalcObj;
-                Module1.aecu(calcFluid);
+                Module1.DestroyMixture(calcFluid);
                 // The size given must match the size used when the handle was allocated.
-                Module1.aead((void*)calcFluid, 56);
+                Module1.MemFree((void*)calcFluid, 56);
                 hPxCalcObj = null;
             }
         }
