@@ -67,13 +67,13 @@ internal unsafe partial class Module1
     public static void* MemAllocate(ulong size) { return PvtpFluids.Alloc(size, null); }
     public static void MemFree(void* p, ulong size) { PvtpFluids.Free(p); }
     /// <summary>Phase envelope calculator: its record holds the ranges and curves.</summary>
-    public static doi* acwr(doi* block) { PvtpFluids.Set(block, new PvtpRecord()); return block; }
+    public static doi* ConstructPhaseEnvelopeCalculator(doi* block) { PvtpFluids.Set(block, new PvtpRecord()); return block; }
     public static FluidHandle* ConstructMixture(FluidHandle* block) { PvtpFluids.Set(block, null); return block; }
     public static void DestroyMixture(FluidHandle* f) { PvtpFluids.Set(f, null); }
-    public static double aedw(dmk* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Min"); }
-    public static double aedv(dmk* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Max"); }
-    public static double aedt(dmj* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Min"); }
-    public static double aeds(dmj* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Max"); }
+    public static double DataPointMinimum(dmk* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Min"); }
+    public static double DataPointMaximum(dmk* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Max"); }
+    public static double InputRangeMinimum(dmj* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Min"); }
+    public static double InputRangeMaximum(dmj* p) { PvtpRecord r = PvtpFluids.Get(p) as PvtpRecord; return r == null ? RUNDEFINED : r.Get("Max"); }
 
     /// <summary>Salt dropout over the map tests: NaCl solubility at each (P,T) against the water's
     /// salinity (the water-vapour adjustment concentrates the brine by the vapour pressure share);
@@ -136,7 +136,7 @@ public unsafe partial struct NativeWaxCalculator
 {
     /// <summary>Wax amount at each (P,T) test of the calculator's amount tests: solid mole and
     /// weight percent, and the flash split of the rest; non-zero on success.</summary>
-    public int aehb(FluidHandle* fluidBlock, bool silent, long a, long b)
+    public int CalculateWaxAmounts(FluidHandle* fluidBlock, bool silent, long a, long b)
     {
         WaxRecord rec;
         fixed (NativeWaxCalculator* self = &this) rec = PvtpFluids.Get(self) as WaxRecord;

@@ -19,7 +19,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
                 dmk* ptr = value;
                 // A null pointer yields RslvConstants.LdNA, so a point built from null reads as
                 // "no value" for both bounds.
-                return (ptr == null) ? RslvConstants.LdNA : Module1.aedw(ptr);
+                return (ptr == null) ? RslvConstants.LdNA : Module1.DataPointMinimum(ptr);
             }
         }
         public unsafe override double MaximumValue
@@ -27,7 +27,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             get
             {
                 dmk* ptr = value;
-                return (ptr == null) ? RslvConstants.LdNA : Module1.aedv(ptr);
+                return (ptr == null) ? RslvConstants.LdNA : Module1.DataPointMaximum(ptr);
             }
         }
     }

@@ -19,7 +19,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
                 dmj* ptr = pRange;
                 // A null pointer yields RslvConstants.LdNA rather than throwing, so callers must
                 // test with IsNA.
-                return (ptr == null) ? RslvConstants.LdNA : Module1.aedt(ptr);
+                return (ptr == null) ? RslvConstants.LdNA : Module1.InputRangeMinimum(ptr);
             }
         }
         public unsafe override double MaximumValidation
@@ -27,7 +27,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             get
             {
                 dmj* ptr = pRange;
-                return (ptr == null) ? RslvConstants.LdNA : Module1.aeds(ptr);
+                return (ptr == null) ? RslvConstants.LdNA : Module1.InputRangeMaximum(ptr);
             }
         }
     }

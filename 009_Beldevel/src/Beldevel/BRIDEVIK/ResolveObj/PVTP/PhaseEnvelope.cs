@@ -190,7 +190,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			{
 				if (allocated != null)
 				{
-					created = Module1.acwr(allocated);
+					created = Module1.ConstructPhaseEnvelopeCalculator(allocated);
 					constructed = true;
 				}
 				else

@@ -226,8 +226,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
                 return 0;
             }
             // The native call's zero result is mapped to 1 and any other result to 0, so a zero
-            // from aehb is reported to callers as the error code 1.
-            return m_pWaxCalculator->aehb(this.m_pCalcFluid, false, 0L, 0L) == 0 ? 1 : 0;
+            // from CalculateWaxAmounts is reported to callers as the error code 1.
+            return m_pWaxCalculator->CalculateWaxAmounts(this.m_pCalcFluid, false, 0L, 0L) == 0 ? 1 : 0;
         }
         
         protected int DoCalculateAppearanceTestsOnly(PxFlashCom composition)
