@@ -108,69 +108,69 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		/// bounds arguments. Call this before DataServer sends values under these IDs. The same
 		/// string is passed as both name arguments.
 		/// </summary>
-		public static void CreateUnits (PxUnits A_0)
+		public static void CreateUnits (PxUnits units)
 		{
 			double na = RslvConstants.LdNA;
 			string name = dfs.hct(9716);
-			A_0.CreateNewVar (16146u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16146u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9700);
-			A_0.CreateNewVar (16147u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16147u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9667);
-			A_0.CreateNewVar (16148u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16148u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9650);
-			A_0.CreateNewVar (16149u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16149u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9659);
-			A_0.CreateNewVar (16150u, 9, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16150u, 9, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9635);
-			A_0.CreateNewVar (16151u, 8, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16151u, 8, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9641);
 			// The last argument is 1 only for the enthalpy and entropy variables, per mole and by
 			// mass (16152 to 16155). Every other variable passes -1, including total enthalpy
 			// (16170).
-			A_0.CreateNewVar (16152u, 188, name, name, 16001u, 0u, na, na, 1);
+			units.CreateNewVar (16152u, 188, name, name, 16001u, 0u, na, na, 1);
 			name = dfs.hct(9631);
-			A_0.CreateNewVar (16153u, 191, name, name, 16001u, 0u, na, na, 1);
+			units.CreateNewVar (16153u, 191, name, name, 16001u, 0u, na, na, 1);
 			name = dfs.hct(9612);
-			A_0.CreateNewVar (16154u, 56, name, name, 16001u, 0u, na, na, 1);
+			units.CreateNewVar (16154u, 56, name, name, 16001u, 0u, na, na, 1);
 			name = dfs.hct(9597);
-			A_0.CreateNewVar (16155u, 57, name, name, 16001u, 0u, na, na, 1);
+			units.CreateNewVar (16155u, 57, name, name, 16001u, 0u, na, na, 1);
 			name = dfs.hct(9581);
 			// Cp, Cv and total Cp (16156, 16157, 16171) share unit type 66.
-			A_0.CreateNewVar (16156u, 66, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16156u, 66, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9552);
-			A_0.CreateNewVar (16157u, 66, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16157u, 66, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9559);
-			A_0.CreateNewVar (16158u, 179, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16158u, 179, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9523);
-			A_0.CreateNewVar (16159u, 178, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16159u, 178, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(10943);
-			A_0.CreateNewVar (16160u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16160u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9506);
-			A_0.CreateNewVar (16161u, 228, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16161u, 228, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9519);
-			A_0.CreateNewVar (16162u, 55, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16162u, 55, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9475);
 			// Both oil density correlations reuse unit type 9, the same type as the per-phase
 			// density variable 16150.
-			A_0.CreateNewVar (16163u, 9, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16163u, 9, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9463);
-			A_0.CreateNewVar (16164u, 9, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16164u, 9, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9453);
-			A_0.CreateNewVar (16165u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16165u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9419);
-			A_0.CreateNewVar (16166u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16166u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9388);
-			A_0.CreateNewVar (16167u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16167u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9350);
-			A_0.CreateNewVar (16168u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16168u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9336);
-			A_0.CreateNewVar (16169u, 0, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16169u, 0, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9306);
 			// Total enthalpy uses unit type 56, like enthalpy by mass, but it is not in the group
 			// that passes 1 as the last argument.
-			A_0.CreateNewVar (16170u, 56, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16170u, 56, name, name, 16001u, 0u, na, na, -1);
 			name = dfs.hct(9285);
-			A_0.CreateNewVar (16171u, 66, name, name, 16001u, 0u, na, na, -1);
+			units.CreateNewVar (16171u, 66, name, name, 16001u, 0u, na, na, -1);
 		}
 		public override int DataServer (RslvOpenServerData osData)
 		{

@@ -32,7 +32,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		{
 			IntPtr result = new IntPtr(_ptrNative_clk); return result;
 		}
-		public static void CreateUnits( PxUnits A_0 )
+		public static void CreateUnits( PxUnits units )
 		{
 		}
 

@@ -30,7 +30,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		{
 			IntPtr result = new IntPtr(_ptrNative_cli); return result;
 		}
-		public static void CreateUnits( PxUnits A_0 )
+		public static void CreateUnits( PxUnits units )
 		{
 		}
 

@@ -35,12 +35,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		{
 			IntPtr result = new IntPtr(_ptrNative_clj); return result;
 		}
-		public static void CreateUnits( PxUnits A_0 )
+		public static void CreateUnits( PxUnits units )
 		{
 			// Temperature and pressure use different second arguments, 6 and 5, and their own unit
 			// ids, which must match the ids given to RslvOpenServerVarID in DataServer.
-			A_0.CreateNewVar( PathToSurfacePlantResults.UnitTemperatureUnit, 6, "UnitTemperature", "UnitTemperature", 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1 );
-			A_0.CreateNewVar( PathToSurfacePlantResults.UnitPressureUnit, 5, "UnitPressure", "UnitPressure", 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1 );
+			units.CreateNewVar( PathToSurfacePlantResults.UnitTemperatureUnit, 6, "UnitTemperature", "UnitTemperature", 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1 );
+			units.CreateNewVar( PathToSurfacePlantResults.UnitPressureUnit, 5, "UnitPressure", "UnitPressure", 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1 );
 		}
 
 		/// <summary>

@@ -36,12 +36,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		{
 			IntPtr result = new IntPtr(_ptrNative_clh); return result;
 		}
-		public static void CreateUnits( PxUnits A_0 )
+		public static void CreateUnits( PxUnits units )
 		{
 			// The first argument must be the same unit id later given to RslvOpenServerVarID in
 			// DataServer, so both weights resolve to the variables registered here.
-			A_0.CreateNewVar( ResultsComposition.ResidualWeightUnit, 227, "ResidualWeight", "ResidualWeight", 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1 );
-			A_0.CreateNewVar( ResultsComposition.StartCalcWeightUnit, 227, "StartCalcWeight", "StartCalcWeight", 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1 );
+			units.CreateNewVar( ResultsComposition.ResidualWeightUnit, 227, "ResidualWeight", "ResidualWeight", 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1 );
+			units.CreateNewVar( ResultsComposition.StartCalcWeightUnit, 227, "StartCalcWeight", "StartCalcWeight", 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1 );
 		}
 
 		/// <summary>

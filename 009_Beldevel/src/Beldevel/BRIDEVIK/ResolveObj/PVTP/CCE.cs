@@ -485,23 +485,23 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
      #region Methods
 
-      public override int CreateUnitControls(PxUnits A_0)
+      public override int CreateUnitControls(PxUnits units)
       {
         string name = CCEForm.PresColName;
         // The identifiers 16013 and 16015 are the same ones given on the Pressure and Temperature
         // properties in WrkUnitAttribute.
-        A_0.CreateNewVar(16013, 5, name, name, 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+        units.CreateNewVar(16013, 5, name, name, 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 
         name = CCEForm.TempColName;
-        A_0.CreateNewVar(16014, 5, name, name, 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+        units.CreateNewVar(16014, 5, name, name, 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 
         name = CCEForm.PhaseFractionColName;
-        A_0.CreateNewVar(16015, 6, name, name, 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+        units.CreateNewVar(16015, 6, name, name, 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 
         name = CCEForm.GasDevFactorName;
-        A_0.CreateNewVar(16016, 6, name, name, 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+        units.CreateNewVar(16016, 6, name, name, 16001, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 
-        CCECalcResults.CreateUnits(A_0);
+        CCECalcResults.CreateUnits(units);
         return 0;
       }
       #endregion Methods

@@ -41,9 +41,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		/// even if the release throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
@@ -51,7 +51,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 				}
 				finally
 				{
-					base.Dispose(A_0);
+					base.Dispose(disposing);
 				}
 			}
 			else
@@ -62,7 +62,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 				}
 				finally
 				{
-					base.Dispose(A_0);
+					base.Dispose(disposing);
 				}
 			}
 		}
@@ -78,19 +78,19 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			return (PxFlashCom)Ports[0].incoming[0].outObj;
 		}
 
-		public override int CreateUnitControls(PxUnits A_0)
+		public override int CreateUnitControls(PxUnits units)
 		{
 			string flashText = StringTable.aior(18705);
 			// Unit ids 16019, 16020 and 16022 use kind 5 and 16021 uses kind 6; StagePressures is
 			// tagged with 16019, so the ids must stay in step with the WrkUnit attributes.
-			A_0.CreateNewVar(16019u, 5, flashText, flashText, 16001u, 0u, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+			units.CreateNewVar(16019u, 5, flashText, flashText, 16001u, 0u, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 			string resistanceText = StringTable.aior(18790);
-			A_0.CreateNewVar(16020u, 5, resistanceText, resistanceText, 16001u, 0u, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+			units.CreateNewVar(16020u, 5, resistanceText, resistanceText, 16001u, 0u, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 			string thirdText = StringTable.aior(18811);
-			A_0.CreateNewVar(16022u, 5, thirdText, thirdText, 16001u, 0u, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+			units.CreateNewVar(16022u, 5, thirdText, thirdText, 16001u, 0u, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 			string startPressureText = StringTable.aior(18756);
-			A_0.CreateNewVar(16021u, 6, startPressureText, startPressureText, 16001u, 0u, RslvConstants.LdNA, RslvConstants.LdNA, -1);
-			IsenthalpicFlashStageResults.CreateUnits(A_0);
+			units.CreateNewVar(16021u, 6, startPressureText, startPressureText, 16001u, 0u, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+			IsenthalpicFlashStageResults.CreateUnits(units);
 			return 0;
 		}
 

@@ -208,25 +208,25 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             return 1;
         }
 
-        public override int CreateUnitControls(PxUnits A_0)
+        public override int CreateUnitControls(PxUnits units)
         {
             // Registers four unit variables with ids 16042 to 16045 in group 16001; ids must stay
             // stable because saved unit settings refer to them.
             string variableName = global::StringTable.GetString(20383);
-            A_0.CreateNewVar(16042u, 45, 
+            units.CreateNewVar(16042u, 45, 
                                 variableName, variableName, 16001u, 0u, 
                                 1e-10, RslvConstants.LdNA, -1);
             string pName = global::StringTable.GetString(20454);
             
-            A_0.CreateNewVar(16043u, 208, 
+            units.CreateNewVar(16043u, 208, 
                 pName, pName, 16001u, 0u, 
                 RslvConstants.LdNA, RslvConstants.LdNA, -1);
             string vName = global::StringTable.GetString(20464);
-            A_0.CreateNewVar(16044u, 25, 
+            units.CreateNewVar(16044u, 25, 
                 vName, vName, 16001u, 0u, 
                 1e-10, RslvConstants.LdNA, -1);
             variableName = global::StringTable.GetString(20472);
-            A_0.CreateNewVar(16045u, 10, 
+            units.CreateNewVar(16045u, 10, 
                 variableName, variableName, 16001u, 0u, 
                 1e-10, RslvConstants.LdNA, -1);
             return 0;
@@ -455,9 +455,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         /// Releases unmanaged and - optionally - managed resources.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.onDestruction();
             }

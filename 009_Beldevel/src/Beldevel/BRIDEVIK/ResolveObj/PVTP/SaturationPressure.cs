@@ -276,11 +276,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         /// Destroys the RESOLVE object.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
         {
             // A managed dispose goes through destroy, a finalizer call goes straight to cleanup;
             // in both paths the base class is disposed in finally even if cleanup throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
