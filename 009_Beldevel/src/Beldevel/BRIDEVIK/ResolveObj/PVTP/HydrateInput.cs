@@ -54,26 +54,26 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         /// </summary>
         public int GetFileStream(WrkByteStreamer str)
         {
-            int num;
-            int num5;
+            int i;
+            int j;
             str.Write(BitConverter.GetBytes(FormatVersion));
             str.Write(BitConverter.GetBytes(this.hydrateModel));
             str.Write(BitConverter.GetBytes(this.targetHydrateType));
             str.Write(BitConverter.GetBytes(this.useInhibitorsAndSalts));
             str.Write(BitConverter.GetBytes(this.formationTestTemperatures.Count));
-            for (num = 0; num < this.formationTestTemperatures.Count; num++)
+            for (i = 0; i < this.formationTestTemperatures.Count; i++)
             {
-                str.Write(BitConverter.GetBytes(this.formationTestTemperatures[num]));
+                str.Write(BitConverter.GetBytes(this.formationTestTemperatures[i]));
             }
             str.Write(BitConverter.GetBytes(this.appearanceTestsTemperatures.Count));
-            for (num5 = 0; num5 < this.appearanceTestsTemperatures.Count; num5++)
+            for (j = 0; j < this.appearanceTestsTemperatures.Count; j++)
             {
-                str.Write(BitConverter.GetBytes(this.appearanceTestsTemperatures[num5]));
+                str.Write(BitConverter.GetBytes(this.appearanceTestsTemperatures[j]));
             }
             str.Write(BitConverter.GetBytes(this.appearanceTestsPressures.Count));
-            for (num5 = 0; num5 < this.appearanceTestsPressures.Count; num5++)
+            for (j = 0; j < this.appearanceTestsPressures.Count; j++)
             {
-                str.Write(BitConverter.GetBytes(this.appearanceTestsPressures[num5]));
+                str.Write(BitConverter.GetBytes(this.appearanceTestsPressures[j]));
             }
             return 0;
         }
@@ -82,12 +82,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         {
             // A stream written by a newer format is rejected with an exception; a version below 1
             // leaves the object untouched and returns 0 without reading any further fields.
-            int num = BitConverter.ToInt32(str.Read(), 0);
-            if (num > FormatVersion)
+            int version = BitConverter.ToInt32(str.Read(), 0);
+            if (version > FormatVersion)
             {
                 throw new Exception("Invalid filestream version");
             }
-            if (num < 1)
+            if (version < 1)
             {
                 return 0;
             }
@@ -100,38 +100,38 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             this.useInhibitorsAndSalts = BitConverter.ToBoolean(str.Read(), 0);
             // A count of zero or less reads no elements, so an empty list round-trips as a lone
             // count of 0.
-            int num3 = BitConverter.ToInt32(str.Read(), 0);
-            if (num3 > 0)
+            int formationCount = BitConverter.ToInt32(str.Read(), 0);
+            if (formationCount > 0)
             {
-                int num2 = num3;
+                int remaining = formationCount;
                 do
                 {
                     this.formationTestTemperatures.Add(BitConverter.ToDouble(str.Read(), 0));
-                    num2--;
+                    remaining--;
                 }
-                while (num2 > 0);
+                while (remaining > 0);
             }
-            int num4 = BitConverter.ToInt32(str.Read(), 0);
-            if (num4 > 0)
+            int temperatureCount = BitConverter.ToInt32(str.Read(), 0);
+            if (temperatureCount > 0)
             {
-                int num5 = num4;
+                int remaining = temperatureCount;
                 do
                 {
                     this.appearanceTestsTemperatures.Add(BitConverter.ToDouble(str.Read(), 0));
-                    num5--;
+                    remaining--;
                 }
-                while (num5 > 0);
+                while (remaining > 0);
             }
-            int num6 = BitConverter.ToInt32(str.Read(), 0);
-            if (num6 > 0)
+            int pressureCount = BitConverter.ToInt32(str.Read(), 0);
+            if (pressureCount > 0)
             {
-                int num7 = num6;
+                int remaining = pressureCount;
                 do
                 {
                     this.appearanceTestsPressures.Add(BitConverter.ToDouble(str.Read(), 0));
-                    num7--;
+                    remaining--;
                 }
-                while (num7 > 0);
+                while (remaining > 0);
             }
             return 0;
         }
@@ -162,24 +162,23 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         {
             get
             {
-                int num;
+                int result;
                 if (!this.useInhibitorsAndSalts)
                 {
-                    num = 0;
+                    result = 0;
                 }
                 else
                 {
-                    num = 1;
+                    result = 1;
                 }
-                return num;
+                return result;
             }
             set
             {
-                int num = value;
-                bool flag = num != 0;
-                if (this.useInhibitorsAndSalts != flag)
+                bool use = value != 0;
+                if (this.useInhibitorsAndSalts != use)
                 {
-                    this.useInhibitorsAndSalts = flag;
+                    this.useInhibitorsAndSalts = use;
                 }
             }
         }
@@ -193,13 +192,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             }
             set
             {
-                int num = value;
                 // Only 0, 1 and 2 are kept; any other value is stored as -1 rather than being
                 // rejected, so setting 7 makes the getter return -1.
-                int num2 = (((num != 0) && (num != 1)) && (num != 2)) ? -1 : value;
-                if (this.hydrateModel != num2)
+                int model = (((value != 0) && (value != 1)) && (value != 2)) ? -1 : value;
+                if (this.hydrateModel != model)
                 {
-                    this.hydrateModel = num2;
+                    this.hydrateModel = model;
                 }
             }
         }
@@ -213,12 +211,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             }
             set
             {
-                int num = value;
                 // Same rule as HydrateModel: values outside 0 to 2 are stored as -1.
-                int num2 = (((num != 0) && (num != 1)) && (num != 2)) ? -1 : value;
-                if (this.targetHydrateType != num2)
+                int type = (((value != 0) && (value != 1)) && (value != 2)) ? -1 : value;
+                if (this.targetHydrateType != type)
                 {
-                    this.targetHydrateType = num2;
+                    this.targetHydrateType = type;
                 }
             }
         }

@@ -70,12 +70,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         {
             // Newer versions throw; a version below 1 returns 0 and leaves current results in
             // place.
-            int num = BitConverter.ToInt32(str.Read(), 0);
-            if (num > FormatVersion)
+            int version = BitConverter.ToInt32(str.Read(), 0);
+            if (version > FormatVersion)
             {
                 throw new Exception("Invalid filestream version");
             }
-            if (num < 1)
+            if (version < 1)
             {
                 return 0;
             }
@@ -84,10 +84,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             this.Clear();
             this.hydrateTypeResult = BitConverter.ToInt32(str.Read(), 0);
             // Counts of zero or less read no items.
-            int num3 = BitConverter.ToInt32(str.Read(), 0);
-            if (num3 > 0)
+            int stageCount = BitConverter.ToInt32(str.Read(), 0);
+            if (stageCount > 0)
             {
-                int num2 = num3;
+                int remaining = stageCount;
                 do
                 {
                     HydrateResult item = new HydrateResult {
@@ -96,25 +96,25 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
                         HydrateWarning = BitConverter.ToInt32(str.Read(), 0)
                     };
                     this.stageResults.Add(item);
-                    num2--;
+                    remaining--;
                 }
-                while (num2 > 0);
+                while (remaining > 0);
             }
-            int num4 = BitConverter.ToInt32(str.Read(), 0);
-            if (num4 > 0)
+            int appearanceCount = BitConverter.ToInt32(str.Read(), 0);
+            if (appearanceCount > 0)
             {
-                int num5 = num4;
+                int remaining = appearanceCount;
                 do
                 {
-                    HydrateResult result2 = new HydrateResult {
+                    HydrateResult result = new HydrateResult {
                         FormationPressure = BitConverter.ToDouble(str.Read(), 0),
                         HydrateType = BitConverter.ToInt32(str.Read(), 0),
                         HydrateWarning = BitConverter.ToInt32(str.Read(), 0)
                     };
-                    this.appearanceTestsResults.Add(result2);
-                    num5--;
+                    this.appearanceTestsResults.Add(result);
+                    remaining--;
                 }
-                while (num5 > 0);
+                while (remaining > 0);
             }
             return 0;
         }

@@ -230,16 +230,16 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		public override int DataServer(RslvOpenServerData dsObj)
 		{
 			List<double> vapourMoleFractionsArray = VapourMoleFractionsArray;
-			int num = dsObj.ds(StringTable.aior(29664), ref vapourMoleFractionsArray, new RslvOpenServerVarID(ContextId, 16049));
-			if (num == 0)
+			int status = dsObj.ds(StringTable.aior(29664), ref vapourMoleFractionsArray, new RslvOpenServerVarID(ContextId, 16049));
+			if (status == 0)
 			{
-				num = inputs.DataServer(dsObj);
-				if (num == 0)
+				status = inputs.DataServer(dsObj);
+				if (status == 0)
 				{
-					num = results.DataServer(dsObj, StringTable.aior(23043));
+					status = results.DataServer(dsObj, StringTable.aior(23043));
 				}
 			}
-			return num;
+			return status;
 		}
 
 		public override string GetDataServerLabel()

@@ -118,35 +118,35 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			double[] temperaturesArray = TemperaturesArray;
 			// Values are exchanged in a fixed order and the chain stops at the first nonzero code,
 			// which is returned unchanged; later values are then not exchanged.
-			int num = dsObj.ds(StringTable.aior(29324), ref temperaturesArray, new RslvOpenServerVarID(base.ContextId, 16051));
-			if (num == 0)
+			int status = dsObj.ds(StringTable.aior(29324), ref temperaturesArray, new RslvOpenServerVarID(base.ContextId, 16051));
+			if (status == 0)
 			{
 				double[] pressuresArray = PressuresArray;
-				num = dsObj.ds(StringTable.aior(29343), ref pressuresArray, new RslvOpenServerVarID(base.ContextId, 16050));
-				if (num == 0)
+				status = dsObj.ds(StringTable.aior(29343), ref pressuresArray, new RslvOpenServerVarID(base.ContextId, 16050));
+				if (status == 0)
 				{
 					double criticalTemperature = CriticalTemperature;
-					num = dsObj.ds(StringTable.aior(29413), ref criticalTemperature, new RslvOpenServerVarID(base.ContextId, 16059));
-					if (num == 0)
+					status = dsObj.ds(StringTable.aior(29413), ref criticalTemperature, new RslvOpenServerVarID(base.ContextId, 16059));
+					if (status == 0)
 					{
 						double criticalPressure = CriticalPressure;
-						num = dsObj.ds(StringTable.aior(29433), ref criticalPressure, new RslvOpenServerVarID(base.ContextId, 16058));
-						if (num == 0)
+						status = dsObj.ds(StringTable.aior(29433), ref criticalPressure, new RslvOpenServerVarID(base.ContextId, 16058));
+						if (status == 0)
 						{
 							double cricondenbarTemperature = CricondenbarTemperature;
-							num = dsObj.ds(StringTable.aior(29384), ref cricondenbarTemperature, new RslvOpenServerVarID(base.ContextId, 16063));
-							if (num == 0)
+							status = dsObj.ds(StringTable.aior(29384), ref cricondenbarTemperature, new RslvOpenServerVarID(base.ContextId, 16063));
+							if (status == 0)
 							{
 								double cricondenbarPressure = CricondenbarPressure;
-								num = dsObj.ds(StringTable.aior(29472), ref cricondenbarPressure, new RslvOpenServerVarID(base.ContextId, 16062));
-								if (num == 0)
+								status = dsObj.ds(StringTable.aior(29472), ref cricondenbarPressure, new RslvOpenServerVarID(base.ContextId, 16062));
+								if (status == 0)
 								{
 									double cricondenthermTemperature = CricondenthermTemperature;
-									num = dsObj.ds(StringTable.aior(29499), ref cricondenthermTemperature, new RslvOpenServerVarID(base.ContextId, 16061));
-									if (num == 0)
+									status = dsObj.ds(StringTable.aior(29499), ref cricondenthermTemperature, new RslvOpenServerVarID(base.ContextId, 16061));
+									if (status == 0)
 									{
 										double cricondenthermPressure = CricondenthermPressure;
-										num = dsObj.ds(StringTable.aior(29457), ref cricondenthermPressure, new RslvOpenServerVarID(base.ContextId, 16060));
+										status = dsObj.ds(StringTable.aior(29457), ref cricondenthermPressure, new RslvOpenServerVarID(base.ContextId, 16060));
 									}
 								}
 							}
@@ -154,7 +154,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 					}
 				}
 			}
-			return num;
+			return status;
 		}
 
 		public int GetFileStream(WrkByteStreamer byteStr, ref string err)
@@ -167,12 +167,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		{
 			// Versions above FileVersion throw; versions below 1 return 1 instead of throwing;
 			// anything else returns 0.
-			int num = BitConverter.ToInt32(byteStr.Read(), 0);
-			if (num > FileVersion)
+			int version = BitConverter.ToInt32(byteStr.Read(), 0);
+			if (version > FileVersion)
 			{
 				throw new Exception(StringTable.aior(20743));
 			}
-			return (num < 1) ? 1 : 0;
+			return (version < 1) ? 1 : 0;
 		}
 	}
 }

@@ -299,16 +299,16 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			// Exposes the bool backing field as 0 or 1.
 			get
 			{
-                int num;
+                int result;
                 if (!solveOnExecute)
 				{
-                    num = 0;
+                    result = 0;
 				}
                 else 
 				{
-                    num = 1;
+                    result = 1;
                 }
-                return num;
+                return result;
 			}
 			set
 			{

@@ -465,16 +465,16 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		[WrkMethodDescriptor("Add a quantity of the named inhibitor to the water composition", "ResolveMethod,IFMWFMethod", "Adds a specified amount of the named inhibitor to the water composition.\r\nIf the inhibitor is already present, adds the specified amount to the current quantity.\r\nFails if the inhibitor name is unrecognised or the maximum number of inhibitors has already been reached.", "composition~The water composition object.|inhibitor~The name of the inhibitor to add.|molePercent~The mole percent of inhibitor to add.|returns~0 if successful; 1 if an error occurs")]
 		public static int AddInhibitor(WaterComposition composition, string inhibitor, double molePercent)
 		{
-			int num;
+			int result;
 			if (composition == null)
 			{
-				num = 1;
+				result = 1;
 			}
 			else
 			{
-				num = composition.addInhibitor(inhibitor, molePercent);
+				result = composition.addInhibitor(inhibitor, molePercent);
 			}
-			return num;
+			return result;
 		}
 
 		[WrkMethodDescriptor("Add a quantity of inhibitor by index to the water composition", "ResolveMethod,IFMWFMethod", "Adds a specified amount of the selected inhibitor to the water composition.\r\nIf the inhibitor is already present, adds the specified amount to the current quantity.\r\nFails if the inhibitor index is unrecognised or the maximum number of inhibitors has already been reached.", "composition~The water composition object.|Inhibitor~Enumeration index of the inhibitor to add.|molePercent~The mole percent of inhibitor to add.|returns~0 if successful; 1 if an error occurs")]
@@ -487,24 +487,24 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			// The enum value is used directly as an index into SupportedInhibitorNames, so the
 			// enum order must match that list. An out-of-range value throws instead of returning
 			// 1.
-			string text = composition.Inhibitors.SupportedInhibitorNames[(int)inhibitor];
-			return composition.addInhibitor(text, molePercent);
+			string inhibitorName = composition.Inhibitors.SupportedInhibitorNames[(int)inhibitor];
+			return composition.addInhibitor(inhibitorName, molePercent);
 		}
 
 		[WrkMethodDescriptor("Add a quantity of the named salt to the water composition", "ResolveMethod,IFMWFMethod", "Adds a specified amount of the named salt to the water composition.\r\nIf the salt is already present, adds the specified amount to the current quantity.\r\nFails if the salt name is unrecognised or the maximum number of salts has already been reached.", "composition~The water composition object.|salt~The name of the salt to add.|massPercent~The mass percent of salt to add.|returns~0 if successful; 1 if an error occurs")]
 		public static int AddSalt(WaterComposition composition, string salt, double massPercent)
 		{
-			int num;
+			int result;
 			if (composition == null)
 			{
-				num = 1;
+				result = 1;
 			}
 			else
 			{
 				// Scripted additions always recalculate salinity.
-				num = composition.addSalt(salt, massPercent, recalculateSalinity: true);
+				result = composition.addSalt(salt, massPercent, recalculateSalinity: true);
 			}
-			return num;
+			return result;
 		}
 
 		[WrkMethodDescriptor("Add a quantity of salt by index to the water composition", "ResolveMethod,IFMWFMethod", "Adds a specified amount of the selected salt to the water composition.\r\nIf the salt is already present, adds the specified amount to the current quantity.\r\nFails if the salt name is unrecognised or the maximum number of salts has already been reached.", "composition~The water composition object.|salt~Enumeration index of the salt to add.|massPercent~The mass percent of salt to add.|returns~0 if successful; 1 if an error occurs")]
@@ -516,39 +516,39 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 			}
 			// The enum value indexes SupportedSaltNames directly, so both orders must stay
 			// aligned.
-			string text = composition.Salts.SupportedSaltNames[(int)salt];
-			return composition.addSalt(text, massPercent, recalculateSalinity: true);
+			string saltName = composition.Salts.SupportedSaltNames[(int)salt];
+			return composition.addSalt(saltName, massPercent, recalculateSalinity: true);
 		}
 
 		[WrkMethodDescriptor("Set the water composition using the water description in the EOS composition", "ResolveMethod,IFMWFMethod", "Read the water description held within the EOS composition object and copy it to the the water composition object.", "waterComposition~The water composition object.|eosComposition~The EOS composition object.|returns~0 if successful; 1 if an error occurs")]
 		public static int ReadFromEos(WaterComposition waterComposition, PxFlashCom eosComposition)
 		{
-			int num;
+			int result;
 			if (waterComposition == null)
 			{
-				num = 1;
+				result = 1;
 			}
 			else
 			{
 				// A null eosComposition is passed on unchecked to LoadComposition.
-				num = waterComposition.LoadComposition(eosComposition);
+				result = waterComposition.LoadComposition(eosComposition);
 			}
-			return num;
+			return result;
 		}
 
 		[WrkMethodDescriptor("Set the water description in the EOS composition using the water composition", "ResolveMethod,IFMWFMethod", "Write the water composition object data to the water description held within the EOS composition object.", "waterComposition~The water composition object.|eosComposition~The EOS composition object.|returns~0 if successful; 1 if an error occurs")]
 		public static int WriteToEos(WaterComposition waterComposition, PxFlashCom eosComposition)
 		{
-			int num;
+			int result;
 			if (waterComposition == null)
 			{
-				num = 1;
+				result = 1;
 			}
 			else
 			{
-				num = waterComposition.WriteToComposition(eosComposition);
+				result = waterComposition.WriteToComposition(eosComposition);
 			}
-			return num;
+			return result;
 		}
 
 		[WrkMethodDescriptor("Duplicate water composition object", "ResolveMethod,IFMWFMethod", "Write the water composition object data to another water composition object.", "sourceWaterComposition~The water composition object being copied from.|targetWaterComposition~The water composition object being copied to.|returns~0 if successful; 1 if an error occurs")]
