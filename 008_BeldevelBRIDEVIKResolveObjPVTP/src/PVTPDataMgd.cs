@@ -145,22 +145,22 @@ public bool IsContainer
 			DataServer_ret = osData.DataServer("End-temperature", ref EndTemperature_value, new RslvOpenServerVarID(this.ContextId, 16101));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V = VapourEnthalpy;
-			DataServer_ret = osData.DataServer("Vapour-enthalpy", ref V, new RslvOpenServerVarID(this.ContextId, 16102));
+			double VapourEnthalpy_value = VapourEnthalpy;
+			DataServer_ret = osData.DataServer("Vapour-enthalpy", ref VapourEnthalpy_value, new RslvOpenServerVarID(this.ContextId, 16102));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_1 = LiquidEnthalpy;
-			DataServer_ret = osData.DataServer("Liquid-enthalpy", ref V_1, new RslvOpenServerVarID(this.ContextId, 16103));
+			double LiquidEnthalpy_value = LiquidEnthalpy;
+			DataServer_ret = osData.DataServer("Liquid-enthalpy", ref LiquidEnthalpy_value, new RslvOpenServerVarID(this.ContextId, 16103));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_2 = TotalEnthalpy;
-			DataServer_ret = osData.DataServer("End-enthalpy", ref V_2, new RslvOpenServerVarID(this.ContextId, 16104));
+			double TotalEnthalpy_value = TotalEnthalpy;
+			DataServer_ret = osData.DataServer("End-enthalpy", ref TotalEnthalpy_value, new RslvOpenServerVarID(this.ContextId, 16104));
 		if (DataServer_ret != 0) return DataServer_ret;
 
 			// This value is the last one sent, so its return code becomes the method's result, and
 			// zero means every value was accepted.
-			double V_3 = LiquidDropout;
-			DataServer_ret = osData.DataServer("Liquid-dropout", ref V_3, new RslvOpenServerVarID(this.ContextId, 0));
+			double LiquidDropout_value = LiquidDropout;
+			DataServer_ret = osData.DataServer("Liquid-dropout", ref LiquidDropout_value, new RslvOpenServerVarID(this.ContextId, 0));
 		return DataServer_ret;
 		}
 
@@ -365,102 +365,102 @@ public class IsenthalpicFlashStageResultsConverter
     /// </summary>
     public override int DataServer(RslvOpenServerData osData)
     {
-			double V = GasToOilRatio;
-			int DataServer_ret = osData.DataServer("Gas-to-Oil-ratio", ref V, new RslvOpenServerVarID(this.ContextId, 16105));
+			double GasToOilRatio_value = GasToOilRatio;
+			int DataServer_ret = osData.DataServer("Gas-to-Oil-ratio", ref GasToOilRatio_value, new RslvOpenServerVarID(this.ContextId, 16105));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_1 = CondensateToGasRatio;
-			DataServer_ret = osData.DataServer("Condensate-to-gas-ratio", ref V_1, new RslvOpenServerVarID(this.ContextId, 16106));
+			double CondensateToGasRatio_value = CondensateToGasRatio;
+			DataServer_ret = osData.DataServer("Condensate-to-gas-ratio", ref CondensateToGasRatio_value, new RslvOpenServerVarID(this.ContextId, 16106));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_2 = SurfaceGasGravity;
-			DataServer_ret = osData.DataServer("Surface-gas-gravity", ref V_2, new RslvOpenServerVarID(this.ContextId, 16107));
+			double SurfaceGasGravity_value = SurfaceGasGravity;
+			DataServer_ret = osData.DataServer("Surface-gas-gravity", ref SurfaceGasGravity_value, new RslvOpenServerVarID(this.ContextId, 16107));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_3 = SurfaceOilGravity;
-			DataServer_ret = osData.DataServer("Surface-oil-gravity", ref V_3, new RslvOpenServerVarID(this.ContextId, 16108));
+			double SurfaceOilGravity_value = SurfaceOilGravity;
+			DataServer_ret = osData.DataServer("Surface-oil-gravity", ref SurfaceOilGravity_value, new RslvOpenServerVarID(this.ContextId, 16108));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_4 = SurfaceGasDensity;
-			DataServer_ret = osData.DataServer("Surface-gas-density", ref V_4, new RslvOpenServerVarID(this.ContextId, 16109));
+			double SurfaceGasDensity_value = SurfaceGasDensity;
+			DataServer_ret = osData.DataServer("Surface-gas-density", ref SurfaceGasDensity_value, new RslvOpenServerVarID(this.ContextId, 16109));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_5 = SurfaceIdealGasDensity;
-			DataServer_ret = osData.DataServer("Surface-ideal-gas-density", ref V_5, new RslvOpenServerVarID(this.ContextId, 16110));
+			double SurfaceIdealGasDensity_value = SurfaceIdealGasDensity;
+			DataServer_ret = osData.DataServer("Surface-ideal-gas-density", ref SurfaceIdealGasDensity_value, new RslvOpenServerVarID(this.ContextId, 16110));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_6 = SurfaceOilDensity;
-			DataServer_ret = osData.DataServer("Surface-oil-density", ref V_6, new RslvOpenServerVarID(this.ContextId, 16111));
+			double SurfaceOilDensity_value = SurfaceOilDensity;
+			DataServer_ret = osData.DataServer("Surface-oil-density", ref SurfaceOilDensity_value, new RslvOpenServerVarID(this.ContextId, 16111));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_7 = OilMolarVolume;
-			DataServer_ret = osData.DataServer("Oil-molar-volume", ref V_7, new RslvOpenServerVarID(this.ContextId, 16112));
+			double OilMolarVolume_value = OilMolarVolume;
+			DataServer_ret = osData.DataServer("Oil-molar-volume", ref OilMolarVolume_value, new RslvOpenServerVarID(this.ContextId, 16112));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_8 = GasMolarVolume;
-			DataServer_ret = osData.DataServer("Gas-molar-volume", ref V_8, new RslvOpenServerVarID(this.ContextId, 16113));
+			double GasMolarVolume_value = GasMolarVolume;
+			DataServer_ret = osData.DataServer("Gas-molar-volume", ref GasMolarVolume_value, new RslvOpenServerVarID(this.ContextId, 16113));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_9 = SurfaceOilVolume;
-			DataServer_ret = osData.DataServer("Surface-oil-volume", ref V_9, new RslvOpenServerVarID(this.ContextId, 16114));
+			double SurfaceOilVolume_value = SurfaceOilVolume;
+			DataServer_ret = osData.DataServer("Surface-oil-volume", ref SurfaceOilVolume_value, new RslvOpenServerVarID(this.ContextId, 16114));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_10 = SurfaceGasVolume;
-			DataServer_ret = osData.DataServer("Surface-gas-volume", ref V_10, new RslvOpenServerVarID(this.ContextId, 16115));
+			double SurfaceGasVolume_value = SurfaceGasVolume;
+			DataServer_ret = osData.DataServer("Surface-gas-volume", ref SurfaceGasVolume_value, new RslvOpenServerVarID(this.ContextId, 16115));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_11 = SurfaceOilWeight;
-			DataServer_ret = osData.DataServer("Surface-oil-weight", ref V_11, new RslvOpenServerVarID(this.ContextId, 16116));
+			double SurfaceOilWeight_value = SurfaceOilWeight;
+			DataServer_ret = osData.DataServer("Surface-oil-weight", ref SurfaceOilWeight_value, new RslvOpenServerVarID(this.ContextId, 16116));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_12 = SurfaceGasWeight;
-			DataServer_ret = osData.DataServer("Surface-gas-weight", ref V_12, new RslvOpenServerVarID(this.ContextId, 16117));
+			double SurfaceGasWeight_value = SurfaceGasWeight;
+			DataServer_ret = osData.DataServer("Surface-gas-weight", ref SurfaceGasWeight_value, new RslvOpenServerVarID(this.ContextId, 16117));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_13 = MoleFractionInSurfaceOil;
-			DataServer_ret = osData.DataServer("Mole-fraction-in-surface-oil", ref V_13, new RslvOpenServerVarID(this.ContextId, 16118));
+			double MoleFractionInSurfaceOil_value = MoleFractionInSurfaceOil;
+			DataServer_ret = osData.DataServer("Mole-fraction-in-surface-oil", ref MoleFractionInSurfaceOil_value, new RslvOpenServerVarID(this.ContextId, 16118));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_14 = MoleFractionInSurfaceGas;
-			DataServer_ret = osData.DataServer("Mole-fraction-in-surface-gas", ref V_14, new RslvOpenServerVarID(this.ContextId, 16119));
+			double MoleFractionInSurfaceGas_value = MoleFractionInSurfaceGas;
+			DataServer_ret = osData.DataServer("Mole-fraction-in-surface-gas", ref MoleFractionInSurfaceGas_value, new RslvOpenServerVarID(this.ContextId, 16119));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_15 = SurfaceGrossHV;
-			DataServer_ret = osData.DataServer("Surface-gross-HV", ref V_15, new RslvOpenServerVarID(this.ContextId, 16120));
+			double SurfaceGrossHV_value = SurfaceGrossHV;
+			DataServer_ret = osData.DataServer("Surface-gross-HV", ref SurfaceGrossHV_value, new RslvOpenServerVarID(this.ContextId, 16120));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_16 = SurfaceNetHV;
-			DataServer_ret = osData.DataServer("Surface-net-HV", ref V_16, new RslvOpenServerVarID(this.ContextId, 16121));
+			double SurfaceNetHV_value = SurfaceNetHV;
+			DataServer_ret = osData.DataServer("Surface-net-HV", ref SurfaceNetHV_value, new RslvOpenServerVarID(this.ContextId, 16121));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_17 = SurfaceAPI;
-			DataServer_ret = osData.DataServer("Surface-oil-Now", ref V_17, new RslvOpenServerVarID(this.ContextId, 16122));
+			double SurfaceAPI_value = SurfaceAPI;
+			DataServer_ret = osData.DataServer("Surface-oil-Now", ref SurfaceAPI_value, new RslvOpenServerVarID(this.ContextId, 16122));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_18 = SurfaceGasViscosity;
-			DataServer_ret = osData.DataServer("Surface-gas-viscosity", ref V_18, new RslvOpenServerVarID(this.ContextId, 16123));
+			double SurfaceGasViscosity_value = SurfaceGasViscosity;
+			DataServer_ret = osData.DataServer("Surface-gas-viscosity", ref SurfaceGasViscosity_value, new RslvOpenServerVarID(this.ContextId, 16123));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_19 = SurfaceOilViscosity;
-			DataServer_ret = osData.DataServer("Surface-oil-viscosity", ref V_19, new RslvOpenServerVarID(this.ContextId, 16124));
+			double SurfaceOilViscosity_value = SurfaceOilViscosity;
+			DataServer_ret = osData.DataServer("Surface-oil-viscosity", ref SurfaceOilViscosity_value, new RslvOpenServerVarID(this.ContextId, 16124));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_20 = SurfaceGasZFactor;
-			DataServer_ret = osData.DataServer("Surface-gas-Z-factor", ref V_20, new RslvOpenServerVarID(this.ContextId, 16125));
+			double SurfaceGasZFactor_value = SurfaceGasZFactor;
+			DataServer_ret = osData.DataServer("Surface-gas-Z-factor", ref SurfaceGasZFactor_value, new RslvOpenServerVarID(this.ContextId, 16125));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_21 = SurfaceOilZFactor;
-			DataServer_ret = osData.DataServer("Surface-oil-Z-factor", ref V_21, new RslvOpenServerVarID(this.ContextId, 16126));
+			double SurfaceOilZFactor_value = SurfaceOilZFactor;
+			DataServer_ret = osData.DataServer("Surface-oil-Z-factor", ref SurfaceOilZFactor_value, new RslvOpenServerVarID(this.ContextId, 16126));
 		if (DataServer_ret != 0) return DataServer_ret;
 
-			double V_22 = SurfaceOilMoleWt;
-			DataServer_ret = osData.DataServer("Surface-oil-molecluar-wt", ref V_22, new RslvOpenServerVarID(this.ContextId, 16127));
+			double SurfaceOilMoleWt_value = SurfaceOilMoleWt;
+			DataServer_ret = osData.DataServer("Surface-oil-molecluar-wt", ref SurfaceOilMoleWt_value, new RslvOpenServerVarID(this.ContextId, 16127));
 		if (DataServer_ret != 0) return DataServer_ret;
 
 			// As the final call, its return code is the method's result, so zero means all values
 			// were accepted.
-			double V_23 = SurfaceGasMoleWt;
-			DataServer_ret = osData.DataServer("Surface-gas-molecluar-wt", ref V_23, new RslvOpenServerVarID(this.ContextId, 16128));
+			double SurfaceGasMoleWt_value = SurfaceGasMoleWt;
+			DataServer_ret = osData.DataServer("Surface-gas-molecluar-wt", ref SurfaceGasMoleWt_value, new RslvOpenServerVarID(this.ContextId, 16128));
 		return DataServer_ret;
 		}
 		}// class PathToSurfaceResults
