@@ -14,22 +14,22 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
     /// Native pointer is not serialized, so a deserialized object holds a null pointer until one is
     /// supplied again.
     /// </summary>
-    [NonSerialized] unsafe private cle *gmd;
+    [NonSerialized] unsafe private cle *m_ptr;
 
           unsafe public FlashComposition(IntPtr p)
     {
-       gmd = (cle *)p.ToPointer();
+       m_ptr = (cle *)p.ToPointer();
     }
 
     unsafe public FlashComposition()
     {
        // Parameterless construction leaves no native object behind this wrapper.
-       gmd = (cle *)0;
+       m_ptr = (cle *)0;
     }
 
     unsafe public IntPtr getNativePtr()
     {
-      IntPtr ptr = new IntPtr(gmd);
+      IntPtr ptr = new IntPtr(m_ptr);
       return ptr;
     }
 
