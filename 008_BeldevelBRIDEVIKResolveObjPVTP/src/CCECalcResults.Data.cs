@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     unsafe public partial class CCECalcResults
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)gmk) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(gmk) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public double StagePressure { get { return R.Get("StagePressure"); } }
         public PathToSurfaceCalcResults OilPathToSurfaceResults { get { return new PathToSurfaceCalcResults(R.Child("PathResults", 0)); } }

@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     public partial class CVDStageResults
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)p) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(p) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public double StagePressure { get { return R.Get("StagePressure"); } }
         public double StageTemperature { get { return R.Get("StageTemperature"); } }

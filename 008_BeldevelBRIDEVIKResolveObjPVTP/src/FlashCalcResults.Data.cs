@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     public partial class FlashCalcResults
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)gmf) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(gmf) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public double VapourFraction { get { return R.Get("VapourFraction"); } }
         public double VolumeVapourFraction { get { return R.Get("VolumeVapourFraction"); } }

@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     unsafe public partial class FlashComponentProperties
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)gme) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(gme) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public double get_TCrit(int i) { return R.Get("TCrit", i); }
         public void set_TCrit(int i, double v) { R.Set("TCrit", i, v); }

@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     public partial class FlashComposition
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)m_ptr) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(m_ptr) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public double AverageMolecularWeight { get { return R.Get("AverageMolecularWeight"); } }
         public double ResidualAmount { get { return R.Get("ResidualAmount"); } }

@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     public partial class IsenthalpicFlashStageResults
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)m_ptr) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(m_ptr) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public double EndPressure { get { return R.Get("EndPressure"); } }
         public double EndTemperature { get { return R.Get("EndTemperature"); } }

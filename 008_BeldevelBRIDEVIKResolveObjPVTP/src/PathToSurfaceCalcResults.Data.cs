@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     unsafe public partial class PathToSurfaceCalcResults
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)_ptrNative_clk) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(_ptrNative_clk) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public int SeparatorCount { get { return R.ChildCount("Separator"); } }
         public int ChillerCount { get { return R.ChildCount("Chiller"); } }

@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     unsafe public partial class PathToSurfacePlantResults
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)_ptrNative_clj) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(_ptrNative_clj) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public double UnitTemperature { get { return R.Get("UnitTemperature"); } }
         public double UnitPressure { get { return R.Get("UnitPressure"); } }

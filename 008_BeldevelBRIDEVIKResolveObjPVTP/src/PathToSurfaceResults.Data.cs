@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     public partial class PathToSurfaceResults
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)m_ptr) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(m_ptr) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public double GasToOilRatio { get { return R.Get("GasToOilRatio"); } }
         public double CondensateToGasRatio { get { return R.Get("CondensateToGasRatio"); } }

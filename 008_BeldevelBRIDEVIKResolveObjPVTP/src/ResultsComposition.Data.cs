@@ -7,7 +7,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 {
     unsafe public partial class ResultsComposition
     {
-        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get((void*)_ptrNative_clh) ?? Empty; } }
+        internal unsafe PvtpRecord R { get { return (PvtpRecord)PvtpFluids.Get(_ptrNative_clh) ?? Empty; } }
         private static readonly PvtpRecord Empty = new PvtpRecord();
         public double AverageMolecularWeight { get { return R.Get("AverageMolecularWeight"); } }
         public double ResidualAmount { get { return R.Get("ResidualAmount"); } }

@@ -19,7 +19,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         {
             // The native mixture block is 56 bytes; the same size must be passed to MemFree in
             // both places it is released.
-            FluidHandle* memory = (FluidHandle*)Module1.MemAllocate(((ulong)(56)));
+            FluidHandle* memory = (FluidHandle*)Module1.MemAllocate(56);
             FluidHandle* mixture;
             bool constructed = false;
             try
@@ -41,7 +41,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             finally
             {
                 if (!constructed)
-                    Module1.MemFree((void*)memory, ((ulong)(56)));
+                    Module1.MemFree(memory, 56);
             }
             // Assigned after the try so a half-built mixture is never stored.
             this.__pMixture = mixture;
@@ -69,7 +69,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
                 // The mixture is destroyed before its memory is returned, mirroring construction
                 // then allocation in reverse.
                 Module1.DestroyMixture(mixture);
-                Module1.MemFree(((void*)(mixture)), ((ulong)(56)));
+                Module1.MemFree(mixture, 56);
                 this.__pMixture = null;
             }
         }

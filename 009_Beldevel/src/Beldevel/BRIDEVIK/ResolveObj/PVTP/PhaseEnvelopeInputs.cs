@@ -44,7 +44,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
                 FluidHandle* calcFluid = hPxCalcObj;
                 Module1.DestroyMixture(calcFluid);
                 // The size given must match the size used when the handle was allocated.
-                Module1.MemFree((void*)calcFluid, 56);
+                Module1.MemFree(calcFluid, 56);
                 hPxCalcObj = null;
             }
         }
