@@ -846,7 +846,7 @@ namespace PVTPResolveObjects
 		) // Handles btnMainHelp.Click
 		{
 			System.String topic;
-			topic = System.String.Format("This help topic applies to Resolve Objects for Resolve {0} (Object Dev Guide v11.00)", global::Module1.fzs);
+			topic = System.String.Format("This help topic applies to Resolve Objects for Resolve {0} (Object Dev Guide v11.00)", global::Module1.ResolveMajorVersion);
 			System.Windows.Forms.Help.ShowHelp(this, "CPVT_Methods.htm", System.Windows.Forms.HelpNavigator.TopicId, topic);
 		}
 

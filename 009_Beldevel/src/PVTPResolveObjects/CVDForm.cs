@@ -686,8 +686,8 @@ namespace PVTPResolveObjects
 
         private void BtnHelp_Click(object sender, System.EventArgs e)
         {
-            // The help topic id is built from a resource format string and Module1.idx.
-            string o = String.Format(Module1.LoadResString(24403), Module1.idx);
+            // The help topic id is built from a resource format string and Module1.CVDHelpTopicID.
+            string o = String.Format(Module1.LoadResString(24403), Module1.CVDHelpTopicID);
             System.Windows.Forms.Help.ShowHelp(this, Module1.LoadResString(24407),
                 System.Windows.Forms.HelpNavigator.TopicId, o);
         }

@@ -1532,7 +1532,7 @@ namespace PVTPResolveObjects
 
         private void btnShowHelp_Click(Object sender, EventArgs e)
         {
-            Int32 contextID = Module1.jur;
+            Int32 contextID = Module1.HydrateHelpTopicID;
 
             Help.ShowHelp((Control)this, "PVT_Resolve.chm", HelpNavigator.TopicId, contextID.ToString());
         }

@@ -529,7 +529,7 @@ namespace PVTPResolveObjects
 
         private void OnClickHelp(object sender, EventArgs e)
         {
-            int help_topic = Module1.orb;
+            int help_topic = Module1.LNGPlantHelpTopicID;
             // The help topic id is passed as a string, as HelpNavigator.TopicId requires.
             System.Windows.Forms.Help.ShowHelp(this, StringTable.aior(23357), System.Windows.Forms.HelpNavigator.TopicId, help_topic.ToString());
         }

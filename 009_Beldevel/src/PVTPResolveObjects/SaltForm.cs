@@ -2079,8 +2079,8 @@ namespace PVTPResolveObjects
 
         private void HelpButton_Click(object sender, EventArgs e)
         {
-            // The help topic id comes from Module1.soy.
-            int topicId = Module1.soy;
+            // The help topic id comes from Module1.SaltHelpTopicID.
+            int topicId = Module1.SaltHelpTopicID;
             System.Windows.Forms.Help.ShowHelp(this, "PVTP_Resolve_User_Guide.chm", System.Windows.Forms.HelpNavigator.TopicId, topicId.ToString());
         }
 

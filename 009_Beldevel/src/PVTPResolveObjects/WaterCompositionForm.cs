@@ -729,7 +729,7 @@ namespace PVTPResolveObjects
     }
     private void helpBtn_Click(Object sender, EventArgs e)
     {
-        var helpTopic = Module1.wwo;
+        var helpTopic = Module1.WaterCompositionHelpTopicID;
         System.Windows.Forms.Help.ShowHelp(this, "res/PVTPHelp1.chm", HelpNavigator.TopicId, helpTopic.ToString());
     }
     //resolve salts from the salinity, returns 0 if it was possible

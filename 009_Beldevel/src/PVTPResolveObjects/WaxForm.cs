@@ -1276,7 +1276,7 @@ namespace PVTPResolveObjects
 
 		private void _OnHelp(object sender, EventArgs e)
 		{
-			int id = Module1.aahf;
+			int id = Module1.WaxHelpTopicID;
 
 			Help.ShowHelp(this, StringTable.aior(23357), HelpNavigator.TopicId, id.ToString());
 		}

@@ -57,8 +57,8 @@ internal partial class Module1
 {
     public static string LoadResString(int id) { return "S" + id; }
     // Help topics of the forms.
-    public static readonly string fzs = "11";
-    public const int idx = 24400, jur = 24401, orb = 24402, soy = 24404, wwo = 24405, aahf = 24406;
+    public static readonly string ResolveMajorVersion = "11";
+    public const int CVDHelpTopicID = 24400, HydrateHelpTopicID = 24401, LNGPlantHelpTopicID = 24402, SaltHelpTopicID = 24404, WaterCompositionHelpTopicID = 24405, WaxHelpTopicID = 24406;
     public const int IDH_P80_Dialog_RGHC_Isenth = 24408, WaterSaturationHelpTopicID = 24409;
     public static readonly string DefaultHelpFile = "PVTP.chm";
 }
