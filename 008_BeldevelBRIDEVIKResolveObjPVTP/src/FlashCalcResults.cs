@@ -99,8 +99,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 		{
 			unsafe
 			{
-				nint result = new IntPtr ((void*)this.gmf);
-				return result;
+				return new IntPtr (this.gmf);
 			}
 		}
 		/// <summary>

@@ -62,8 +62,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
         public IntPtr getNativePtr()
         {
             // Returns IntPtr.Zero when the object was built with the parameterless constructor.
-            IntPtr p = new IntPtr(gme);
-            return p;
+            return new IntPtr(gme);
         }
 
 

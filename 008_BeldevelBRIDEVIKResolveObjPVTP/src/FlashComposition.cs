@@ -29,8 +29,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
     unsafe public IntPtr getNativePtr()
     {
-      IntPtr ptr = new IntPtr(m_ptr);
-      return ptr;
+      return new IntPtr(m_ptr);
     }
 
 

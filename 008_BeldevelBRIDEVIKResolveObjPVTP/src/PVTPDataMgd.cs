@@ -104,8 +104,7 @@ public bool IsContainer
     /// </summary>
     unsafe public System.IntPtr getNativePtr()
     {
-    IntPtr tmp = new IntPtr((void*)m_ptr);
-    return tmp;
+    return new IntPtr(m_ptr);
 		}
 
 
@@ -316,8 +315,7 @@ public class IsenthalpicFlashStageResultsConverter
 
     unsafe public System.IntPtr getNativePtr()
     {
-    IntPtr tmp = new IntPtr((void*)m_ptr);
-    return tmp;
+    return new IntPtr(m_ptr);
 		}
 
 

@@ -39,7 +39,7 @@ namespace PVTPResolveObjects
             temperature.ReadOnly = !editable;
             Button calc = new Button { Text = "Calculate", Left = 12, Top = 150, Width = 90, Enabled = editable };
             Button ok = new Button { Text = "OK", Left = 290, Top = 150, Width = 80, DialogResult = DialogResult.OK };
-            calc.Click += (s, e) => { Store(); string err = string.Empty; SaturationPressure.Calculate(data); ShowData(); };
+            calc.Click += (s, e) => { Store(); SaturationPressure.Calculate(data); ShowData(); };
             ok.Click += (s, e) => { if (editable) Store(); };
             Controls.Add(calc);
             Controls.Add(ok);
