@@ -168,10 +168,6 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
     {
         internal IntPtr Block { get { return (IntPtr)calculator; } }
     }
-
-    public partial class Salt
-    {
-    }
 }
 
 namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
