@@ -3,7 +3,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Owns a native buffer that is released through Module1.smp whenever Dispose runs.
+/// Owns a native buffer that is released through Module1.FreeNative whenever Dispose runs.
 /// </summary>
 internal class NativeBufferHolder : FlagHolder, IDisposable
 {
@@ -13,7 +13,7 @@ internal class NativeBufferHolder : FlagHolder, IDisposable
 	{
 		if (this.buffer != null)
 		{
-			Module1.smp((void*)this.buffer);
+			Module1.FreeNative((void*)this.buffer);
 			this.buffer = null;
 		}
 	}

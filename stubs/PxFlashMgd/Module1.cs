@@ -18,12 +18,12 @@ using System.Runtime.InteropServices;
 internal static unsafe class Module1
 {
     /// <summary>Help topic ids of the dialogs (no help file ships with the suite).</summary>
-    internal static int mrm = 0;
+    internal static int LumpingHelpTopicId = 0;
     internal static int AllocationFormHelpId = 0;
     internal static int BlendingHelpTopicId = 0;
 
     /// <summary>operator new: a zeroed block of the given size.</summary>
-    internal static void* sid(ulong size)
+    internal static void* AllocateNative(ulong size)
     {
         IntPtr p = Marshal.AllocHGlobal((IntPtr)(long)size);
         byte* b = (byte*)p;
@@ -32,33 +32,33 @@ internal static unsafe class Module1
     }
 
     /// <summary>sized operator delete.</summary>
-    internal static void shv(void* p, ulong size)
+    internal static void DeleteNative(void* p, ulong size)
     {
         if (p != null) Marshal.FreeHGlobal((IntPtr)p);
     }
 
     /// <summary>free.</summary>
-    internal static void smp(void* p)
+    internal static void FreeNative(void* p)
     {
         if (p != null) Marshal.FreeHGlobal((IntPtr)p);
     }
 
     /// <summary>Releases a native bitmap.</summary>
-    internal static void sjw(void* bitmap)
+    internal static void ReleaseNativeBitmap(void* bitmap)
     {
         if (bitmap != null) Marshal.FreeHGlobal((IntPtr)bitmap);
     }
 
     internal static void DeleteBitmap(BgrPixel* bitmap)
     {
-        sjw(bitmap);
+        ReleaseNativeBitmap(bitmap);
     }
 
     // Copy and destroy of the 8-, 24- and 16-byte native records: plain byte copies, nothing owned.
-    internal static void smt(NativeRecord8* d, NativeRecord8* s) { *d = *s; }
-    internal static void sil(NativeRecord8* r) { }
-    internal static void sof(NativeRecord24* d, NativeRecord24* s) { Buffer.MemoryCopy(s, d, 24, 24); }
-    internal static void soh(NativeRecord24* r) { }
-    internal static void sic(NativeRecord16* d, NativeRecord16* s) { Buffer.MemoryCopy(s, d, 16, 16); }
-    internal static void sht(NativeRecord16* r) { }
+    internal static void CopyRecord8(NativeRecord8* d, NativeRecord8* s) { *d = *s; }
+    internal static void DestroyRecord8(NativeRecord8* r) { }
+    internal static void CopyRecord24(NativeRecord24* d, NativeRecord24* s) { Buffer.MemoryCopy(s, d, 24, 24); }
+    internal static void DestroyRecord24(NativeRecord24* r) { }
+    internal static void CopyRecord16(NativeRecord16* d, NativeRecord16* s) { Buffer.MemoryCopy(s, d, 16, 16); }
+    internal static void DestroyRecord16(NativeRecord16* r) { }
 }

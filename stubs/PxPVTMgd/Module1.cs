@@ -7,12 +7,12 @@ using System.Runtime.InteropServices;
 internal static unsafe class Module1
 {
     /// <summary>Help topic id of the PVT setup dialog (no help file ships with the suite).</summary>
-    internal static int ewj = 0;
+    internal static int PvtSetupHelpTopicId = 0;
 
     /// <summary>The units object the engine reports in (kept, the stand-in works in field units).</summary>
     internal static NativeUnits* CurrentUnits;
 
-    internal static void ksh(NativeUnits* units)
+    internal static void SetNativeUnits(NativeUnits* units)
     {
         CurrentUnits = units;
     }

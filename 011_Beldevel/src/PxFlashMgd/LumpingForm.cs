@@ -192,7 +192,7 @@ namespace PxFlashMgd
 
 		private void helpButton_Click(object sender, EventArgs e)
 		{
-			int topicId = Module1.mrm;
+			int topicId = Module1.LumpingHelpTopicId;
 			Help.ShowHelp(this, this.helpProvider.HelpNamespace, HelpNavigator.TopicId, topicId.ToString());
 		}
 	}

@@ -205,7 +205,7 @@ namespace PxPVTMgd {
         }
 
         private void btnHelp_Click(object _sender, EventArgs _evtArgs) {
-            var num = Module1.ewj;
+            var num = Module1.PvtSetupHelpTopicId;
             Help.ShowHelp(this, hpHelp.HelpNamespace, HelpNavigator.TopicId, num.ToString());
         }
 

@@ -239,7 +239,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
                 // The pointer is cleared after freeing, so a second call finds nothing to free.
                 if (ptr != null)
                 {
-                    Module1.sjw((void *)ptr);
+                    Module1.ReleaseNativeBitmap((void *)ptr);
                     this.m_hBitmap = null;
                 }
             }
@@ -902,13 +902,13 @@ internal struct NativeRecord8
     [SpecialName]
     public static unsafe void CopyFrom(NativeRecord8* destination, NativeRecord8* source)
     {
-        Module1.smt(destination, source);
+        Module1.CopyRecord8(destination, source);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeRecord8* record)
     {
-        Module1.sil(record);
+        Module1.DestroyRecord8(record);
     }
 }
 [NativeCppClass]
@@ -920,13 +920,13 @@ internal struct NativeRecord24
     [SpecialName]
     public static unsafe void CopyFrom(NativeRecord24* destination, NativeRecord24* source)
     {
-        Module1.sof(destination, source);
+        Module1.CopyRecord24(destination, source);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeRecord24* record)
     {
-        Module1.soh(record);
+        Module1.DestroyRecord24(record);
     }
 }
 [NativeCppClass]
@@ -938,12 +938,12 @@ internal struct NativeRecord16
     [SpecialName]
     public static unsafe void CopyFrom(NativeRecord16* destination, NativeRecord16* source)
     {
-        Module1.sic(destination, source);
+        Module1.CopyRecord16(destination, source);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeRecord16* record)
     {
-        Module1.sht(record);
+        Module1.DestroyRecord16(record);
     }
 }

@@ -100,7 +100,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             BgrPixel* hBitmap = m_hBitmap;
             if (hBitmap != null)
             {
-                Module1.sjw((void*)hBitmap);
+                Module1.ReleaseNativeBitmap((void*)hBitmap);
                 m_hBitmap = null;
             }
         }

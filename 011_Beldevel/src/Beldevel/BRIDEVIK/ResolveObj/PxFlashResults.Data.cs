@@ -50,7 +50,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             var c = (PxFlashResults)MemberwiseClone();
             c.flashObject = owner;
             c.compArray = compArray == null ? null : (double[])compArray.Clone();
-            unsafe { c.m_pFlashResults = (bkh*)Module1.sid(10064uL); }
+            unsafe { c.m_pFlashResults = (bkh*)Module1.AllocateNative(10064uL); }
             return c;
         }
 
@@ -91,7 +91,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         public unsafe PxFlashResultsShort(object flash)
         {
             flashObject = flash;
-            m_pFlashResults = (dks*)Module1.sid(9616uL);
+            m_pFlashResults = (dks*)Module1.AllocateNative(9616uL);
         }
 
         public PxFlashResultsShort() : this(null) { }
@@ -157,7 +157,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 
         public unsafe PxFlashResultsStd()
         {
-            m_pFlashResults = (cxh*)Module1.sid(3352uL);
+            m_pFlashResults = (cxh*)Module1.AllocateNative(3352uL);
         }
 
         [WrkUnit(12035), Description("Gas-oil ratio")] public double GOR { get; set; }

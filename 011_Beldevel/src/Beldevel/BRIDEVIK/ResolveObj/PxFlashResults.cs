@@ -24,7 +24,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 		{
 			this.flashObject = flash;
 			this.compArray = null;
-			bkh* allocated = (bkh*)Module1.sid(10064uL);
+			bkh* allocated = (bkh*)Module1.AllocateNative(10064uL);
 			bool constructed = false;
 			bkh* results;
 			try
@@ -46,7 +46,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 				// completes.
 				if (!constructed)
 				{
-					Module1.shv(allocated, 10064uL);
+					Module1.DeleteNative(allocated, 10064uL);
 				}
 			}
 			this.m_pFlashResults = results;
@@ -56,7 +56,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 		{
 			this.flashObject = null;
 			this.compArray = null;
-			bkh* allocated = (bkh*)Module1.sid(10064uL);
+			bkh* allocated = (bkh*)Module1.AllocateNative(10064uL);
 			bool constructed = false;
 			bkh* results;
 			try
@@ -76,7 +76,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 			{
 				if (!constructed)
 				{
-					Module1.shv(allocated, 10064uL);
+					Module1.DeleteNative(allocated, 10064uL);
 				}
 			}
 			this.m_pFlashResults = results;
@@ -97,7 +97,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 			bkh* results = this.m_pFlashResults;
 			if (results != null)
 			{
-				Module1.shv(results, 10064uL);
+				Module1.DeleteNative(results, 10064uL);
 			}
 			this.m_pFlashResults = null;
 		}

@@ -41,7 +41,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 			if (results != null)
 			{
 				// 9616 bytes, which must match the allocation size of this block.
-				Module1.shv(results, 9616uL);
+				Module1.DeleteNative(results, 9616uL);
 			}
 			this.m_pFlashResults = null;
 		}

@@ -20,7 +20,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 			if (results != null)
 			{
 				// The size must match the size used when the block was allocated.
-				Module1.shv(results, 3352uL);
+				Module1.DeleteNative(results, 3352uL);
 			}
 			this.m_pFlashResults = null;
 		}

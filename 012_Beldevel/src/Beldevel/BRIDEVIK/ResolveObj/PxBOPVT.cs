@@ -188,7 +188,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 			// object is supplied.
 			if (units != null)
 			{
-				Module1.ksh((NativeUnits*)units.m_pNewUnits);
+				Module1.SetNativeUnits((NativeUnits*)units.m_pNewUnits);
 			}
 		}
 
