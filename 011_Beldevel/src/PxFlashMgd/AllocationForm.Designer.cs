@@ -32,17 +32,17 @@ namespace PxFlashMgd
 
 		public AllocationForm(object obj)
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this.objToEdit = obj;
 				this.InitializeComponent();
 				this.DataShow();
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}

@@ -29,7 +29,7 @@ namespace PxPVTMgd {
         /// constructor.
         /// </summary>
         public NewPVTForm(ResolveCB _cbObj, IntPtr _handle, int _context) {
-            var flag = false;
+            var constructed = false;
             try {
                 ResolveCallback = _cbObj;
                 handle = _handle;
@@ -37,10 +37,10 @@ namespace PxPVTMgd {
                 InitializeComponent();
                 comboBoxOS1.LoadControlData(13200, (uint) contextID, ResolveCallback, handle);
                 comboBoxOS1.SelectedIndex = 0;
-                flag = true;
+                constructed = true;
             }
             finally {
-                if (!flag) base.Dispose(true);
+                if (!constructed) base.Dispose(true);
             }
         }
 

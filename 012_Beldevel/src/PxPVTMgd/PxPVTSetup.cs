@@ -38,16 +38,16 @@ namespace PxPVTMgd {
         /// leaves the constructor.
         /// </summary>
         public PxPVTSetup(IntPtr _wndPar, PxBOPVT _model) {
-            var flag = false;
+            var constructed = false;
             try {
                 model = _model;
                 parentWindow = _wndPar;
                 InitializeComponent();
                 LoadSetup();
-                flag = true;
+                constructed = true;
             }
             finally {
-                if (!flag) base.Dispose(true);
+                if (!constructed) base.Dispose(true);
             }
         }
 
@@ -205,8 +205,8 @@ namespace PxPVTMgd {
         }
 
         private void btnHelp_Click(object _sender, EventArgs _evtArgs) {
-            var num = Module1.PvtSetupHelpTopicId;
-            Help.ShowHelp(this, hpHelp.HelpNamespace, HelpNavigator.TopicId, num.ToString());
+            var topicId = Module1.PvtSetupHelpTopicId;
+            Help.ShowHelp(this, hpHelp.HelpNamespace, HelpNavigator.TopicId, topicId.ToString());
         }
 
         [HandleProcessCorruptedStateExceptions]

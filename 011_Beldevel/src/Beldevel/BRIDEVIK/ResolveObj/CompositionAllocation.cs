@@ -84,22 +84,21 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             /// <returns>Returns the rate based on the user's preference.</returns>
             protected double GetRate()
             {
-                int num = this.Basis;
-                int num2 = num;
+                int basis = this.Basis;
                 // Basis 0 is mass, 1 mole, 2 oil and 3 gas, matching the AllocateFrom... methods;
                 // any other value yields a rate of 0.
-                if (num2 == 0)
+                if (basis == 0)
                 {
                     return this.MassRate;
                 }
-                switch (num2)
+                switch (basis)
                 {
                     case 1:
                         return this.MoleRate;
                     case 2:
                         return this.OilRate;
                     default:
-                        if (num2 != 3)
+                        if (basis != 3)
                         {
                             return 0.0;
                         }
@@ -185,32 +184,31 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             /// <returns></returns>
             protected static int DoAllocate(CompositionAllocation alloc, PxFlashCom TotalComposition, object[] SolveCompositions)
             {
-                int num = SolveCompositions.Length;
-                PxFlashCom[] array = new PxFlashCom[num];
+                PxFlashCom[] solves = new PxFlashCom[SolveCompositions.Length];
                 for (int i = 0; i < SolveCompositions.Length; i++)
                 {
                     // Each element must be a PxFlashCom; any other object makes the cast throw
                     // before the calculation starts.
-                    array[i] = (PxFlashCom)SolveCompositions[i];
+                    solves[i] = (PxFlashCom)SolveCompositions[i];
                 }
-                string empty = string.Empty;
+                string err = string.Empty;
                 // The basis is passed both as a selector and implicitly through GetRate, so Basis
                 // must already match the rate set by the AllocateFrom... caller.
-                double[] array2 = CompositionAllocation.Calculate(alloc.Basis, alloc.GetRate(), TotalComposition, array, ref empty);
+                double[] moleRates = CompositionAllocation.Calculate(alloc.Basis, alloc.GetRate(), TotalComposition, solves, ref err);
                 // A result is accepted only when there is one rate per solve composition; anything
                 // else falls through to an exception.
-                if (array2 != null && array2.Length == array.Length)
+                if (moleRates != null && moleRates.Length == solves.Length)
                 {
                     // The return code is ignored here because the length check above already
                     // guarantees it succeeds.
-                    alloc.PopulateResultsFromMoleResults(array2, array);
+                    alloc.PopulateResultsFromMoleResults(moleRates, solves);
                     return 0;
                 }
                 // The error text from Calculate is preferred when present; otherwise a generic
                 // message is raised.
-                if (empty.Length > 0)
+                if (err.Length > 0)
                 {
-                    throw new Exception(string.Format(ResourceStrings.vch(40439), empty));
+                    throw new Exception(string.Format(ResourceStrings.vch(40439), err));
                 }
                 throw new Exception(ResourceStrings.vch(40402));
             }
@@ -355,21 +353,20 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             /// <returns></returns>
             public double get_MoleResult(int index)
             {
-                double[] array = this.moleResults;
-                double[] array2 = array;
+                double[] results = this.moleResults;
                 // A missing result reads as 0 rather than raising, so callers cannot tell "not
                 // calculated" from a zero rate.
-                if (array2 == null)
+                if (results == null)
                 {
                     return 0.0;
                 }
                 // Only the upper bound is checked here; a negative index still fails on the array
                 // access itself.
-                if (index >= array.Length)
+                if (index >= results.Length)
                 {
                     throw new IndexOutOfRangeException();
                 }
-                return array2[index];
+                return results[index];
             }
 
             /// <summary>
@@ -393,17 +390,16 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             /// <returns></returns>
             public double get_MassResult(int index)
             {
-                double[] array = this.massResults;
-                double[] array2 = array;
-                if (array2 == null)
+                double[] results = this.massResults;
+                if (results == null)
                 {
                     return 0.0;
                 }
-                if (index >= array.Length)
+                if (index >= results.Length)
                 {
                     throw new IndexOutOfRangeException();
                 }
-                return array2[index];
+                return results[index];
             }
 
             /// <summary>
@@ -427,17 +423,16 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             /// <returns></returns>
             public double get_OilResult(int index)
             {
-                double[] array = this.oilResults;
-                double[] array2 = array;
-                if (array2 == null)
+                double[] results = this.oilResults;
+                if (results == null)
                 {
                     return 0.0;
                 }
-                if (index >= array.Length)
+                if (index >= results.Length)
                 {
                     throw new IndexOutOfRangeException();
                 }
-                return array2[index];
+                return results[index];
             }
 
             /// <summary>
@@ -463,17 +458,16 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             {
                 get
                 {
-                    double[] array = this.gasResults;
-                    double[] array2 = array;
-                    if (array2 == null)
+                    double[] results = this.gasResults;
+                    if (results == null)
                     {
                         return 0.0;
                     }
-                    if (index >= array.Length)
+                    if (index >= results.Length)
                     {
                         throw new IndexOutOfRangeException();
                     }
-                    return array2[index];
+                    return results[index];
                 }
             }
 
@@ -700,21 +694,21 @@ namespace Beldevel.BRIDEVIK.ResolveObj
                             err = ResourceStrings.vch(40929);
                             return 1;
                         }
-                        PxFlashCom[] array = new PxFlashCom[resolveObjPort2.incoming.Count];
+                        PxFlashCom[] solves = new PxFlashCom[resolveObjPort2.incoming.Count];
                         for (int i = 0; i < resolveObjPort2.incoming.Count; i++)
                         {
                             object outObj = resolveObjPort2.incoming[i].outObj;
-                            array[i] = (PxFlashCom)outObj;
+                            solves[i] = (PxFlashCom)outObj;
                         }
                         int basis = this.Basis;
                         double rate = this.GetRate();
-                        double[] array2 = CompositionAllocation.Calculate(basis, rate, pxFlashCom, array, ref err);
+                        double[] moleRates = CompositionAllocation.Calculate(basis, rate, pxFlashCom, solves, ref err);
                         // moleResults is set before population so a null from Calculate leaves the
                         // object with no results and the method returns 1.
-                        this.moleResults = array2;
-                        if (array2 != null)
+                        this.moleResults = moleRates;
+                        if (moleRates != null)
                         {
-                            this.PopulateResultsFromMoleResults(array2, array);
+                            this.PopulateResultsFromMoleResults(moleRates, solves);
                         }
                         // Success is judged only on moleResults being non-null; the return code of
                         // PopulateResultsFromMoleResults is not checked.
@@ -747,46 +741,45 @@ namespace Beldevel.BRIDEVIK.ResolveObj
                     {
                         WrkTimestepData wrkTimestepData = new WrkTimestepData();
                         wrkTimestepData.nodes = new List<WrkResolveInterfaceNodeVariables>();
-                        int num = 0;
-                        if (num < moleResults.Length)
+                        int i = 0;
+                        if (i < moleResults.Length)
                         {
                             do
                             {
-                                WrkResolveInterfaceNodeVariables wrkResolveInterfaceNodeVariables = new WrkResolveInterfaceNodeVariables();
-                                wrkTimestepData.nodes.Add(wrkResolveInterfaceNodeVariables);
+                                WrkResolveInterfaceNodeVariables nodeVars = new WrkResolveInterfaceNodeVariables();
+                                wrkTimestepData.nodes.Add(nodeVars);
                                 // When there are more results than connections, a generated name
                                 // with the index is used so every result still gets a node.
-                                if (num < resolveObjPort.incoming.Count)
+                                if (i < resolveObjPort.incoming.Count)
                                 {
-                                    wrkResolveInterfaceNodeVariables.node = resolveObjPort.incoming[num].name;
+                                    nodeVars.node = resolveObjPort.incoming[i].name;
                                 }
                                 else
                                 {
-                                    int num2 = num;
-                                    wrkResolveInterfaceNodeVariables.node = ResourceStrings.vch(40891) + num2;
+                                    nodeVars.node = ResourceStrings.vch(40891) + i;
                                 }
-                                wrkResolveInterfaceNodeVariables.vars = new List<WrkResolveInterfaceVariable>();
-                                WrkResolveInterfaceVariable wrkResolveInterfaceVariable = new WrkResolveInterfaceVariable();
-                                wrkResolveInterfaceNodeVariables.vars.Add(wrkResolveInterfaceVariable);
+                                nodeVars.vars = new List<WrkResolveInterfaceVariable>();
+                                WrkResolveInterfaceVariable moleVar = new WrkResolveInterfaceVariable();
+                                nodeVars.vars.Add(moleVar);
                                 // Each node always carries four variables in the order mole, mass,
                                 // oil, gas, each tagged with the unit ID registered in
                                 // CreateUnitControls.
-                                wrkResolveInterfaceVariable.rawValue = moleResults[num];
-                                wrkResolveInterfaceVariable.unitID = 12104;
-                                WrkResolveInterfaceVariable wrkResolveInterfaceVariable2 = new WrkResolveInterfaceVariable();
-                                wrkResolveInterfaceNodeVariables.vars.Add(wrkResolveInterfaceVariable2);
-                                wrkResolveInterfaceVariable2.rawValue = massResults[num];
-                                wrkResolveInterfaceVariable2.unitID = 12105;
-                                WrkResolveInterfaceVariable wrkResolveInterfaceVariable3 = new WrkResolveInterfaceVariable();
-                                wrkResolveInterfaceNodeVariables.vars.Add(wrkResolveInterfaceVariable3);
-                                wrkResolveInterfaceVariable3.rawValue = oilResults[num];
-                                wrkResolveInterfaceVariable3.unitID = 12106;
-                                WrkResolveInterfaceVariable wrkResolveInterfaceVariable4 = new WrkResolveInterfaceVariable();
-                                wrkResolveInterfaceNodeVariables.vars.Add(wrkResolveInterfaceVariable4);
-                                wrkResolveInterfaceVariable4.rawValue = gasResults[num];
-                                wrkResolveInterfaceVariable4.unitID = 12107;
-                                num++;
-                            } while (num < moleResults.Length);
+                                moleVar.rawValue = moleResults[i];
+                                moleVar.unitID = 12104;
+                                WrkResolveInterfaceVariable massVar = new WrkResolveInterfaceVariable();
+                                nodeVars.vars.Add(massVar);
+                                massVar.rawValue = massResults[i];
+                                massVar.unitID = 12105;
+                                WrkResolveInterfaceVariable oilVar = new WrkResolveInterfaceVariable();
+                                nodeVars.vars.Add(oilVar);
+                                oilVar.rawValue = oilResults[i];
+                                oilVar.unitID = 12106;
+                                WrkResolveInterfaceVariable gasVar = new WrkResolveInterfaceVariable();
+                                nodeVars.vars.Add(gasVar);
+                                gasVar.rawValue = gasResults[i];
+                                gasVar.unitID = 12107;
+                                i++;
+                            } while (i < moleResults.Length);
                         }
                         return wrkTimestepData;
                     }

@@ -367,18 +367,18 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         {
             // Each later exchange runs only if every earlier one returned 0. The first nonzero
             // code is returned and the remaining items are skipped.
-            int num = blendData.DataServer(dsObj, global::ResourceStrings.vch(36963));
-            if (num == 0)
+            int ret = blendData.DataServer(dsObj, global::ResourceStrings.vch(36963));
+            if (ret == 0)
             {
-                num = dsObj.ds(global::ResourceStrings.vch(36985), ref m_dTotalMoleRate, new RslvOpenServerVarID(base.ContextId, 12126));
-                if (num == 0)
+                ret = dsObj.ds(global::ResourceStrings.vch(36985), ref m_dTotalMoleRate, new RslvOpenServerVarID(base.ContextId, 12126));
+                if (ret == 0)
                 {
                     // Total mass rate uses var ID 12125, which was registered with the same unit
                     // kind (45) as mass rate.
-                    num = dsObj.ds(global::ResourceStrings.vch(36939), ref m_dTotalMassRate, new RslvOpenServerVarID(base.ContextId, 12125));
+                    ret = dsObj.ds(global::ResourceStrings.vch(36939), ref m_dTotalMassRate, new RslvOpenServerVarID(base.ContextId, 12125));
                 }
             }
-            return num;
+            return ret;
         }
 
         /// <summary>
@@ -395,25 +395,25 @@ namespace Beldevel.BRIDEVIK.ResolveObj
                 // The first value is the writer's GiVersion, and it decides the layout of
                 // everything after it. Version 1 has one rate per entry, version 2 has four rates,
                 // and version 3 adds a trailing populateFromUpstream flag.
-                int num = BitConverter.ToInt32(wrkByteStreamer.Read(), 0);
-                int num2 = BitConverter.ToInt32(wrkByteStreamer.Read(), 0);
+                int version = BitConverter.ToInt32(wrkByteStreamer.Read(), 0);
+                int count = BitConverter.ToInt32(wrkByteStreamer.Read(), 0);
                 // Count of blend entries that follow. Entries are appended to the existing
                 // blendData, so loading into a non-empty list keeps the old entries in front of
                 // the loaded ones.
-                for (int i = 0; i < num2; i++)
+                for (int i = 0; i < count; i++)
                 {
                     BlendData blendData = new BlendData();
                     wrkByteStreamer.Read(ref blendData.conName);
                     // Streams below version 2 held one rate per entry. That single value is copied
                     // into all four rate kinds, so any rate type picked later reads the same
                     // number.
-                    if (num < 2)
+                    if (version < 2)
                     {
-                        double num3 = BitConverter.ToDouble(wrkByteStreamer.Read(), 0);
-                        blendData.moleRate = num3;
-                        blendData.massRate = num3;
-                        blendData.oilRate = num3;
-                        blendData.gasRate = num3;
+                        double rate = BitConverter.ToDouble(wrkByteStreamer.Read(), 0);
+                        blendData.moleRate = rate;
+                        blendData.massRate = rate;
+                        blendData.oilRate = rate;
+                        blendData.gasRate = rate;
                     }
                     else
                     {
@@ -427,7 +427,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
                 }
                 // The populateFromUpstream flag exists only from version 3 on. For older streams
                 // the field keeps its current value.
-                if (num > 2)
+                if (version > 2)
                 {
                     this.populateFromUpstream = BitConverter.ToBoolean(wrkByteStreamer.Read(), 0);
                 }
@@ -516,13 +516,13 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             item.vars = new List<WrkResolveInterfaceVariable>();
             // outObj must already hold a result. If no blend has been computed, this dereference
             // fails.
-            for (int num = 0; num < this.outObj.NumComponents; num++)
+            for (int i = 0; i < this.outObj.NumComponents; i++)
             {
-                WrkResolveInterfaceVariable wrkResolveInterfaceVariable = new WrkResolveInterfaceVariable();
-                item.vars.Add(wrkResolveInterfaceVariable);
-                wrkResolveInterfaceVariable.rawValue = this.outObj.get_Composition(num);
-                wrkResolveInterfaceVariable.varName = global::ResourceStrings.vch(37637) + this.outObj.get_CompName(num);
-                wrkResolveInterfaceVariable.unitID = 12124u;
+                WrkResolveInterfaceVariable compVar = new WrkResolveInterfaceVariable();
+                item.vars.Add(compVar);
+                compVar.rawValue = this.outObj.get_Composition(i);
+                compVar.varName = global::ResourceStrings.vch(37637) + this.outObj.get_CompName(i);
+                compVar.unitID = 12124u;
             }
             WrkResolveInterfaceNodeVariables inputItem = new WrkResolveInterfaceNodeVariables();
             wrkTimestepData.nodes.Add(inputItem);
@@ -531,15 +531,15 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             // A single unit variable is reused across entries. GetRateAndUnit writes it on each
             // call, and it is copied straight after.
             int unit = 0;
-            for (int num2 = 0; num2 < this.blendData.Count; num2++)
+            for (int j = 0; j < this.blendData.Count; j++)
             {
-                WrkResolveInterfaceVariable wrkResolveInterfaceVariable2 = new WrkResolveInterfaceVariable();
-                inputItem.vars.Add(wrkResolveInterfaceVariable2);
-                BlendData blendData = this.blendData[num2];
+                WrkResolveInterfaceVariable rateVar = new WrkResolveInterfaceVariable();
+                inputItem.vars.Add(rateVar);
+                BlendData blendData = this.blendData[j];
                 double rate = blendData.GetRateAndUnit(ref unit);
-                wrkResolveInterfaceVariable2.rawValue = rate;
-                wrkResolveInterfaceVariable2.unitID = (uint)unit;
-                wrkResolveInterfaceVariable2.varName = blendData.conName + global::ResourceStrings.vch(37648) + blendData.GetVariableName();
+                rateVar.rawValue = rate;
+                rateVar.unitID = (uint)unit;
+                rateVar.varName = blendData.conName + global::ResourceStrings.vch(37648) + blendData.GetVariableName();
             }
             return wrkTimestepData;
         }

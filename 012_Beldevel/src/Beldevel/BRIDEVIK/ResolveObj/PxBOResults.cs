@@ -22,32 +22,32 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 		/// </summary>
 		public unsafe PxBOResults()
 		{
-			NativeResults* ptr = (NativeResults*)Module1.AllocateNative(6744uL);
-			bool flag = false;
-			NativeResults* ptr2;
+			NativeResults* block = (NativeResults*)Module1.AllocateNative(6744uL);
+			bool constructed = false;
+			NativeResults* results;
 			try
 			{
 				// A failed allocation leaves nativeResults null instead of throwing.
-				if (ptr != null)
+				if (block != null)
 				{
-					ptr2 = Module1.ConstructResults(ptr);
-					flag = true;
+					results = Module1.ConstructResults(block);
+					constructed = true;
 				}
 				else
 				{
-					ptr2 = null;
-					flag = true;
+					results = null;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				// Frees the raw block only if construction threw before flag was set.
-				if (!flag)
+				// Frees the raw block only if construction threw.
+				if (!constructed)
 				{
-					Module1.CallUnwindDelete((delegate*<void*, void>)(&Module1.FreeNative), (void*)ptr);
+					Module1.CallUnwindDelete((delegate*<void*, void>)(&Module1.FreeNative), (void*)block);
 				}
 			}
-			this.nativeResults = ptr2;
+			this.nativeResults = results;
 		}
 
 		private void DisposeManaged()

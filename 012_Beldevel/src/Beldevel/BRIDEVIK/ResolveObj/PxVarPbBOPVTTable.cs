@@ -27,15 +27,15 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 		public unsafe PxVarPbBOPVTTable(NativePvtTable* p)
 			: base(false, p)
 		{
-			bool flag = false;
+			bool populated = false;
 			try
 			{
 				this.PopulateUndersaturatedTable(-1);
-				flag = true;
+				populated = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!populated)
 				{
 					base.Dispose(true);
 				}
@@ -76,14 +76,14 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 		{
 			get
 			{
-				List<PxBOPVTTable> text = this.undersaturatedTable;
-				if (text == null)
+				List<PxBOPVTTable> tables = this.undersaturatedTable;
+				if (tables == null)
 				{
 					// Returns null rather than an empty collection while the tables are not yet
 					// populated.
 					return null;
 				}
-				return text.AsReadOnly();
+				return tables.AsReadOnly();
 			}
 		}
 
