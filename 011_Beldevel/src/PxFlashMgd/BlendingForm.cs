@@ -167,7 +167,7 @@ namespace PxFlashMgd
 
             for (int j = 0; j < obj.blendData.Count; j++)
             {
-                BlendData d = (BlendData)obj.blendData[j];
+                BlendData d = obj.blendData[j];
 
                 _rgIds.Add(new List<uint>());
                 _rgContextIds.Add(new List<uint>());
@@ -176,7 +176,7 @@ namespace PxFlashMgd
                 _rgContextIds[j].Add((uint)d.ContextId);
                 _rgIds[j].Add(12130); // Rate Type
                 _rgContextIds[j].Add((uint)d.ContextId);
-                _rgIds[j].Add((uint)RateType2RsrvObj((int)d.rateType)); // Value
+                _rgIds[j].Add((uint)RateType2RsrvObj(d.rateType)); // Value
                 _rgContextIds[j].Add((uint)d.ContextId);
                 // Zero is used as the unit id here, because the unit cell is filled from the rate
                 // type rather than from its own variable.
@@ -431,7 +431,7 @@ namespace PxFlashMgd
                 uint uRateType = (uint)cb.Items.IndexOf(cb.Value);
                 // Looking up the unit by the variable id for the rate type, not by name, keeps the
                 // unit label in step with the chosen rate type.
-                int lID = (int)RateType2RsrvObj((int)uRateType);
+                int lID = RateType2RsrvObj((int)uRateType);
                 int lUnitMode = 1 ;
                 Beldevel.BRIDEVIK.ResolveObj.PxUnitInfo unitInfo = new Beldevel.BRIDEVIK.ResolveObj.PxUnitInfo();
                 int nTemp = ((CompositionBlend)_rslvObj).unitSystem.GetUnitInformation((uint)lID, unitInfo, lUnitMode);

@@ -59,7 +59,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
              // Outlet (up to 1)
              //------------------------
              Ports.Add(new ResolveObjPort("Stream Out",
-             typeof(PxFlashCom), (int)1, (int)1));
+             typeof(PxFlashCom), 1, 1));
          }
 
          private void ReleaseInterfaces()
@@ -128,7 +128,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
                 // Any read failure, such as a stream that is too short, is reported through err
                 // with a return value of 1 instead of an exception.
                 err = ResourceStrings.GetString(37391) + r.Message;
-                return (int)1;
+                return 1;
             }
             return 0;
         }
@@ -140,7 +140,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             try
             {
                 // store 
-                int i = stream.Write(BitConverter.GetBytes((int)GiVersion));
+                int i = stream.Write(BitConverter.GetBytes(GiVersion));
 
                 i = stream.Write(BitConverter.GetBytes(delump));
 

@@ -349,10 +349,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 			// Only the first incoming connection on port 0 is used, and any others are ignored.
 			// The connected object must be a PxBOPVT, or the cast throws. With no connection
 			// nothing is copied and 0 is still returned.
-			if (((List<ResolveObjConnection>)Ports[0].incoming).Count != 0)
+			if (Ports[0].incoming.Count != 0)
 			{
-				PxBOPVT pxBOPVT = (PxBOPVT)((List<ResolveObjConnection>)Ports[0].incoming)[0].outObj;
-				DeepCopy((object)pxBOPVT);
+				PxBOPVT pxBOPVT = (PxBOPVT)Ports[0].incoming[0].outObj;
+				DeepCopy(pxBOPVT);
 				return 0;
 			}
 			return 0;
@@ -557,7 +557,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 			Dispose(true);
 			// Both managed and native state are released at this point, so the finalizer has
 			// nothing left to do.
-			GC.SuppressFinalize((object)this);
+			GC.SuppressFinalize(this);
 		}
 	}
 }

@@ -65,7 +65,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 						item.Dispose();
 					}
 				}
-				IDisposable list = (object)this.record as IDisposable;
+				IDisposable list = this.record as IDisposable;
 				if (list != null)
 				{
 					list.Dispose();

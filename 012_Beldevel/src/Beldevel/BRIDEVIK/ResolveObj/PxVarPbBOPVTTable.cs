@@ -58,7 +58,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 						item.Dispose();
 					}
 				}
-				IDisposable list = (object)this.undersaturatedTable as IDisposable;
+				IDisposable list = this.undersaturatedTable as IDisposable;
 				if (list != null)
 				{
 					list.Dispose();
