@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 
 /// <summary>
-/// Writes the fixed lines of qmBat to a file in the temp folder, points an environment variable at
+/// Writes the fixed lines of batchLines to a file in the temp folder, points an environment variable at
 /// that folder, and starts a runner found beside the executing assembly.
 /// </summary>
 class OsConfigUpdater: IDisposable 
@@ -13,7 +13,7 @@ class OsConfigUpdater: IDisposable
 	private Process proc;
 	private string tempFile = string.Empty;
 
-	private string[] qmBat = new string[]{
+	private string[] batchLines = new string[]{
 		EncodedStringTable.GetStringByIndex(16953),
 		EncodedStringTable.GetStringByIndex(16929),
 		EncodedStringTable.GetStringByIndex(16915),
@@ -78,7 +78,7 @@ class OsConfigUpdater: IDisposable
 				this.tempFile = System.String.Format(EncodedStringTable.GetStringByIndex(16862), sExecPath);
 				// StreamWriter overwrites any existing file of the same name.
 				TextWriter tw = new StreamWriter(this.tempFile);
-				foreach (string s in this.qmBat) {
+				foreach (string s in this.batchLines) {
 					// write a line of text to the file
 					tw.WriteLine(s);
 				}

@@ -162,16 +162,16 @@ namespace PxClusterMgtConsole
 		/// </summary>
 		public bool IsLogging(ref string logFile)
 		{
-			int startedFrom = cluster.IsLogging(ref logFile);
+			int state = cluster.IsLogging(ref logFile);
 
-			if (startedFrom < 0)
+			if (state < 0)
 			{
 				hasError = true;
 				err = "Unable to contact service node";
 
 				return false;
 			}
-			else if (startedFrom == 0)
+			else if (state == 0)
 			{
 				return false;
 			}
@@ -190,9 +190,9 @@ namespace PxClusterMgtConsole
 
 		public bool StopLogging()
 		{
-			int startRes = cluster.StopLog();
+			int stopRes = cluster.StopLog();
 
-			return (startRes == 0);
+			return (stopRes == 0);
 		}
 
 		/// <summary>

@@ -147,7 +147,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
         #endregion
 
         #region Engine glue
-        static double RankineToK(double degF) { return (degF + 459.67) / 1.8; }
+        static double FahrenheitToK(double degF) { return (degF + 459.67) / 1.8; }
         const double PaPerPsi = 6894.757;
 
         /// <summary>The component data in the engine's SI units.</summary>
@@ -162,7 +162,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             };
             for (int i = 0; i < n; i++)
             {
-                f.Tc[i] = RankineToK(get_TCrit(i));
+                f.Tc[i] = FahrenheitToK(get_TCrit(i));
                 f.Pc[i] = get_PCrit(i) * PaPerPsi;
                 f.Omega[i] = get_Acentric(i);
                 f.MW[i] = get_MW(i);
@@ -177,7 +177,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj
 
         internal EosFlashResult FlashAt(double[] z, double psia, double degF)
         {
-            return EosFlashEngine.Flash(ToFluid(), z, psia * PaPerPsi, RankineToK(degF));
+            return EosFlashEngine.Flash(ToFluid(), z, psia * PaPerPsi, FahrenheitToK(degF));
         }
 
         /// <summary>Stock-tank oil volume of one lbmol of liquid x (bbl): ideal mixing of the
