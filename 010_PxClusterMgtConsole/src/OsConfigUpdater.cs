@@ -69,8 +69,7 @@ class OsConfigUpdater: IDisposable
 	/// is null.
 	/// </summary>
 	public int Start(out string stdErr) {
-		string sError = string.Empty;
-		stdErr = sError;
+		stdErr = string.Empty;
 		string sExecPath = Path.GetTempPath();
 		// create batch file
 		while (true) {

@@ -151,9 +151,7 @@ namespace PxClusterMgtConsole
 
 			string jobErr = "";
 			
-			List<PxJobInfoEx> jobs = cluster.QueryJobsFromShare(ref jobErr);
-
-			return jobs;
+			return cluster.QueryJobsFromShare(ref jobErr);
 		}
 
 		/// <summary>
@@ -181,9 +179,7 @@ namespace PxClusterMgtConsole
 
 		public bool StartLogging(string file)
 		{
-			string logFile = file;
-
-			int startRes = cluster.StartLog(logFile);
+			int startRes = cluster.StartLog(file);
 
 			return (startRes == 0);
 		}
@@ -584,9 +580,7 @@ namespace PxClusterMgtConsole
 		/// </summary>
 		public void Start(LogWindow logWindow)
 		{
-			ServiceState curStatus = ServiceInstaller.GetServiceStatus(Name, ServiceName);
-
-			Status = curStatus;
+			Status = ServiceInstaller.GetServiceStatus(Name, ServiceName);
 
 			string computerName = String.IsNullOrEmpty(Name) ? "Local Machine" : Name; // prettify
 
@@ -633,9 +627,7 @@ namespace PxClusterMgtConsole
 		/// </summary>
 		public void Stop(LogWindow logWindow)
 		{
-			ServiceState curStatus = ServiceInstaller.GetServiceStatus(Name, ServiceName);
-
-			Status = curStatus;
+			Status = ServiceInstaller.GetServiceStatus(Name, ServiceName);
 
 			string computerName = String.IsNullOrEmpty(Name) ? "Local Machine" : Name; // prettify
 
@@ -729,9 +721,7 @@ namespace PxClusterMgtConsole
 		/// </summary>
 		public void Install(string exeDir, string shareDir, string accName, string pwd, LogWindow logWindow)
 		{
-			ServiceState curStatus = ServiceInstaller.GetServiceStatus(Name, ServiceName);
-
-			Status = curStatus;
+			Status = ServiceInstaller.GetServiceStatus(Name, ServiceName);
 
 			string computerName = String.IsNullOrEmpty(Name) ? "Local Machine" : Name; // prettify
 

@@ -515,9 +515,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj
             {
                 throw new Exception(global::ResourceStrings.GetString(36627));
             }
-            IntPtr tmp = IntPtr.Zero;
             // The window handle is passed as zero.
-            EOSIN.Edit(tmp, true);
+            EOSIN.Edit(IntPtr.Zero, true);
             return;
         }
         public int GetComponentIndex(string comp)

@@ -94,8 +94,7 @@ namespace Beldevel.BRIDEVIK.WaterChemistryWrapper
         /// </summary>
         public unsafe string GetLastError()
         {
-            string s = new string(m_sErrorMessage);
-            return s ;
+            return new string(m_sErrorMessage);
         }
 
         public List<ResultData> GetResultData()
