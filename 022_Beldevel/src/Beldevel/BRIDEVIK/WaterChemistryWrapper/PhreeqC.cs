@@ -77,11 +77,11 @@ namespace Beldevel.BRIDEVIK.WaterChemistryWrapper
             String temp = Path.GetTempPath();
             // Both names come from GetRandomFileName so concurrent instances in the same temp
             // folder do not share files.
-            String wci = Path.Combine(temp, Path.ChangeExtension(Path.GetRandomFileName(), "wco"));
+            String wco = Path.Combine(temp, Path.ChangeExtension(Path.GetRandomFileName(), "wco"));
             String wce = Path.Combine(temp, Path.ChangeExtension(Path.GetRandomFileName(), "wce"));
 
             m_szWCIFile = null;
-            ptr= Marshal.StringToHGlobalAnsi(wci);
+            ptr= Marshal.StringToHGlobalAnsi(wco);
             m_szWCOFile = (SByte*)ptr.ToPointer();
             ptr = Marshal.StringToHGlobalAnsi(wce);
             m_szWCEFile = (SByte*)ptr.ToPointer();

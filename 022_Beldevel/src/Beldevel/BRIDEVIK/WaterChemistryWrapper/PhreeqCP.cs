@@ -48,11 +48,11 @@ namespace Beldevel.BRIDEVIK.WaterChemistryWrapper
             m_fDataLen = database.Length;
 
             String temp = Path.GetTempPath();
-            String wci = Path.Combine(temp, Path.ChangeExtension(Path.GetRandomFileName(), "wco"));
+            String wco = Path.Combine(temp, Path.ChangeExtension(Path.GetRandomFileName(), "wco"));
             String wce = Path.Combine(temp, Path.ChangeExtension(Path.GetRandomFileName(), "wce"));
 
             m_szWCIFile = null;
-            ptr= Marshal.StringToHGlobalAnsi(wci);
+            ptr= Marshal.StringToHGlobalAnsi(wco);
             m_szWCOFile = (SByte*)ptr.ToPointer();
             ptr = Marshal.StringToHGlobalAnsi(wce);
             m_szWCEFile = (SByte*)ptr.ToPointer();
