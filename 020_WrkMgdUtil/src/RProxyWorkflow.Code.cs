@@ -37,28 +37,28 @@ internal partial class Module1{
 	}
 
 
-	unsafe internal static void ForwardSpVarSlot(CWrkCidIteratorDocData * pIteratorDocData, int dim)
+	unsafe internal static void SetDocDataDimGroup(CWrkCidIteratorDocData * pIteratorDocData, int dim)
 	{
 		Set_Target_oWrkCidIteratorDocDataDimGroup(pIteratorDocData,dim);
 	}
-	unsafe internal static wrkVarType GetSpVarType(CWrkCidIteratorDocData * pIteratorDocData)
+	unsafe internal static wrkVarType GetDocDataVarType(CWrkCidIteratorDocData * pIteratorDocData)
 	{
 		// This always returns -1 cast to wrkVarType, whatever pIteratorDocData points to.
 		return (wrkVarType)(-1);
 	}
-	unsafe internal static void ForwardSqVarSlot(CWrkCidIteratorKeyword * pIteratorKeyword, int dim)
+	unsafe internal static void SetKeywordDimGroup(CWrkCidIteratorKeyword * pIteratorKeyword, int dim)
 	{
 		Set_Target_oWrkCidIteratorKeywordDimGroup(pIteratorKeyword,dim);
 	}
-	unsafe internal static wrkVarType GetSqVarType(CWrkCidIteratorKeyword * pIteratorKeyword)
+	unsafe internal static wrkVarType GetKeywordVarType(CWrkCidIteratorKeyword * pIteratorKeyword)
 	{
 		return (wrkVarType)(-1);
 	}
-	unsafe internal static void ForwardSrVarSlot(CWrkCidIteratorParameterList * pIteratorParameterList, int dim)
+	unsafe internal static void SetParameterListDimGroup(CWrkCidIteratorParameterList * pIteratorParameterList, int dim)
 	{
 		Set_Target_oWrkCidIteratorParameterListDimGroup(pIteratorParameterList,dim);
 	}
-	unsafe internal static wrkVarType GetSrVarType(CWrkCidIteratorParameterList * pIteratorParameterList)
+	unsafe internal static wrkVarType GetParameterListVarType(CWrkCidIteratorParameterList * pIteratorParameterList)
 	{
 		return (wrkVarType)(-1);
 	}
@@ -303,17 +303,17 @@ internal partial class Module1{
     {
     }
 
-    unsafe internal static void ClearHdArray(VectorOfCWrkOperationSelects* pVector)
+    unsafe internal static void ClearOperationSelects(VectorOfCWrkOperationSelects* pVector)
     {
         // MFC's CPtrArray::RemoveAll only drops the stored pointers and never deletes what they
         // point to. The vector must have CPtrArray layout for this cast to hold.
         CPtrArray__RemoveAll((CPtrArray*)pVector);
     }
-    unsafe internal static void ClearFqArray(VectorOfIslands* pVector)
+    unsafe internal static void ClearIslands(VectorOfIslands* pVector)
     {
         CPtrArray__RemoveAll((CPtrArray*)pVector);
     }
-    unsafe internal static void ClearHeArray(VectorOfModItems* pVector)
+    unsafe internal static void ClearModItems(VectorOfModItems* pVector)
     {
         CPtrArray__RemoveAll((CPtrArray*)pVector);
     }
@@ -702,11 +702,11 @@ internal partial class Module1{
         return (WrkWorkflowList)gch.Target;
     }
 
-    unsafe internal static void ClearTlArray(VectorOfCWrkReportItemArrayPTR* pVector)
+    unsafe internal static void ClearReportItemArrays(VectorOfCWrkReportItemArrayPTR* pVector)
     {
         CPtrArray__RemoveAll((CPtrArray*)pVector);
     }
-    unsafe internal static void ClearRzArray(VectorOfWorkflowItems* pVector)
+    unsafe internal static void ClearWorkflowItems(VectorOfWorkflowItems* pVector)
     {
         CPtrArray__RemoveAll((CPtrArray*)pVector);
     }
@@ -879,7 +879,7 @@ internal partial class Module1{
     {
     }
 
-    unsafe internal static void ClearHqArray(VectorOfIteratorItems* pVector)
+    unsafe internal static void ClearIteratorItems(VectorOfIteratorItems* pVector)
     {
         CPtrArray__RemoveAll((CPtrArray*)pVector);
     }
@@ -907,11 +907,11 @@ internal partial class Module1{
         return GetIteratorDlgThisMessageMap();
     }
 
-    unsafe internal static void ClearTcArray(VectorOfLoopItems* pVector)
+    unsafe internal static void ClearLoopItems(VectorOfLoopItems* pVector)
     {
         CPtrArray__RemoveAll((CPtrArray*)pVector);
     }
-    unsafe internal static void ClearSgArray(VectorOfWatchItems* pVector)
+    unsafe internal static void ClearWatchItems(VectorOfWatchItems* pVector)
     {
         CPtrArray__RemoveAll((CPtrArray*)pVector);
     }
@@ -959,7 +959,7 @@ internal partial class Module1{
         return GetLoopDlgThisMessageMap();
     }
 
-    unsafe internal static CRuntimeClass* GetOpoRuntimeClass()
+    unsafe internal static CRuntimeClass* GetBaseDialogRuntimeClass()
     {
         return GetBaseDialogThisClass();
     }
