@@ -418,15 +418,15 @@ internal partial class Module1
         return nui((tObjectCollection*)b, AsServerData, AzName, ApValid, bSubClass);
     }
 
-    internal static unsafe int ktt(CRVSVariableLinkList* b, tFile* A_0)
+    internal static unsafe int ktt(CRVSVariableLinkList* b, tFile* file)
     {
-        return nuh((tObjectCollection*)b, A_0);
+        return nuh((tObjectCollection*)b, file);
     }
 
-    internal static unsafe int ktu(CRVSVariableLinkList* b, CRVSVariableLinkList* A_0)
+    internal static unsafe int ktu(CRVSVariableLinkList* b, CRVSVariableLinkList* other)
     {
         // Reduces nqo's result to 0 or 1: zero stays 0, and any other value becomes 1.
-        return nqo((tObjectCollection*)b, (tObjectCollection*)A_0) == 0 ? 0 : 1;
+        return nqo((tObjectCollection*)b, (tObjectCollection*)other) == 0 ? 0 : 1;
     }
 
     internal static unsafe void kuj(gp* b)

@@ -11,7 +11,7 @@ internal partial class Module1 {
 	/// <summary>
 	/// Left with an empty body; releases nothing.
 	/// </summary>
-	internal static unsafe void delete(void* A_0, void* A_1) {}
+	internal static unsafe void delete(void* p, void* place) {}
 
 	internal static void irl(int hr) {
 		// -2147024882 is 0x8007000E, the out-of-memory HRESULT. It is raised as an MFC memory
@@ -234,8 +234,8 @@ internal partial class Module1 {
 		izl(b);
 	}
 
-	internal static unsafe int izh(CRVSDataIcon* b, ulong A_0, long A_1) {
-		return nsx((CWnd*) b, A_0, A_1);
+	internal static unsafe int izh(CRVSDataIcon* b, ulong wParam, long lParam) {
+		return nsx((CWnd*) b, wParam, lParam);
 	}
 
 	internal static unsafe void izi(CRVSDataIcon* b, uint nFlags, CPoint point) {}
@@ -834,13 +834,13 @@ internal partial class Module1 {
 	}
 
 	/// <summary>
-	/// Deleting-destructor shape: the destructor always runs, and bit 0 of A_0 decides whether the
+	/// Deleting-destructor shape: the destructor always runs, and bit 0 of flags decides whether the
 	/// 56-byte block is also released. For example, flags 1 frees the block and flags 0 leaves the
 	/// memory to the caller.
 	/// </summary>
-	internal static unsafe void* jyr(CWrkParameter* b, uint A_0) {
+	internal static unsafe void* jyr(CWrkParameter* b, uint flags) {
 		jyv(b);
-		if ((A_0 & 1u) != 0) {
+		if ((flags & 1u) != 0) {
 			delete(b, 56ul);
 		}
 

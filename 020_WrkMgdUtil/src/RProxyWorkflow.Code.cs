@@ -250,7 +250,7 @@ internal partial class Module1{
         return Result;
     }
 
-    unsafe internal static AFX_MSGMAP* GetToolBarMessageMap(CWrkToolBar* A_0)
+    unsafe internal static AFX_MSGMAP* GetToolBarMessageMap(CWrkToolBar* self)
 	{
 		return GetToolBarThisMessageMap();
 	}
@@ -259,47 +259,47 @@ internal partial class Module1{
 		gbd=false;
 	}
 
-    unsafe internal static AFX_MSGMAP* GetCtrlMessageMap(CWrkCtrl* A_0)
+    unsafe internal static AFX_MSGMAP* GetCtrlMessageMap(CWrkCtrl* self)
     {
         return GetCtrlThisMessageMap();
     }
 
-    unsafe internal static void DisposeCtrlState(CWrkCtrl* A_0)
+    unsafe internal static void DisposeCtrlState(CWrkCtrl* self)
     {
-        GraphUpdateData(A_0);
+        GraphUpdateData(self);
     }
-    unsafe internal static void ResetCtrlState(CWrkCtrl* A_0)
+    unsafe internal static void ResetCtrlState(CWrkCtrl* self)
     {
-        Graph_DblClkFlowWorkflow(A_0);
+        Graph_DblClkFlowWorkflow(self);
     }
-    unsafe internal static void ClearCtrlState(CWrkCtrl* A_0)
+    unsafe internal static void ClearCtrlState(CWrkCtrl* self)
     {
-        OnRButtonDown(A_0);
+        OnRButtonDown(self);
     }
-    unsafe internal static void ClearCtrlSelection(CWrkCtrl* A_0, ulong uID)
+    unsafe internal static void ClearCtrlSelection(CWrkCtrl* self, ulong uID)
     {
         // The selection is always cleared with palette value -1 and true, whatever uID is.
-        OnObjectSelected(A_0,(enuPaletteSelect)(-1),true);
+        OnObjectSelected(self,(enuPaletteSelect)(-1),true);
     }
-    unsafe internal static void RefreshCtrlRect(CWrkCtrl* A_0)
+    unsafe internal static void RefreshCtrlRect(CWrkCtrl* self)
     {
-        CWrkRect *IslandBoundingBoxPTR = GetAllShapesBoundingBox(A_0);
+        CWrkRect *IslandBoundingBoxPTR = GetAllShapesBoundingBox(self);
 
         // When no shapes give a bounding box, the scroll size is left as it was.
         if (IslandBoundingBoxPTR!= null)
         {
             //Create the new size
-            SetDeviceScroll(A_0,IslandBoundingBoxPTR);
+            SetDeviceScroll(self,IslandBoundingBoxPTR);
         }
     }
-    unsafe internal static void UpdateCtrl(CWrkCtrl* A_0)
+    unsafe internal static void UpdateCtrl(CWrkCtrl* self)
     {
-        ResetScrollRangeFromRect(A_0);
+        ResetScrollRangeFromRect(self);
     }
-    unsafe internal static void OnCtrlResize(CWrkCtrl* A_0, uint nType, int cx, int cy)
+    unsafe internal static void OnCtrlResize(CWrkCtrl* self, uint nType, int cx, int cy)
     {
     }
-    unsafe internal static void OnCtrlIdle(CWrkCtrl* A_0)
+    unsafe internal static void OnCtrlIdle(CWrkCtrl* self)
     {
     }
 
@@ -318,79 +318,79 @@ internal partial class Module1{
         CPtrArray__RemoveAll((CPtrArray*)pVector);
     }
 
-    unsafe internal static int TryLoadDefaultAssembly(CWrkclDefaultAssembly* A_0, ATL.NativeCString* sDLL, bool loadGraphics, ATL.NativeCString* sErr)
+    unsafe internal static int TryLoadDefaultAssembly(CWrkclDefaultAssembly* self, ATL.NativeCString* sDLL, bool loadGraphics, ATL.NativeCString* sErr)
     {
         // bool__LoadCodeFile is tried only when LoadCodeFileInternal returns null. If the internal
         // load returns anything else, the result is 0.
-        if (LoadCodeFileInternal((CWrkclAssemblyBase*)A_0,CString__ConvertFrom((ATL.CSimpleString*)sDLL),0L) == null)
-            return bool__LoadCodeFile(A_0, sDLL,loadGraphics,sErr);
+        if (LoadCodeFileInternal((CWrkclAssemblyBase*)self,CString__ConvertFrom((ATL.CSimpleString*)sDLL),0L) == null)
+            return bool__LoadCodeFile(self, sDLL,loadGraphics,sErr);
         else
             return 0;
     }
 
-    unsafe internal static enuCallType GetCallType(CWrkCallBase* A_0)
+    unsafe internal static enuCallType GetCallType(CWrkCallBase* self)
     {
         return enuCallType.wrkCallDLL;
     }
 
-    unsafe internal static int GetCallFiles(CWrkCallBase* A_0, CWrkStringArray* clFiles)
+    unsafe internal static int GetCallFiles(CWrkCallBase* self, CWrkStringArray* clFiles)
     {
         return 0;
     }
 
-    unsafe internal static int GetCallSearchPath(CWrkCallBase* A_0, CWrkStringArray* clSearchPath)
+    unsafe internal static int GetCallSearchPath(CWrkCallBase* self, CWrkStringArray* clSearchPath)
     {
         return 0;
     }
 
-    unsafe internal static void InitializeCall(CWrkCallBase* A_0, enuInitialisationCall enuInitCall, CWrkDataFlow* pTopLevel)
+    unsafe internal static void InitializeCall(CWrkCallBase* self, enuInitialisationCall enuInitCall, CWrkDataFlow* pTopLevel)
     {
     }
 
-    unsafe internal static int ValidateCallLabel(CWrkCallBase* A_0, CWrkDataFlow* pTopLevel, CWrkDataFlow* pCurrent, ATL.NativeCString* sLabel, ATL.NativeCString* sErr)
-    {
-        return 0;
-    }
-
-    unsafe internal static int CollectCallErrors(CWrkCallBase* A_0, CWrkDataFlow* pTopLevel, CWrkDataFlow* pCurrent, ATL.NativeCString* sLabel, CStringArray* clErrors)
+    unsafe internal static int ValidateCallLabel(CWrkCallBase* self, CWrkDataFlow* pTopLevel, CWrkDataFlow* pCurrent, ATL.NativeCString* sLabel, ATL.NativeCString* sErr)
     {
         return 0;
     }
 
-    unsafe internal static int SerializeCall(CWrkCallBase* A_0, CWrkStream* p, bool bRead, CWrkTypeMap* pTypeMapping, int iVer)
+    unsafe internal static int CollectCallErrors(CWrkCallBase* self, CWrkDataFlow* pTopLevel, CWrkDataFlow* pCurrent, ATL.NativeCString* sLabel, CStringArray* clErrors)
     {
         return 0;
     }
 
-    unsafe internal static void SetCallAssembly(CWrkCallBase* A_0, CWrkclDefaultAssembly* A_1)
+    unsafe internal static int SerializeCall(CWrkCallBase* self, CWrkStream* p, bool bRead, CWrkTypeMap* pTypeMapping, int iVer)
+    {
+        return 0;
+    }
+
+    unsafe internal static void SetCallAssembly(CWrkCallBase* self, CWrkclDefaultAssembly* pAssembly)
     {
     }
 
-    unsafe internal static CWrkStringArray* GetCallParameters(CWrkCallBase* A_0)
+    unsafe internal static CWrkStringArray* GetCallParameters(CWrkCallBase* self)
     {
         return null;
     }
 
-    unsafe internal static int ChangeCallTarget(CWrkCallBase* A_0, ATL.NativeCString* newAssemblyName, ATL.NativeCString* newTypeName, ATL.NativeCString* newMethodName, CStringArray* newParameterTypes, CStringArray* clParams, ATL.NativeCString* sNewReturnVar)
+    unsafe internal static int ChangeCallTarget(CWrkCallBase* self, ATL.NativeCString* newAssemblyName, ATL.NativeCString* newTypeName, ATL.NativeCString* newMethodName, CStringArray* newParameterTypes, CStringArray* clParams, ATL.NativeCString* sNewReturnVar)
     {
         return 0;
     }
-    unsafe internal static enuCallType GetObjMethodCallType(CWrkObjMethodCall* A_0)
+    unsafe internal static enuCallType GetObjMethodCallType(CWrkObjMethodCall* self)
     {
         return enuCallType.wrkCallObjectMethod;
     }
-    unsafe internal static enuCallType GetAssemblyCallType(CWrkAssemblyCall* A_0)
+    unsafe internal static enuCallType GetAssemblyCallType(CWrkAssemblyCall* self)
     {
         return enuCallType.wrkCallDLL;
     }
-    unsafe internal static enuCallType GetWorkflowCallType(CWrkWorkflowCall* A_0)
+    unsafe internal static enuCallType GetWorkflowCallType(CWrkWorkflowCall* self)
     {
         return enuCallType.wrkCallWorkflow;
     }
-    unsafe internal static void InitializeObjMethodCall(CWrkObjMethodCall* A_0, enuInitialisationCall enuInitCall, CWrkDataFlow* pTopLevel)
+    unsafe internal static void InitializeObjMethodCall(CWrkObjMethodCall* self, enuInitialisationCall enuInitCall, CWrkDataFlow* pTopLevel)
     {
     }
-    unsafe internal static void InitializeWorkflowCall(CWrkWorkflowCall* A_0, enuInitialisationCall enuInitCall, CWrkDataFlow* pTopLevel)
+    unsafe internal static void InitializeWorkflowCall(CWrkWorkflowCall* self, enuInitialisationCall enuInitCall, CWrkDataFlow* pTopLevel)
     {
     }
 
@@ -742,7 +742,7 @@ internal partial class Module1{
         return true;
     }
 
-    unsafe internal static bool IsManagedEnumVarB(CWrkManagedEnumVariable* A_0)
+    unsafe internal static bool IsManagedEnumVarB(CWrkManagedEnumVariable* self)
     {
         return true;
     }
@@ -756,7 +756,7 @@ internal partial class Module1{
         return GetThisClass();
     }
 
-    unsafe internal static AFX_MSGMAP* GetOperationListMessageMap(CWrkOperationListDlg* A_0)
+    unsafe internal static AFX_MSGMAP* GetOperationListMessageMap(CWrkOperationListDlg* self)
     {
         return GetOperationListThisMessageMap();
     }
@@ -768,7 +768,7 @@ internal partial class Module1{
         return 1; //visible
     }
 
-    unsafe internal static long HandleOperationListCommand(CWrkOperationListDlg* pthis,ulong A_0, long A_1)
+    unsafe internal static long HandleOperationListCommand(CWrkOperationListDlg* pthis,ulong wParam, long lParam)
     {
         // The 0 for bDisableIfNoHndler leaves controls that have no command handler enabled rather
         // than greying them out.
@@ -776,9 +776,9 @@ internal partial class Module1{
         return 0;
     }
 
-    unsafe internal static void UpdateOperationList(CWrkOperationListDlg* A_0)
+    unsafe internal static void UpdateOperationList(CWrkOperationListDlg* self)
     {
-        OnOperationlistdlgCopy(A_0);
+        OnOperationlistdlgCopy(self);
     }
     unsafe internal static void RefreshOperationListIfChanged(CWrkOperationListDlg* thisX)
     {
@@ -789,7 +789,7 @@ internal partial class Module1{
         }
     }
 
-    unsafe internal static int FindAndReplaceInItem(CWrkCustomItem* A_0, ATL.NativeCString* sFind, bool bCaseInsensitiveFind, ATL.NativeCString* psReplacement, CStringArray* clDescriptions)
+    unsafe internal static int FindAndReplaceInItem(CWrkCustomItem* self, ATL.NativeCString* sFind, bool bCaseInsensitiveFind, ATL.NativeCString* psReplacement, CStringArray* clDescriptions)
     {
         return 0;
     }
@@ -855,27 +855,27 @@ internal partial class Module1{
         return ptrMain;
     }
 
-    unsafe internal static wrkVarGroup GetIteratorVarGroup(CWrkIteratorVar* A_0)
+    unsafe internal static wrkVarGroup GetIteratorVarGroup(CWrkIteratorVar* self)
     {
         return wrkVarGroup.wrkvarIterator;
     }
-    unsafe internal static bool IsIteratorVarFalseA(CWrkIteratorVar* A_0)
+    unsafe internal static bool IsIteratorVarFalseA(CWrkIteratorVar* self)
     {
         return false;
     }
-    unsafe internal static bool IsIteratorVarTrue(CWrkIteratorVar* A_0)
+    unsafe internal static bool IsIteratorVarTrue(CWrkIteratorVar* self)
     {
         return true;
     }
-    unsafe internal static bool IsIteratorVarFalseB(CWrkIteratorVar* A_0)
+    unsafe internal static bool IsIteratorVarFalseB(CWrkIteratorVar* self)
     {
         return false; //Iterators do not have a parent
     }
-    unsafe internal static wrkVarType GetIteratorVarType(CWrkIteratorVar* A_0)
+    unsafe internal static wrkVarType GetIteratorVarType(CWrkIteratorVar* self)
     {
         return wrkVarType.wrkString;
     }
-    unsafe internal static void InitializeIteratorVar(CWrkIteratorVar* A_0, enuInitialisationCall enuInitCall)
+    unsafe internal static void InitializeIteratorVar(CWrkIteratorVar* self, enuInitialisationCall enuInitCall)
     {
     }
 
@@ -902,7 +902,7 @@ internal partial class Module1{
         return GetThisClass();
     }
 
-    unsafe internal static AFX_MSGMAP* GetIteratorDlgMessageMap(CWrkIteratorDlg* A_0)
+    unsafe internal static AFX_MSGMAP* GetIteratorDlgMessageMap(CWrkIteratorDlg* self)
     {
         return GetIteratorDlgThisMessageMap();
     }
@@ -954,7 +954,7 @@ internal partial class Module1{
         return GetThisClass();
     }
 
-    unsafe internal static AFX_MSGMAP* GetLoopDlgMessageMap(CWrkLoopDlg* A_0)
+    unsafe internal static AFX_MSGMAP* GetLoopDlgMessageMap(CWrkLoopDlg* self)
     {
         return GetLoopDlgThisMessageMap();
     }
@@ -964,39 +964,39 @@ internal partial class Module1{
         return GetBaseDialogThisClass();
     }
 
-    unsafe internal static void DoWatchDataExchange(CWrkWatch* A_0, CDataExchange* pDX)
+    unsafe internal static void DoWatchDataExchange(CWrkWatch* self, CDataExchange* pDX)
     {
     }
 
-    unsafe internal static AFX_MSGMAP* GetWatchMessageMap(CWrkWatch* A_0)
+    unsafe internal static AFX_MSGMAP* GetWatchMessageMap(CWrkWatch* self)
     {
         return GetWatchThisMessageMap();
     }
 
-    unsafe internal static void OnWatchNotifyOff(CWrkWatch* A_0, tagNMHDR* pNMHDR, long* pResult)
+    unsafe internal static void OnWatchNotifyOff(CWrkWatch* self, tagNMHDR* pNMHDR, long* pResult)
     {
         *pResult = 0;
-        SetWatchEnabled(A_0, false);
+        SetWatchEnabled(self, false);
     }
 
-    unsafe internal static void OnWatchNotifyOn(CWrkWatch* A_0, tagNMHDR* pNMHDR, long* pResult)
+    unsafe internal static void OnWatchNotifyOn(CWrkWatch* self, tagNMHDR* pNMHDR, long* pResult)
     {
         *pResult = 0;
-        SetWatchEnabled(A_0, true);
+        SetWatchEnabled(self, true);
     }
 
-    unsafe internal static void OnWatchNotifyRefresh(CWrkWatch* A_0, tagNMHDR* pNMHDR, long* pResult)
+    unsafe internal static void OnWatchNotifyRefresh(CWrkWatch* self, tagNMHDR* pNMHDR, long* pResult)
     {
         // pResult is written only after RefreshWatch returns.
-        RefreshWatch(A_0);
+        RefreshWatch(self);
         *pResult = 0;
     }
 
-    unsafe internal static void OnWatchResize(CWrkWatch* A_0, uint fwSide, tagRECT* pRect)
+    unsafe internal static void OnWatchResize(CWrkWatch* self, uint fwSide, tagRECT* pRect)
     {
         // The base resizable-dialog sizing runs first, so the controls are arranged against the
         // rectangle it has handled.
-        CWrkResizableDlg_OnSizing((CWrkResizableDlg*)A_0, fwSide, pRect);
-        ArrangeWatchControls(A_0);
+        CWrkResizableDlg_OnSizing((CWrkResizableDlg*)self, fwSide, pRect);
+        ArrangeWatchControls(self);
     }
 }
