@@ -29,8 +29,8 @@ internal partial class Module1 {
     /// </summary>
     internal unsafe static long ForwardCommandToBase(
       CWrkOperationListDlg* b,
-      ulong A_0,
-      long A_1)
+      ulong wParam,
+      long lParam)
     {
         DispatchCommandToBase((CWnd*)b,
           (CCmdTarget*)b,

@@ -19,7 +19,7 @@ namespace Lifecycle
         [SecuritySafeCritical]
         internal void AddHandler(EventHandler handler)
         {
-            bool flag1 = false;
+            bool lockTaken = false;
             // Prepares the lock region ahead of time so an out-of-memory or thread abort cannot
             // leave the lock taken.
             RuntimeHelpers.PrepareConstrainedRegions();
@@ -27,14 +27,14 @@ namespace Lifecycle
             try
             {
                 RuntimeHelpers.PrepareConstrainedRegions();
-                Monitor.Enter(@lock, ref flag1);
+                Monitor.Enter(@lock, ref lockTaken);
                 // Compiles the handler now so it can run during shutdown without JIT.
                 RuntimeHelpers.PrepareDelegate(handler);
                 Push(handler);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(@lock);
                 }
@@ -60,12 +60,12 @@ namespace Lifecycle
         [PrePrepareMethod, SecurityCritical]
         private void SingletonDomainUnload(object source, EventArgs arguments)
         {
-            bool flag1 = false;
+            bool lockTaken = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
                 RuntimeHelpers.PrepareConstrainedRegions();
-                Monitor.Enter(@lock, ref flag1);
+                Monitor.Enter(@lock, ref lockTaken);
                 IEnumerator enumerator;
                 // Stack enumeration runs the most recently added handler first.
                 enumerator = GetEnumerator();
@@ -81,17 +81,17 @@ namespace Lifecycle
                 }
                 finally
                 {
-                    IDisposable disposable1;
-                    disposable1 = enumerator as IDisposable;
-                    if(disposable1 != null)
+                    IDisposable disposable;
+                    disposable = enumerator as IDisposable;
+                    if(disposable != null)
                     {
-                        disposable1.Dispose();
+                        disposable.Dispose();
                     }
                 }
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(@lock);
                 }
