@@ -127,7 +127,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe System.Collections.Generic.List<bool> kmm(qj* b)
+    internal static unsafe System.Collections.Generic.List<bool> GetBoolListHandle(qj* b)
     {
         // The native object stores a GCHandle as an IntPtr-sized value in its first 8 bytes. Every
         // accessor below reads that slot and casts Target to the expected type. A null Target
@@ -138,7 +138,7 @@ internal partial class Module1
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe void kmn(qj* b)
+    internal static unsafe void FreeBoolListHandle(qj* b)
     {
         // Frees the GCHandle and then zeroes the slot, so a later read is recognised as
         // unallocated rather than reusing a freed handle.
@@ -148,7 +148,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe System.Collections.Generic.List<object> kmo(qk* b)
+    internal static unsafe System.Collections.Generic.List<object> GetObjectListHandle(qk* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         return (System.Collections.Generic.List<object>)handle.Target;
@@ -156,7 +156,7 @@ internal partial class Module1
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe void kmp(qk* b)
+    internal static unsafe void FreeObjectListHandle(qk* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Free();
@@ -164,7 +164,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe global::System.Collections.Generic.List<string> kmq(ql* b)
+    internal static unsafe global::System.Collections.Generic.List<string> GetStringListHandle(ql* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         return (global::System.Collections.Generic.List<string>)handle.Target;
@@ -172,7 +172,7 @@ internal partial class Module1
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe void kmr(ql* b)
+    internal static unsafe void FreeStringListHandle(ql* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Free();
@@ -184,56 +184,56 @@ internal partial class Module1
     /// again, so an object is not disposed while it is still being kept. A different old object is
     /// disposed only if it implements IDisposable.
     /// </summary>
-    internal static unsafe void kmx(msclr.qf* b, System.Collections.Generic.List<bool> _new_ptr)
+    internal static unsafe void AssignBoolList(msclr.qf* b, System.Collections.Generic.List<bool> _new_ptr)
     {
-        if ((object)kmm((qj*)b) != (object)_new_ptr)
+        if ((object)GetBoolListHandle((qj*)b) != (object)_new_ptr)
         {
-            if (kmm((qj*)b) != null)
+            if (GetBoolListHandle((qj*)b) != null)
             {
-                IDisposable disposable = (object)kmm((qj*)b) as IDisposable;
+                IDisposable disposable = (object)GetBoolListHandle((qj*)b) as IDisposable;
                 if (disposable != null)
                     disposable.Dispose();
             }
             // The existing handle is retargeted in place rather than freed and allocated again, so
             // the slot value stays the same.
-            knc((qj*)b, _new_ptr);
+            SetBoolListHandle((qj*)b, _new_ptr);
         }
     }
 
-    internal static unsafe void kmy(msclr.qg* b, global::System.Collections.Generic.List<object> _new_ptr)
+    internal static unsafe void AssignObjectList(msclr.qg* b, global::System.Collections.Generic.List<object> _new_ptr)
     {
-        if ((object)kmo((qk*)b) != (object)_new_ptr)
+        if ((object)GetObjectListHandle((qk*)b) != (object)_new_ptr)
         {
-            if (kmo((qk*)b) != null)
+            if (GetObjectListHandle((qk*)b) != null)
             {
-                IDisposable disposable = (object)kmo((qk*)b) as IDisposable;
+                IDisposable disposable = (object)GetObjectListHandle((qk*)b) as IDisposable;
                 if (disposable != null)
                     disposable.Dispose();
             }
-            knd((qk*)b, _new_ptr);
+            SetObjectListHandle((qk*)b, _new_ptr);
         }
     }
 
-    internal static unsafe void kmz(msclr.qh* b, global::System.Collections.Generic.List<string> _new_ptr)
+    internal static unsafe void AssignStringList(msclr.qh* b, global::System.Collections.Generic.List<string> _new_ptr)
     {
-        if ((object)kmq((ql*)b) != (object)_new_ptr)
+        if ((object)GetStringListHandle((ql*)b) != (object)_new_ptr)
         {
-            if (kmq((ql*)b) != null)
+            if (GetStringListHandle((ql*)b) != null)
             {
-                IDisposable disposable = (object)kmq((ql*)b) as IDisposable;
+                IDisposable disposable = (object)GetStringListHandle((ql*)b) as IDisposable;
                 if (disposable != null)
                     disposable.Dispose();
             }
-            kne((ql*)b, _new_ptr);
+            SetStringListHandle((ql*)b, _new_ptr);
         }
     }
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe qj* knc(qj* b, System.Collections.Generic.List<bool> t)
+    internal static unsafe qj* SetBoolListHandle(qj* b, System.Collections.Generic.List<bool> t)
     {
-        // The handle must already have been allocated, for example by kny or kod; otherwise
-        // FromIntPtr on a zero slot throws.
+        // The handle must already have been allocated, for example by AllocBinderListHandle or
+        // AllocBinderHandle; otherwise FromIntPtr on a zero slot throws.
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Target = t;
         return b;
@@ -241,7 +241,7 @@ internal partial class Module1
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe qk* knd(qk* b, System.Collections.Generic.List<object> t)
+    internal static unsafe qk* SetObjectListHandle(qk* b, System.Collections.Generic.List<object> t)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Target = t;
@@ -250,7 +250,7 @@ internal partial class Module1
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe ql* kne(ql* b, global::System.Collections.Generic.List<string> t)
+    internal static unsafe ql* SetStringListHandle(ql* b, global::System.Collections.Generic.List<string> t)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Target = t;
@@ -258,7 +258,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinderList knv(pg* b)
+    internal static unsafe Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinderList GetBinderListHandle(pg* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         return (Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinderList)handle.Target;
@@ -266,7 +266,7 @@ internal partial class Module1
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static unsafe pg* knw(pg* b, Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinderList t)
+    internal static unsafe pg* SetBinderListHandle(pg* b, Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinderList t)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Target = t;
@@ -275,7 +275,7 @@ internal partial class Module1
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static unsafe void knx(pg* b)
+    internal static unsafe void FreeBinderListHandle(pg* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Free();
@@ -284,24 +284,24 @@ internal partial class Module1
 
     [DebuggerStepThrough()]
     [SecuritySafeCritical()]
-    internal static unsafe pg* kny(pg* b)
+    internal static unsafe pg* AllocBinderListHandle(pg* b)
     {
         // Allocates a normal handle with a null target and stores it in the slot. Targets are
-        // assigned later, through knw or kob.
+        // assigned later, through SetBinderListHandle or SetBinderHandle.
         IntPtr handlePtr = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(long*)b = (long)handlePtr;
         return b;
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinder knz(qo* b)
+    internal static unsafe Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinder GetBinderHandle(qo* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         return (Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinder)handle.Target;
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinder koa(qo* b)
+    internal static unsafe Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinder GetBinderHandleCopy(qo* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         return (Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinder)handle.Target;
@@ -309,7 +309,7 @@ internal partial class Module1
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static unsafe qo* kob(qo* b, Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinder t)
+    internal static unsafe qo* SetBinderHandle(qo* b, Beldevel.BRIDEVIK.PxServerGeneric.PxServerGenericBinder t)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Target = t;
@@ -318,7 +318,7 @@ internal partial class Module1
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe void koc(qo* b)
+    internal static unsafe void FreeBinderHandle(qo* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Free();
@@ -327,7 +327,7 @@ internal partial class Module1
 
     [DebuggerStepThrough()]
     [SecuritySafeCritical()]
-    internal static unsafe qo* kod(qo* b)
+    internal static unsafe qo* AllocBinderHandle(qo* b)
     {
         IntPtr handlePtr = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(long*)b = (long)handlePtr;
@@ -521,7 +521,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe PxManagedUtils.Units.IWrkUnitSys kxm(qi* b)
+    internal static unsafe PxManagedUtils.Units.IWrkUnitSys GetUnitSysHandle(qi* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         return (PxManagedUtils.Units.IWrkUnitSys)handle.Target;
@@ -529,7 +529,7 @@ internal partial class Module1
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe void kxn(qi* b)
+    internal static unsafe void FreeUnitSysHandle(qi* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Free();
@@ -540,23 +540,23 @@ internal partial class Module1
     /// Same swap rule for the unit-system interface: equal references are left alone, and the
     /// previous object is disposed only if it implements IDisposable.
     /// </summary>
-    internal static unsafe void kxo(msclr.qe* b, PxManagedUtils.Units.IWrkUnitSys _new_ptr)
+    internal static unsafe void AssignUnitSys(msclr.qe* b, PxManagedUtils.Units.IWrkUnitSys _new_ptr)
     {
-        if ((object)kxm((qi*)b) != (object)_new_ptr)
+        if ((object)GetUnitSysHandle((qi*)b) != (object)_new_ptr)
         {
-            if ((object)kxm((qi*)b) != null)
+            if ((object)GetUnitSysHandle((qi*)b) != null)
             {
-                IDisposable disposable = (object)kxm((qi*)b) as IDisposable;
+                IDisposable disposable = (object)GetUnitSysHandle((qi*)b) as IDisposable;
                 if (disposable != null)
                     disposable.Dispose();
             }
-            kxp((qi*)b, _new_ptr);
+            SetUnitSysHandle((qi*)b, _new_ptr);
         }
     }
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe qi* kxp(qi* b, PxManagedUtils.Units.IWrkUnitSys t)
+    internal static unsafe qi* SetUnitSysHandle(qi* b, PxManagedUtils.Units.IWrkUnitSys t)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Target = t;
@@ -704,7 +704,7 @@ internal partial class Module1
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static unsafe void kxu(hy* b)
+    internal static unsafe void FreePxUnitsHandle(hy* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Free();
@@ -712,26 +712,26 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Swap for the PxUnits held in the handle read by jmz. The old value is disposed through
-    /// IDisposable before the handle is retargeted.
+    /// Swap for the PxUnits held in the handle read by GetPxUnitsHandle. The old value is disposed
+    /// through IDisposable before the handle is retargeted.
     /// </summary>
-    internal static unsafe void kxv(msclr.dg* b, Beldevel.BRIDEVIK.ResolveObj.PxUnits _new_ptr)
+    internal static unsafe void AssignPxUnits(msclr.dg* b, Beldevel.BRIDEVIK.ResolveObj.PxUnits _new_ptr)
     {
-        if ((object)jmz((hy*)b) != (object)_new_ptr)
+        if ((object)GetPxUnitsHandle((hy*)b) != (object)_new_ptr)
         {
-            if ((object)jmz((hy*)b) != null)
+            if ((object)GetPxUnitsHandle((hy*)b) != null)
             {
-                IDisposable disposable = jmz((hy*)b);
+                IDisposable disposable = GetPxUnitsHandle((hy*)b);
                 if (disposable != null)
                     disposable.Dispose();
             }
-            kxw((hy*)b, _new_ptr);
+            SetPxUnitsHandle((hy*)b, _new_ptr);
         }
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static unsafe hy* kxw(hy* b, Beldevel.BRIDEVIK.ResolveObj.PxUnits t)
+    internal static unsafe hy* SetPxUnitsHandle(hy* b, Beldevel.BRIDEVIK.ResolveObj.PxUnits t)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Target = t;
@@ -919,7 +919,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe FormDesigner.UserTemplate lmm(si* b)
+    internal static unsafe FormDesigner.UserTemplate GetUserTemplateHandle(si* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         return (FormDesigner.UserTemplate)handle.Target;
@@ -927,7 +927,7 @@ internal partial class Module1
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static unsafe void lmn(si* b)
+    internal static unsafe void FreeUserTemplateHandle(si* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Free();
@@ -935,7 +935,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe global::Beldevel.BRIDEVIK.VisualWorkflow.VisualWorkflowTypes.WrkWorkflowEntity lmo(sj* b)
+    internal static unsafe global::Beldevel.BRIDEVIK.VisualWorkflow.VisualWorkflowTypes.WrkWorkflowEntity GetWorkflowEntityHandle(sj* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         return (global::Beldevel.BRIDEVIK.VisualWorkflow.VisualWorkflowTypes.WrkWorkflowEntity)handle.Target;
@@ -943,7 +943,7 @@ internal partial class Module1
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static unsafe void lmp(sj* b)
+    internal static unsafe void FreeWorkflowEntityHandle(sj* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Free();
@@ -951,7 +951,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe CWrkCustomItemDelegates lmq(sk* b)
+    internal static unsafe CWrkCustomItemDelegates GetCustomItemDelegatesHandle(sk* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         return (CWrkCustomItemDelegates)handle.Target;
@@ -959,7 +959,7 @@ internal partial class Module1
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static unsafe void lmr(sk* b)
+    internal static unsafe void FreeCustomItemDelegatesHandle(sk* b)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)b));
         handle.Free();

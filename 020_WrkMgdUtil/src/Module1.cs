@@ -440,7 +440,7 @@ internal partial class Module1 {
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe Beldevel.BRIDEVIK.ResolveObj.PxUnits jmz(hy* b) { return ((Beldevel.BRIDEVIK.ResolveObj.PxUnits) ((GCHandle) (IntPtr) (long) *(long*) b).Target); }
+	internal static unsafe Beldevel.BRIDEVIK.ResolveObj.PxUnits GetPxUnitsHandle(hy* b) { return ((Beldevel.BRIDEVIK.ResolveObj.PxUnits) ((GCHandle) (IntPtr) (long) *(long*) b).Target); }
 
 	/// <summary>
 	/// The self-assignment guard skips the copy when both sides are the same object, so the source
