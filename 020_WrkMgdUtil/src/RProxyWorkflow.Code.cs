@@ -246,8 +246,7 @@ internal partial class Module1{
         long resourceId = (ushort)nIDResource;
         // The 2 is RT_BITMAP. When no bitmap is found, LoadBitmap yields a null handle and
         // CGdiObject::Attach returns 0, which is passed straight back.
-        int Result = CGdiObject_Attach((CGdiObject*)pBitmap, (void*)LoadBitmapW(AfxFindResourceHandle(resourceId, 2L/*RT_BITMAP*/), resourceId));
-        return Result;
+        return CGdiObject_Attach((CGdiObject*)pBitmap, (void*)LoadBitmapW(AfxFindResourceHandle(resourceId, 2L/*RT_BITMAP*/), resourceId));
     }
 
     unsafe internal static AFX_MSGMAP* GetToolBarMessageMap(CWrkToolBar* self)
