@@ -303,15 +303,15 @@ namespace ZennoRen.MPP.MPPCalc {
             tbTitle = pAddTextBoxPpc(ppc, text, 0f, 162f, ContentAlignment.BottomLeft, "Arial", 3f, true, 0f);
 
             if (engOpPointLiqFlowGLR != null) {
-                string text2 = "";
+                string premisesText = "";
                 if (perfCalc.CharacteristicType == MPPCharacteristicType.IsoSpeed) {
-                    text2 = string.Format("GLR const = {0}", engOpPointLiqFlowGLR.InletOpData.GLR.ToString("#0.00"));
+                    premisesText = string.Format("GLR const = {0}", engOpPointLiqFlowGLR.InletOpData.GLR.ToString("#0.00"));
                 }
                 if (perfCalc.CharacteristicType == MPPCharacteristicType.IsoGLR) {
-                    text2 = string.Format("SPEED const = {0} rpm", engOpPointLiqFlowGLR.PumpSpeed.ToString("#0"));
+                    premisesText = string.Format("SPEED const = {0} rpm", engOpPointLiqFlowGLR.PumpSpeed.ToString("#0"));
                 }
-                if (text2.Length > 0) {
-                    PcfTextBox tbPremises = pAddTextBoxPpc(ppc, text2, 0f, 156f, ContentAlignment.BottomLeft, "Arial", 3f, true, 0f);
+                if (premisesText.Length > 0) {
+                    PcfTextBox tbPremises = pAddTextBoxPpc(ppc, premisesText, 0f, 156f, ContentAlignment.BottomLeft, "Arial", 3f, true, 0f);
                     tbPremises.DisplayPropText.TextBlockAlign = ContentAlignment.MiddleCenter;
                     tbPremises.DisplayPropText.BackColor = Color.White;
                     tbPremises.DisplayPropText.BorderColor = Color.Black;

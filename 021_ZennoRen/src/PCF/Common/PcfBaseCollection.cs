@@ -31,13 +31,13 @@ namespace ZennoRen.PCF.Common
             {
                 // This cast throws InvalidCastException for an item that does not implement
                 // IPcfTreeObject. The null check below only catches null items.
-                IPcfTreeObject obj2 = (IPcfTreeObject) this[i];
-                if (obj2 == null)
+                IPcfTreeObject treeObject = (IPcfTreeObject) this[i];
+                if (treeObject == null)
                 {
                     string message = ReflectionLib.GetMethodFullName(1, "Collection item with index {0} of collection {1} (implementing IPcfTreeObject) does not also implement interface IPcfTreeObject." + "You need to check your implementation for violations of existing design concepts.", new object[] { i, this.ObjectName });
                     throw new PcfPumpException(message);
                 }
-                PcfDataTreeNode item = obj2.CreateDataTreeNode(obj2.ObjectName, includeDataItems);
+                PcfDataTreeNode item = treeObject.CreateDataTreeNode(treeObject.ObjectName, includeDataItems);
                 node.DataTreeNodes.Add(item);
             }
             return node;
@@ -53,16 +53,16 @@ namespace ZennoRen.PCF.Common
             {
                 return this;
             }
-            foreach (TItem local in this)
+            foreach (TItem item in this)
             {
-                if (local == null)
+                if (item == null)
                 {
                     continue;
                 }
-                ITreeObject obj2 = ((ITreeObject) local).FindTreeObject(key);
-                if (obj2 != null)
+                ITreeObject found = ((ITreeObject) item).FindTreeObject(key);
+                if (found != null)
                 {
-                    return obj2;
+                    return found;
                 }
             }
             return null;

@@ -72,20 +72,20 @@ namespace ZennoRen.PCF.Common
         /// </summary>
         public static string InsertFixRoundingFormat(string variableName, int fixRounding)
         {
-            int num;
-            string str2;
+            int oldRounding;
+            string nameWithoutMarker;
             // A name without a marker goes through unchanged; the parsed rounding value is thrown
             // away because only the marker's removal matters here.
             if (variableName.Contains("{r("))
             {
-                num = 0;
-                str2 = ParseAndRemoveFixRounding(variableName, ref num);
+                oldRounding = 0;
+                nameWithoutMarker = ParseAndRemoveFixRounding(variableName, ref oldRounding);
             }
             else
             {
-                str2 = variableName;
+                nameWithoutMarker = variableName;
             }
-            return string.Format("{0}{{r({1})}}>", str2.TrimEnd(new char[] { '>' }), fixRounding);
+            return string.Format("{0}{{r({1})}}>", nameWithoutMarker.TrimEnd(new char[] { '>' }), fixRounding);
         }
 
         public bool IsEqualObjectIdentity(PcfObjectLink objectLink)
@@ -109,11 +109,11 @@ namespace ZennoRen.PCF.Common
             Regex regex = new Regex(pattern);
             if (regex.IsMatch(parseString))
             {
-                string str = regex.Match(parseString).Value.Trim(new char[] { '[', ']' });
+                string indexText = regex.Match(parseString).Value.Trim(new char[] { '[', ']' });
                 int result = 0;
                 // int.TryParse fails for a digit run that overflows int; the index then becomes -1
                 // and the text is left in place.
-                if (int.TryParse(str, out result) && (result >= 0))
+                if (int.TryParse(indexText, out result) && (result >= 0))
                 {
                     fixCollectionIndex = result;
                     return regex.Replace(parseString, "");
@@ -165,7 +165,7 @@ namespace ZennoRen.PCF.Common
         /// </summary>
         private static int pParseFormatStringRounding(string formatStringRounding)
         {
-            int num = -2147483648;
+            int rounding = -2147483648;
             if ((formatStringRounding.Length > 0) && formatStringRounding.StartsWith(@"{r("))
             {
                 // Trimming ')' and '}' leaves the signed digits, for example "-2".
@@ -173,14 +173,14 @@ namespace ZennoRen.PCF.Common
                 int result = 0;
                 if (int.TryParse(s, out result))
                 {
-                    num = result;
+                    rounding = result;
                 }
                 else
                 {
-                    num = -2147483648;
+                    rounding = -2147483648;
                 }
             }
-            return num;
+            return rounding;
         }
 
         public override string ToString()

@@ -36,20 +36,20 @@ namespace ZennoRen.PCF.Common
         public float GetAverageTextAngle(PcfAnchorPosition anchorPosition)
         {
             int count = 0;
-            float num2 = 0f;
+            float angleSum = 0f;
             foreach (PcfOpRangeSet set in this)
             {
                 foreach (PcfOpRange range in set.OpRanges)
                 {
                     count++;
-                    num2 += range.GetTextAngle(anchorPosition);
+                    angleSum += range.GetTextAngle(anchorPosition);
                 }
             }
             if (count <= 0)
             {
                 return 0f;
             }
-            return num2 / ((float) count);
+            return angleSum / ((float) count);
         }
 
         public void MoveZOrderDown_OpRanges(SelectedObjectCollection objectsToMove)
@@ -89,15 +89,15 @@ namespace ZennoRen.PCF.Common
 
         public bool Delete_OpRanges(SelectedObjectCollection objectsToDelete)
         {
-            bool flag = false;
+            bool deleted = false;
             foreach (PcfOpRangeSet set in this)
             {
                 if (set.OpRanges.DeleteItems(objectsToDelete))
                 {
-                    flag = true;
+                    deleted = true;
                 }
             }
-            return flag;
+            return deleted;
         }
 
         public void FromXml(XmlElement xElement, string childElementName)
@@ -179,15 +179,15 @@ namespace ZennoRen.PCF.Common
         public void RefreshZOrder()
         {
             int zOrder = -1;
-            int num2 = -1;
+            int rangeZOrder = -1;
             foreach (PcfOpRangeSet set in this)
             {
                 zOrder++;
                 set.ZOrder = zOrder;
                 foreach (PcfOpRange range in set.OpRanges)
                 {
-                    num2++;
-                    range.ZOrder = num2;
+                    rangeZOrder++;
+                    range.ZOrder = rangeZOrder;
                 }
             }
         }

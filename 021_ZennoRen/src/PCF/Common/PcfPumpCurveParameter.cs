@@ -306,16 +306,16 @@ namespace ZennoRen.PCF.Common
     {
       List<NLib.Common.XYValue> commonXyValues = etaXYCurveBU.GetCommonXYValues(powerOutXYCurveBU);
       powerXYCurveBU.ClearPoints();
-      bool flag = false;
+      bool splineReady = false;
       // The output power curve is interpolated by spline, which must be initialised first. A
       // single point is used as it is.
       if (powerOutXYCurveBU.PtNo > 1)
-        flag = powerOutXYCurveBU.InitSpline();
+        splineReady = powerOutXYCurveBU.InitSpline();
       else if (powerOutXYCurveBU.PtNo == 1)
-        flag = true;
+        splineReady = true;
       else
         errInfo?.AddError("(powerOutXYCurveBU.PtNo == 0)");
-      if (flag)
+      if (splineReady)
       {
         for (int index = 0; index < commonXyValues.Count; ++index)
         {
@@ -371,15 +371,15 @@ namespace ZennoRen.PCF.Common
     {
       List<NLib.Common.XYValue> commonXyValues = powerXYCurveBU.GetCommonXYValues(powerOutXYCurveBU);
       etaXYCurveBU.ClearPoints();
-      bool flag = false;
+      bool splineReady = false;
       // As in the power calculation, the spline is set up only for two or more points.
       if (powerOutXYCurveBU.PtNo > 1)
-        flag = powerOutXYCurveBU.InitSpline();
+        splineReady = powerOutXYCurveBU.InitSpline();
       else if (powerOutXYCurveBU.PtNo == 1)
-        flag = true;
+        splineReady = true;
       else
         errInfo?.AddError("(powerOutXYCurveBU.PtNo == 0)");
-      if (flag)
+      if (splineReady)
       {
         for (int index = 0; index < commonXyValues.Count; ++index)
         {
