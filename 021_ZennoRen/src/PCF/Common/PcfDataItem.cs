@@ -139,13 +139,13 @@ namespace ZennoRen.PCF.Common
                 fixRoundingByVariable = pParseFormatStringRounding(formatStringRounding);
                 // An unparsable value, such as one that overflows, keeps the marker in the
                 // returned name.
-                if (fixRoundingByVariable == -2147483648)
+                if (fixRoundingByVariable == int.MinValue)
                 {
                     return parseString;
                 }
                 return regex.Replace(parseString, "");
             }
-            fixRoundingByVariable = -2147483648;
+            fixRoundingByVariable = int.MinValue;
             return parseString;
         }
 
@@ -165,7 +165,7 @@ namespace ZennoRen.PCF.Common
         /// </summary>
         private static int pParseFormatStringRounding(string formatStringRounding)
         {
-            int rounding = -2147483648;
+            int rounding = int.MinValue;
             if ((formatStringRounding.Length > 0) && formatStringRounding.StartsWith(@"{r("))
             {
                 // Trimming ')' and '}' leaves the signed digits, for example "-2".
@@ -177,7 +177,7 @@ namespace ZennoRen.PCF.Common
                 }
                 else
                 {
-                    rounding = -2147483648;
+                    rounding = int.MinValue;
                 }
             }
             return rounding;
@@ -224,7 +224,7 @@ namespace ZennoRen.PCF.Common
                     }
                     // The marker value is negated before it is passed on. {r(n)} asks for -n
                     // digits, and the same -n is used in the non-unit branch below.
-                    if (fixRoundingByVariable != -2147483648)
+                    if (fixRoundingByVariable != int.MinValue)
                     {
                         return activeUnitSetting.ToString(dValue, -fixRoundingByVariable);
                     }
@@ -232,7 +232,7 @@ namespace ZennoRen.PCF.Common
                 }
                 // With no unit group, the value is shown as value * ValueFact + ValueShift.
                 // Example: 2.0 * 1000 + 0 with rounding 1.
-                int numDigits = (fixRoundingByVariable != -2147483648) ? -fixRoundingByVariable : this.ValueRound;
+                int numDigits = (fixRoundingByVariable != int.MinValue) ? -fixRoundingByVariable : this.ValueRound;
                 return ConvLib.MkString((dValue * this.ValueFact) + this.ValueShift, numDigits);
             }
             if (ConvLib.IsObjectDateTime(this.RawValue))
