@@ -115,7 +115,7 @@ namespace ZennoRen.MPP.MPPCalc
 
 		public float BorderPenWidthAll
 		{
-			get { return (Count > 0) ? this[0].PenWidth : (float)0.3;  }
+			get { return (Count > 0) ? this[0].PenWidth : 0.3f;  }
 			set { foreach (MPPEngineOpPoint engineOpPoint in this){ engineOpPoint.PenWidth = value;}}
 		}
 
@@ -133,7 +133,7 @@ namespace ZennoRen.MPP.MPPCalc
 
 		public float SymbolSizeAll
 		{
-			get { return (Count > 0) ? this[0].Size : (float)8;  }
+			get { return (Count > 0) ? this[0].Size : 8f;  }
 			set { foreach (MPPEngineOpPoint engineOpPoint in this){ engineOpPoint.Size = value;}}
 		}
  

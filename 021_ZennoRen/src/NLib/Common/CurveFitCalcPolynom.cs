@@ -255,9 +255,9 @@ namespace ZennoRen.NLib.Common
 					// The residual is the fitted value minus the measured value.
 					m_ResidualsY[K1-1]= CS-m_CurvePtsY[K1-1];
 					m_CalcPointsY[K1-1]=CS;
-					K11= K11 + Math.Pow(m_ResidualsY[K1-1],(double)2);
+					K11= K11 + Math.Pow(m_ResidualsY[K1-1],2);
 					K8=K8+m_CurvePtsY[K1-1];
-					K9=K9+Math.Pow(m_CurvePtsY[K1-1],(double)2);
+					K9=K9+Math.Pow(m_CurvePtsY[K1-1],2);
 				} 
 				// If all y values are equal, the denominator is 0 and the result is NaN or
 				// infinity.

@@ -30,7 +30,7 @@ namespace ZennoRen.NLib.Common
         /// Zero means no scale has been set yet, and CreatePen then skips width correction
         /// altogether.
         /// </summary>
-        static float m_LogUnitsPerPix = (float)0.0;
+        static float m_LogUnitsPerPix = 0f;
 
         /// <summary>
         /// Set the model physical distance represented by one screen pixel given the current graph range.
@@ -95,7 +95,7 @@ namespace ZennoRen.NLib.Common
             int inp;
             // Correction needs a positive width and a known scale. Width 0 is left as is, because
             // GDI+ draws it as a one-pixel hairline.
-            if (m_PenWidthCorrection && pw > (float)0.0 && m_LogUnitsPerPix > (float)0.0)
+            if (m_PenWidthCorrection && pw > 0f && m_LogUnitsPerPix > 0f)
             {   /* Calculation of penWidthCorrection adjusts each penWidth of 0.3 or more, when it spans fewer than 5 pixels,
                  * so that the rendered pen width matches the visually distinct multiples of 2X, 3X, 4X, or 5X the natural pen width.
                  * penWidth in log units will correspond with nice, equally spaced increments in screen pixel space.
@@ -118,23 +118,23 @@ namespace ZennoRen.NLib.Common
                 {
                     // Requests below 0.3 are left unchanged even when they are thin, so hairline
                     // and 0.1/0.2 widths keep their own size.
-                    if (penWidth >= (float)0.3 && penWidth <= (float)0.5)
+                    if (penWidth >= 0.3f && penWidth <= 0.5f)
                     {
-                        pw = (float)2.0 * m_LogUnitsPerPix;
+                        pw = 2f * m_LogUnitsPerPix;
                     }
-                    else if (penWidth > (float)0.5 && penWidth <= (float)1.0)
+                    else if (penWidth > 0.5f && penWidth <= 1f)
                     {
-                        pw = (float)3.0 * m_LogUnitsPerPix;
+                        pw = 3f * m_LogUnitsPerPix;
                     }
-                    else if (penWidth > (float)1.0 && penWidth <= (float)2.0)
+                    else if (penWidth > 1f && penWidth <= 2f)
                     {
-                        pw = (float)4.0 * m_LogUnitsPerPix;
+                        pw = 4f * m_LogUnitsPerPix;
                     }
-                    else if (penWidth > (float)2.0)
+                    else if (penWidth > 2f)
                     {
                         // Every request above 2.0 is capped at 5 pixels, but only while its
                         // natural width is under 5 px.
-                        pw = (float)5.0 * m_LogUnitsPerPix;
+                        pw = 5f * m_LogUnitsPerPix;
                     }
                 }
             }

@@ -47,7 +47,7 @@ namespace ZennoRen.NLib.Common
         double m_BaseUnitFact = 1.0d;
         string m_BaseUnitFactList = "";
         int m_Round = 0;
-        double m_UnitValShift = (double)0;
+        double m_UnitValShift = 0;
         string m_Description = "";
         string m_SpecificCaption = "";
         string m_SpecificUnitSignText = "";

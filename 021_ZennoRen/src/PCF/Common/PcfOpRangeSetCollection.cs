@@ -49,7 +49,7 @@ namespace ZennoRen.PCF.Common
             {
                 return 0f;
             }
-            return angleSum / ((float) count);
+            return angleSum / count;
         }
 
         public void MoveZOrderDown_OpRanges(SelectedObjectCollection objectsToMove)

@@ -12,10 +12,10 @@ namespace ZennoRen.PCF.Common
     /// </summary>
     internal sealed class PcfPumpStageSerie : PcfBase, IXmlIO
     {
-        private int m_SerieSequenceNo = (int) 0;
-        private int m_NumberOfStages = (int)1;
+        private int m_SerieSequenceNo = 0;
+        private int m_NumberOfStages = 1;
 
-        private double m_D2Executed = (double)0.0;
+        private double m_D2Executed = 0.0;
         private string m_HydraulicDataName = "";
 
         public PcfPumpStageSerie()
