@@ -186,10 +186,10 @@ namespace ZennoRen.NLib.Common
         /// <returns></returns>
         public static LinearGradientBrush CreateLinearGradientBrush(Color startColor, Color endColor, int opacityPercent, RectangleWorld rectWorldGradientFill, GradientFillMode gradientFillMode)
         {
-            // Returns null when there is nothing to fill or no gradient is asked for (mode value
-            // 0, a missing or transparent start colour, or identical ends). Callers must check for
+            // Returns null when there is nothing to fill or no gradient is asked for (mode None,
+            // a missing or transparent start colour, or identical ends). Callers must check for
             // null before using the brush.
-            if (rectWorldGradientFill.IsEmpty || (int)gradientFillMode == 0 || startColor == Color.Empty || startColor == Color.Transparent || endColor == Color.Empty || endColor == startColor)
+            if (rectWorldGradientFill.IsEmpty || gradientFillMode == GradientFillMode.None || startColor == Color.Empty || startColor == Color.Transparent || endColor == Color.Empty || endColor == startColor)
             {
                 return null;
             }
