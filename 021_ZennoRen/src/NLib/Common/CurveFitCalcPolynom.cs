@@ -323,7 +323,7 @@ namespace ZennoRen.NLib.Common
 				double sum = polynomCoeffs[0];
 				for(int i=1; i<=polynomDegree; i++)
 				{
-					sum += polynomCoeffs[i] * Math.Pow(xVal, (double)i);
+					sum += polynomCoeffs[i] * Math.Pow(xVal, i);
 				}
 				yVal = sum;
 				return double.IsNaN(yVal) ? -32766 : 0;

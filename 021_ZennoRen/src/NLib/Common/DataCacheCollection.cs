@@ -36,7 +36,7 @@ namespace ZennoRen.NLib.Common
         {
             try
             {
-                XmlLib.WriteObjectToXmlElement((object)this, xElement);
+                XmlLib.WriteObjectToXmlElement(this, xElement);
 
                 foreach (DataCache item in this)
                     item.ToXml(XmlLib.AddChildElement(xElement, childElementName));
@@ -53,7 +53,7 @@ namespace ZennoRen.NLib.Common
                 // Cleared first, so a null element yields an empty collection.
                 if (xElement == null) return;
 
-                XmlLib.InitObjectFromXmlElement((object)this, xElement);
+                XmlLib.InitObjectFromXmlElement(this, xElement);
 
                 foreach (XmlElement item in xElement.SelectNodes(
                                                 String.Format("./{0}", childElementName)))

@@ -73,7 +73,7 @@ namespace ZennoRen.NLib.Common
 
         public DataCacheItem[] ToArray()
         {
-            return base.ToArray() as DataCacheItem[];
+            return base.ToArray();
         }
         #endregion
 

@@ -213,7 +213,7 @@ namespace ZennoRen.NLib.Common
             string descrText = "";
             foreach (TEnumType val in enumValues)
             {
-                object checkVal = val as object;
+                object checkVal = val;
                 // Values that are not defined are skipped without any error. For example, combined
                 // flag values will not appear.
                 if (System.Enum.IsDefined(enumType, checkVal))

@@ -239,7 +239,7 @@ namespace ZennoRen.NLib.Common
 					byte[] metafileBytes = new byte[metafileSize];
 
 					// Get windows metafile bytes.
-					if (0 == GetWinMetaFileBits(hEmf, (int)metafileBytes.Length, metafileBytes, 8, IntPtr.Zero))
+					if (0 == GetWinMetaFileBits(hEmf, metafileBytes.Length, metafileBytes, 8, IntPtr.Zero))
 					{
 						if (errInfo != null)
 						{

@@ -13,7 +13,7 @@ namespace ZennoRen.NLib.Common
         {
             try
             {
-                XmlLib.WriteObjectToXmlElement((object)this, xElement);
+                XmlLib.WriteObjectToXmlElement(this, xElement);
 
                 foreach (TextLabel item in this)
                     item.ToXml(XmlLib.AddChildElement(xElement, childElementName));
@@ -30,7 +30,7 @@ namespace ZennoRen.NLib.Common
                 Clear();
                 if (xElement == null) return;
 
-                XmlLib.InitObjectFromXmlElement((object)this, xElement);
+                XmlLib.InitObjectFromXmlElement(this, xElement);
 
                 // Only direct children with the given name are read, in document order.
                 foreach (XmlElement item in xElement.SelectNodes(

@@ -29,9 +29,9 @@ namespace ZennoRen.PCF.Common
             };
             for (int i = 0; i < this.Count; i++)
             {
-                // This cast throws InvalidCastException for an item that does not implement
-                // IPcfTreeObject. The null check below only catches null items.
-                IPcfTreeObject treeObject = (IPcfTreeObject) this[i];
+                // Every item is a PcfBase and so an IPcfTreeObject; the null check below only
+                // catches null items.
+                IPcfTreeObject treeObject = this[i];
                 if (treeObject == null)
                 {
                     string message = ReflectionLib.GetMethodFullName(1, "Collection item with index {0} of collection {1} (implementing IPcfTreeObject) does not also implement interface IPcfTreeObject." + "You need to check your implementation for violations of existing design concepts.", new object[] { i, this.ObjectName });

@@ -29,15 +29,11 @@ namespace ZennoRen.PCF.Common
                 XmlLib.WriteObjectToXmlElement(this, xElement);
 
                 // add items
-                PcfCalcConfigSystemCurve ep;
                 // Each item gets its own child element in collection order, so FromXml restores
                 // the same order.
                 foreach (PcfCalcConfigSystemCurve entity in this)
                 {
-                    ep = entity as PcfCalcConfigSystemCurve;
-                    // An item that is not a PcfCalcConfigSystemCurve would be null here, and the
-                    // resulting exception is wrapped as PcfPumpException below.
-                    ep.ToXml(XmlLib.AddChildElement(xElement, childElementName));
+                    entity.ToXml(XmlLib.AddChildElement(xElement, childElementName));
                 }
             }
             catch (PcfPumpException)

@@ -846,7 +846,7 @@ namespace ZennoRen.PCF.Common
         if (point.FindFromXY(crdArea, worldPosX, worldPosY, this.PointSymbol))
         {
           // Only the first point hit is selected.
-          objSelector.FoundObjects.Add((ICollectionBaseTKey<string>)point);
+          objSelector.FoundObjects.Add(point);
           return true;
         }
       }
@@ -864,7 +864,7 @@ namespace ZennoRen.PCF.Common
       {
         if (point.FindFromBox(crdArea, rectWorld))
         {
-          objSelector.FoundObjects.Add((ICollectionBaseTKey<string>)point);
+          objSelector.FoundObjects.Add(point);
         }
       }
       // The count includes objects already in the selector before this call.

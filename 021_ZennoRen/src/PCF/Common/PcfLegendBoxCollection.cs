@@ -34,7 +34,7 @@ namespace ZennoRen.PCF.Common
 				// aborts the whole clone with an exception, and no partial collection is returned.
 				if (this.Contains(item.Key))
 				{
-					PcfLegendBox clone = item.CloneObjectGraph() as PcfLegendBox;
+					PcfLegendBox clone = item.CloneObjectGraph();
 					// Without this the clone keeps whatever key CloneObjectGraph gave it, and Add
 					// may assign a new one.
 					if (preserveCollectionKeys)

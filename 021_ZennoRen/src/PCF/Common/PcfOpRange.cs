@@ -482,7 +482,7 @@ namespace ZennoRen.PCF.Common
                     // Undoes the scaling. The long cast before the union truncated the
                     // coordinates, so returned points are accurate only to the integer grid, which
                     // is 1/1000 of the top curve's maximum on each axis.
-                    xyPolgy.PolygonPoints.Add(new XYCurvePoint((double)p.X / xScale, (double)p.Y / yScale));
+                    xyPolgy.PolygonPoints.Add(new XYCurvePoint(p.X / xScale, p.Y / yScale));
                 }
                 XYClipperPolygons[c] = xyPolgy;
                 c++;

@@ -159,13 +159,11 @@ namespace ZennoRen.PCF.Common
                 XmlLib.WriteObjectToXmlElement(this, xElement);
 
                 // add items
-                PcfOpRange x;
                 foreach (PcfOpRange entity in this)
                 {
                     // Items are written in the current list order, so the order after sorting is
                     // what gets stored.
-                    x = entity as PcfOpRange;
-                    x.ToXml(XmlLib.AddChildElement(xElement, childElementName));
+                    entity.ToXml(XmlLib.AddChildElement(xElement, childElementName));
                 }
             }
             catch (PcfPumpException)

@@ -1037,7 +1037,7 @@ namespace ZennoRen.PCF.Common
       // The stage number is stored as a double parameter and rounded back with Convert.ToInt32. A
       // missing parameter gives 0, which hides the TakeOff data items in CreateDataTreeNode.
       get { return Convert.ToInt32(PumpParams.GetVal(PcfPumpParamType.TakeOff_StageNumber, 0.0)); }
-      set { PumpParams.SetVal(PcfPumpParamType.TakeOff_StageNumber, (Double)value); }
+      set { PumpParams.SetVal(PcfPumpParamType.TakeOff_StageNumber, value); }
     }
     #endregion ========== Handling 'TakeOff' parameters ================================
 

@@ -75,14 +75,12 @@ namespace ZennoRen.PCF.Common
                 XmlLib.WriteObjectToXmlElement(this, xElement);
 
                 // add items
-                PcfPumpType pt;
                 // Each pump type gets its own child element, in collection order.
                 foreach (PcfPumpType entity in this)
                 {
                     // Wrapped as PcfSystemException instead of PcfPumpException, unlike the other
                     // collections.
-                    pt = entity as PcfPumpType;
-                    pt.ToXml(XmlLib.AddChildElement(xElement, childElementName));
+                    entity.ToXml(XmlLib.AddChildElement(xElement, childElementName));
                 }
             }
             catch (PcfSystemException)

@@ -124,7 +124,7 @@ namespace ZennoRen.PCF.Common {
       }
 
       if (m_SourcePumpCharBU == null) {
-        PcfPumpCharacteristic sourcePumpCharClone = SourcePumpChar.CloneObjectGraph() as PcfPumpCharacteristic;
+        PcfPumpCharacteristic sourcePumpCharClone = SourcePumpChar.CloneObjectGraph();
 
         if (!sourcePumpCharClone.ConvertAsSourcePumpCharBU(errInfo))
           return null;
