@@ -2253,7 +2253,7 @@ internal unsafe partial class Module1 {
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool InterfaceIsActive(Beldevel.Reveal.CRVInterface* self)
     {
-        return atn;
+        return interfaceActive;
     }
 
     internal static unsafe void XmlElementDestruct(eo* self)
@@ -2318,16 +2318,17 @@ internal unsafe partial class Module1 {
     internal static bool NeedsManagedInitialization()
     {
         int fRetValue;
-        // Initialisation is needed when the first state (bmo) holds and azw is not yet set. It is
-        // also needed when bmp holds, bac is not set, and native startup has not begun (state 0).
-        fRetValue = (bmo() && !azw || bmp() && !bac && (int)__scrt_current_native_startup_state == 0) ? 1 : 0;
+        // Initialisation is needed when the first state (bmo) holds and perProcessInitialized is not
+        // yet set. It is also needed when bmp holds, nativeInitialized is not set, and native startup
+        // has not begun (state 0).
+        fRetValue = (bmo() && !perProcessInitialized || bmp() && !nativeInitialized && (int)__scrt_current_native_startup_state == 0) ? 1 : 0;
         return (byte)fRetValue != 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsDefaultDomainInitialized()
     {
-        return azu;
+        return defaultDomainInitialized;
     }
 
     internal static unsafe void ResetExitRegistered()
@@ -2395,30 +2396,30 @@ internal unsafe partial class Module1 {
     }
 
     /// <summary>
-    /// Runs the native exit callbacks and clears the startup flags. _cexit runs only if azz shows
-    /// the CRT was started by this module. The startup state is then reset to 0 so a later load can
-    /// start again.
+    /// Runs the native exit callbacks and clears the startup flags. _cexit runs only if
+    /// nativeStartedByModule shows the CRT was started by this module. The startup state is then
+    /// reset to 0 so a later load can start again.
     /// </summary>
     [System.Security.SecurityCritical]
     internal static unsafe int NativeDllExitCallback(void* cookie)
     {
         _exit_callback();
-        azw = false;
-        if (azz)
+        perProcessInitialized = false;
+        if (nativeStartedByModule)
         {
             _cexit();
             __scrt_current_native_startup_state = (__scrt_native_startup_state)0;
-            azz = false;
+            nativeStartedByModule = false;
         }
 
-        bac = false;
+        nativeInitialized = false;
         return 0;
     }
 
     /// <summary>
     /// May be called more than once. exitRegistered must be set, and the interlocked exchange on
     /// exitCallbackGuard lets only the first call through. The app exit callbacks run on every such
-    /// call. bnj runs only when this decrement takes the module count azx to zero.
+    /// call. bnj runs only when this decrement takes the module count (moduleRefCount) to zero.
     /// </summary>
     [System.Runtime.ConstrainedExecution.PrePrepareMethod]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
@@ -2430,7 +2431,7 @@ internal unsafe partial class Module1 {
         {
             // The decrement is read before the callbacks run, so the "last one out" decision
             // cannot be changed by work the callbacks do.
-            decremented = System.Threading.Interlocked.Decrement(ref azx) == 0;
+            decremented = System.Threading.Interlocked.Decrement(ref moduleRefCount) == 0;
             RunAppExitCallback();
             if ((byte)(decremented ? 1 : 0) != 0)
             {
@@ -2451,7 +2452,7 @@ internal unsafe partial class Module1 {
         bool decremented;
         try
         {
-            decremented = System.Threading.Interlocked.Decrement(ref azx) == 0;
+            decremented = System.Threading.Interlocked.Decrement(ref moduleRefCount) == 0;
             RunAppExitCallback();
             if ((byte)(decremented ? 1 : 0) != 0)
             {
@@ -2479,7 +2480,7 @@ internal unsafe partial class Module1 {
     }
 
     /// <summary>
-    /// Loads the module under a constrained region. The count azx is raised before bng runs, so a
+    /// Loads the module under a constrained region. The count (moduleRefCount) is raised before bng runs, so a
     /// failure inside bng can be rolled back by CleanupModule.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
@@ -2501,7 +2502,7 @@ internal unsafe partial class Module1 {
             }
             finally
             {
-                System.Threading.Interlocked.Increment(ref azx);
+                System.Threading.Interlocked.Increment(ref moduleRefCount);
                 cleanupWillRun = true;
             }
 
@@ -2509,7 +2510,7 @@ internal unsafe partial class Module1 {
         }
         catch (System.Exception ex)
         {
-            // Cleanup runs only if the count was actually raised. Otherwise azx would be
+            // Cleanup runs only if the count was actually raised. Otherwise moduleRefCount would be
             // decremented below its true value.
             if (cleanupWillRun)
             {
@@ -2725,9 +2726,9 @@ internal unsafe partial class Module1 {
         if (AcquireLockReference() == isUnderLock)
         {
             System.IntPtr unmanagedPointer = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(32 * 8);
-            bao = (delegate*<void>*)EncodePointer((void*)unmanagedPointer);
-            bas = bao;
-            bap = 32ul;
+            exitListBegin = (delegate*<void>*)EncodePointer((void*)unmanagedPointer);
+            exitListEnd = exitListBegin;
+            exitListCapacity = 32ul;
             status = 1;
         }
 

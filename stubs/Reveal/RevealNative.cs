@@ -22,13 +22,13 @@ internal unsafe partial class Module1
     private const string Lib = "RevealNative";
 
     // ---- engine stand-ins on the controller's path ----
-    internal static bool atn;                       // the interface is active
+    internal static bool interfaceActive;
     private static int documentCount;
 
     internal static Beldevel.Reveal.CRVInterface* InterfaceConstruct()
     {
         var p = (Beldevel.Reveal.CRVInterface*)Marshal.AllocHGlobal(sizeof(Beldevel.Reveal.CRVInterface));
-        atn = true;
+        interfaceActive = true;
         LoadUnits();
         return p;
     }
@@ -123,10 +123,10 @@ internal unsafe partial class Module1
     [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)] internal static extern void bli(ep* p0);
 
     // ---- C++/CLI module start-up state: inert ----
-    internal static bool azu, azw, azz, bac;
-    internal static int azx;
-    internal static delegate*<void>* bao, bas;
-    internal static ulong bap;
+    internal static bool defaultDomainInitialized, perProcessInitialized, nativeStartedByModule, nativeInitialized;
+    internal static int moduleRefCount;
+    internal static delegate*<void>* exitListBegin, exitListEnd;
+    internal static ulong exitListCapacity;
     internal static uint __scrt_native_dllmain_reason;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
     [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)] internal static extern void _app_exit_callback();
