@@ -2526,9 +2526,9 @@ internal unsafe partial class Module1
         {
             // The reference count is read before the exit callbacks run; the final release happens
             // only when this was the last reference.
-            bool num = Interlocked.Decrement(ref ModuleRefCount) == 0;
+            bool lastReference = Interlocked.Decrement(ref ModuleRefCount) == 0;
             RunAppExitCallback();
-            if (num)
+            if (lastReference)
                 gjf();
         }
     }
@@ -2544,14 +2544,14 @@ internal unsafe partial class Module1
     {
         try
         {
-            bool num = Interlocked.Decrement(ref ModuleRefCount) == 0;
+            bool lastReference = Interlocked.Decrement(ref ModuleRefCount) == 0;
             RunAppExitCallback();
-            if (num)
+            if (lastReference)
                 gjf();
         }
-        catch (Exception innerException2)
+        catch (Exception cleanupException)
         {
-            ThrowNestedLoadError(innerException, innerException2);
+            ThrowNestedLoadError(innerException, cleanupException);
         }
         catch
         {
@@ -2577,10 +2577,10 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     private static void InitializeLanguageSupport(LanguageSupport* handle)
     {
-        bool flag = false;
+        bool countRaised = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         // The increment sits in a finally block inside a constrained region so it cannot be
-        // interrupted part way. The flag records whether the decrement in cleanup is owed.
+        // interrupted part way. countRaised records whether the decrement in cleanup is owed.
         try
         {
             SetModuleErrorMessage((ano*)handle, "The C++ module failed to load.\n");
@@ -2591,13 +2591,13 @@ internal unsafe partial class Module1
             finally
             {
                 Interlocked.Increment(ref ModuleRefCount);
-                flag = true;
+                countRaised = true;
             }
             gjc(handle);
         }
         catch (Exception ex)
         {
-            if (flag)
+            if (countRaised)
                 CleanupAfterLoadFailure(handle, ex);
             // The message thrown is whichever stage text was set last, so it names the step that
             // failed.
@@ -2605,7 +2605,7 @@ internal unsafe partial class Module1
         }
         catch
         {
-            if (flag)
+            if (countRaised)
                 CleanupAfterLoadFailure(handle, null);
             ThrowModuleLoadError(GetModuleErrorMessage((ano*)handle), null);
         }

@@ -21,9 +21,9 @@ internal struct tString
     /// Destroy.
     /// </summary>
     [SpecialName]
-    public static unsafe void CopyFrom(tString* A_0, tString* A_1)
+    public static unsafe void CopyFrom(tString* target, tString* source)
     {
-        Module1.__cctor(A_0, A_1);
+        Module1.__cctor(target, source);
     }
 
     /// <summary>
@@ -31,9 +31,9 @@ internal struct tString
     /// using the value afterwards, leaves it in whatever state the native side left it.
     /// </summary>
     [SpecialName]
-    public static unsafe void Destroy(tString* A_0)
+    public static unsafe void Destroy(tString* target)
     {
-        Module1.__dstor(A_0);
+        Module1.__dstor(target);
     }
 
 }
@@ -138,15 +138,15 @@ internal struct HHNAMEDITEMINFO
     private long m_mls_value;
 
     [SpecialName]
-    public static unsafe void CopyFrom(HHNAMEDITEMINFO* A_0, HHNAMEDITEMINFO* A_1)
+    public static unsafe void CopyFrom(HHNAMEDITEMINFO* target, HHNAMEDITEMINFO* source)
     {
-        Module1.__cctor(A_0, A_1);
+        Module1.__cctor(target, source);
     }
 
     [SpecialName]
-    public static unsafe void Destroy(HHNAMEDITEMINFO* A_0)
+    public static unsafe void Destroy(HHNAMEDITEMINFO* target)
     {
-        Module1.__dstor(A_0);
+        Module1.__dstor(target);
     }
 
 }
@@ -160,15 +160,15 @@ namespace ATL
         private long m_mls_value;
 
         [SpecialName]
-        public static unsafe void CopyFrom(NativeHandle* A_0, NativeHandle* A_1)
+        public static unsafe void CopyFrom(NativeHandle* target, NativeHandle* source)
         {
-            Module1.__cctor(A_0, A_1);
+            Module1.__cctor(target, source);
         }
 
         [SpecialName]
-        public static unsafe void Destroy(NativeHandle* A_0)
+        public static unsafe void Destroy(NativeHandle* target)
         {
-            Module1.__dstor(A_0);
+            Module1.__dstor(target);
         }
 
     }
@@ -295,15 +295,15 @@ namespace b
         [SecuritySafeCritical]
         internal void AddHandler(EventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
                 RuntimeHelpers.PrepareConstrainedRegions();
-                // The flag becomes true only once the lock is actually held. The finally therefore
+                // lockTaken becomes true only once the lock is actually held. The finally therefore
                 // exits only a lock this call really entered, even if an asynchronous exception
                 // lands between try and Enter.
-                Monitor.Enter(_lock, ref flag);
+                Monitor.Enter(_lock, ref lockTaken);
                 // The delegate is prepared while it is being registered, so it can later run
                 // during unload without needing to be compiled at that point.
                 RuntimeHelpers.PrepareDelegate(handler);
@@ -311,7 +311,7 @@ namespace b
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(_lock);
                 }
@@ -340,12 +340,12 @@ namespace b
         [SecurityCritical, PrePrepareMethod]
         private void SingletonDomainUnload(object source, EventArgs arguments)
         {
-            bool flag = false;
+            bool lockTaken = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
                 RuntimeHelpers.PrepareConstrainedRegions();
-                Monitor.Enter(_lock, ref flag);
+                Monitor.Enter(_lock, ref lockTaken);
                 IEnumerator enumerator = base.GetEnumerator();
                 try
                 {
@@ -368,7 +368,7 @@ namespace b
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(_lock);
                 }

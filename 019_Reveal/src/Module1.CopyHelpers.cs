@@ -2,10 +2,10 @@
 // the names __cctor/__dstor are the ones this half declares under readable names.
 internal unsafe partial class Module1
 {
-    internal static void __cctor(tString* A_0, tString* A_1) => StringAssign(A_0, A_1);
-    internal static void __dstor(tString* A_0) => StringDestruct(A_0);
-    internal static void __cctor(HHNAMEDITEMINFO* A_0, HHNAMEDITEMINFO* A_1) => NamedItemInfoAssign(A_0, A_1);
-    internal static void __dstor(HHNAMEDITEMINFO* A_0) => NamedItemInfoDestruct(A_0);
-    internal static void __cctor(ATL.NativeHandle* A_0, ATL.NativeHandle* A_1) => AtlNativeHandleConstruct(A_0, A_1);
-    internal static void __dstor(ATL.NativeHandle* A_0) => AtlNativeHandleDestruct(A_0);
+    internal static void __cctor(tString* target, tString* source) => StringAssign(target, source);
+    internal static void __dstor(tString* target) => StringDestruct(target);
+    internal static void __cctor(HHNAMEDITEMINFO* target, HHNAMEDITEMINFO* source) => NamedItemInfoAssign(target, source);
+    internal static void __dstor(HHNAMEDITEMINFO* target) => NamedItemInfoDestruct(target);
+    internal static void __cctor(ATL.NativeHandle* target, ATL.NativeHandle* source) => AtlNativeHandleConstruct(target, source);
+    internal static void __dstor(ATL.NativeHandle* target) => AtlNativeHandleDestruct(target);
 }

@@ -2060,17 +2060,17 @@ internal unsafe partial class Module1 {
         uint vl;
         // Only the low 16 bits of AiMask are used in the scaling.
         vl = (ushort)AiMask;
-        ushort num;
-        num = (ushort)(int)((32 - AiIndex) * 0.03125 * vl);
-        ushort uShort2;
-        if (num == 0)
+        ushort scaled;
+        scaled = (ushort)(int)((32 - AiIndex) * 0.03125 * vl);
+        ushort fallback;
+        if (scaled == 0)
         {
-            num = (ushort)AiMask;
-            uShort2 = ((num != 0) ? num : ((ushort)1234));
-            num = uShort2;
+            scaled = (ushort)AiMask;
+            fallback = ((scaled != 0) ? scaled : ((ushort)1234));
+            scaled = fallback;
         }
 
-        return num;
+        return scaled;
     }
 
     internal static int _AfxInitManaged()

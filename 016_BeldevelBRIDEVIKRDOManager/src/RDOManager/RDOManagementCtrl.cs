@@ -420,17 +420,17 @@ namespace RDOManager
             if (gridDisplay)
             {
                 double step = 1.0 / gridSize;
-                double num = val / step;
-                double n = Math.Truncate(num);
-                if (num - n >= 0.5)
+                double steps = val / step;
+                double n = Math.Truncate(steps);
+                if (steps - n >= 0.5)
                 {
-                    num = Math.Ceiling(num);
+                    steps = Math.Ceiling(steps);
                 }
                 else
                 {
-                    num = Math.Floor(num);
+                    steps = Math.Floor(steps);
                 }
-                distVal = num * step;
+                distVal = steps * step;
             }
             return distVal;
         }
