@@ -2197,10 +2197,8 @@ internal unsafe partial class Module1 {
     internal static unsafe int GetVariableMinMax(uint uID, double* AdMin, double* AdMax)
     {
         int iNewID;
-        int res;
         iNewID = OldToNewUnitID((int)uID);
-        res = ((iNewID != -1 && GpNewUnits != null) ? UnitsDefinitionGetVariableMinMax(GpNewUnits, iNewID, AdMin, AdMax, 5, 6) : 0);
-        return res;
+        return (iNewID != -1 && GpNewUnits != null) ? UnitsDefinitionGetVariableMinMax(GpNewUnits, iNewID, AdMin, AdMax, 5, 6) : 0;
     }
 
     internal static unsafe void HashableObjectDestruct(CPXHashableObject* self)
@@ -2433,7 +2431,7 @@ internal unsafe partial class Module1 {
             // cannot be changed by work the callbacks do.
             decremented = System.Threading.Interlocked.Decrement(ref moduleRefCount) == 0;
             RunAppExitCallback();
-            if ((byte)(decremented ? 1 : 0) != 0)
+            if (decremented)
             {
                 bnj();
             }
@@ -2454,7 +2452,7 @@ internal unsafe partial class Module1 {
         {
             decremented = System.Threading.Interlocked.Decrement(ref moduleRefCount) == 0;
             RunAppExitCallback();
-            if ((byte)(decremented ? 1 : 0) != 0)
+            if (decremented)
             {
                 bnj();
             }
@@ -2759,9 +2757,7 @@ internal unsafe partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough]
     internal static System.ModuleHandle GetThisModuleHandle()
     {
-        System.ModuleHandle moduleHandle;
-        moduleHandle = typeof(global::b.ThisModule).Module.ModuleHandle;
-        return moduleHandle;
+        return typeof(global::b.ThisModule).Module.ModuleHandle;
     }
 
     /// <summary>
