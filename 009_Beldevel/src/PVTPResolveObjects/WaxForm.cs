@@ -775,9 +775,7 @@ namespace PVTPResolveObjects
 				// The check compares formatted text, not numbers. Each stored pressure is
 				// converted to user units, formatted with strSigFigs and compared with the cell
 				// string, so any text difference counts as a change.
-				double storedPressure = tests.get_Pressures(row);
-				string pressure = RslvConstants.IsNotNA(storedPressure)
-					? wax.unitSystem.FieldToUser(PressureUnitId, storedPressure, 1).ToString(strSigFigs) : StringTable.aior(23909);
+				string pressure = UserText(wax, PressureUnitId, tests.get_Pressures(row));
 				if (pressureText != pressure)
 				{
 					return true;
@@ -808,19 +806,22 @@ namespace PVTPResolveObjects
 				// Both pressure and temperature are inputs for amount tests, so a text difference
 				// in either column marks the row as changed.
 				string pressureText = (string)testPressuresGrid.Rows[row].Cells[0].Value;
-				double storedPressure = tests.get_Pressures(row);
-				string pressure = RslvConstants.IsNotNA(storedPressure)
-					? wax.unitSystem.FieldToUser(PressureUnitId, storedPressure, 1).ToString(strSigFigs) : StringTable.aior(23909);
+				string pressure = UserText(wax, PressureUnitId, tests.get_Pressures(row));
 				string temperatureText = (string)testPressuresGrid.Rows[row].Cells[1].Value;
-				double storedTemperature = tests.get_Temperatures(row);
-				string temperature = RslvConstants.IsNotNA(storedTemperature)
-					? wax.unitSystem.FieldToUser(TemperatureUnitId, storedTemperature, 1).ToString(strSigFigs) : StringTable.aior(23909);
+				string temperature = UserText(wax, TemperatureUnitId, tests.get_Temperatures(row));
 				if (pressureText != pressure || temperatureText != temperature)
 				{
 					return true;
 				}
 			}
 			return false;
+		}
+
+		/// <summary>A stored field value as its grid cell shows it: in user units, or the NA text.</summary>
+		private string UserText(Wax wax, int unitId, double fieldValue)
+		{
+			return RslvConstants.IsNotNA(fieldValue)
+				? wax.unitSystem.FieldToUser(unitId, fieldValue, 1).ToString(strSigFigs) : StringTable.aior(23909);
 		}
 
 		private void PopulateFormFromInputData()
@@ -973,10 +974,8 @@ namespace PVTPResolveObjects
 			{
 				testPressuresGrid.Rows.Add();
 				DataGridViewRow gridRow = testPressuresGrid.Rows[row];
-				gridRow.Cells[0].Value = RslvConstants.IsNotNA(pressures[row])
-					? wax.unitSystem.FieldToUser(PressureUnitId, pressures[row], 1).ToString(strSigFigs) : notAvailable;
-				gridRow.Cells[1].Value = RslvConstants.IsNotNA(temperatures[row])
-					? wax.unitSystem.FieldToUser(TemperatureUnitId, temperatures[row], 1).ToString(strSigFigs) : notAvailable;
+				gridRow.Cells[0].Value = UserText(wax, PressureUnitId, pressures[row]);
+				gridRow.Cells[1].Value = UserText(wax, TemperatureUnitId, temperatures[row]);
 				if (hasResults)
 				{
 					// A phase count of zero or below is shown as not available.
