@@ -211,8 +211,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 
         public int EditAndMask(IntPtr wnd, [MarshalAs(UnmanagedType.U1)] bool bEditable, [MarshalAs(UnmanagedType.U1)] bool maskResults, [MarshalAs(UnmanagedType.U1)] bool disableInputs)
         {
-            // The form is built with the bEditable argument.
-            PathToSurfaceForm ptsForm = new PathToSurfaceForm(this, bEditable);
+            // The form is editable only when both _editable and the bEditable argument allow it.
+            PathToSurfaceForm ptsForm = new PathToSurfaceForm(this, _editable && bEditable);
         
             if (maskResults)
             {
