@@ -143,10 +143,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             {
                 // Stored values are scaled before they are served. For example, a stored 0.3 is
                 // served as 0.3 * 1800 - 459.67 = 80.33, and 80.33 is converted back to (80.33 +
-                // 459.67) / 1800 = 0.3 on the write-back below. The forward and inverse formulas
-                // must stay exact inverses, or every exchange would drift unchanged values.
+                // 459.67) / 1800 = 0.3 on the write-back below, which stores only the values a
+                // write changed.
                 tCrit[n] = TCritArray[n] * 1800.0 - 459.67;
-                // The scale and offset are paired with the inverse at line 156. For example, a
+                // The scale and offset are paired with the inverse in the write-back. For example, a
                 // stored 0.01 is served as 0.01 * 14503.8 - 14.696 = 130.342.
                 pCrit[n] = PCritArray[n] * 14503.8 - 14.696;
                 vCrit[n] = VCritArray[n];
@@ -156,7 +156,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
                 vs[n] = VsArray[n];
                 // Uses the same offset as the critical temperature but a factor 1000 times
                 // smaller. For example, a stored 300 is served as 300 * 1.8 - 459.67 = 80.33, and
-                // line 162 inverts it.
+                // the write-back inverts it.
                 tBoil[n] = TBoilArray[n] * 1.8 - 459.67;
                 parachor[n] = ParachorArray[n];
                 omegaA[n] = OmegaAArray[n];
