@@ -542,6 +542,10 @@ namespace ZennoRen.MPP.MPPCalc
 			}
 			else
 			{
+				// A density of zero or less yields a volume of zero instead of dividing by it.
+				double VolOil = (DensityOilPumpInlet > 0) ? MassFlowOilPumpInlet / DensityOilPumpInlet : 0;
+				double VolWat = (DensityWaterPumpInlet > 0) ? MassFlowWaterPumpInlet / DensityWaterPumpInlet : 0;
+				double VolLiq = VolOil + VolWat;
                 if (GLRGiven)
 				{
 					if (MassFlowLiquidPumpInlet <= 0)
@@ -552,16 +556,11 @@ namespace ZennoRen.MPP.MPPCalc
 					{
 						// The liquid volume is derived from the given masses, so it matches them
 						// whatever the stored volume flows hold.
-						double VolLiqIn = ((DensityOilPumpInlet > 0) ? MassFlowOilPumpInlet / DensityOilPumpInlet : 0) + ((DensityWaterPumpInlet > 0) ? MassFlowWaterPumpInlet / DensityWaterPumpInlet : 0);
-						MassFlowGasPumpInlet = VolLiqIn * GLRPumpInlet * DensityGasPumpInlet;
+						MassFlowGasPumpInlet = VolLiq * GLRPumpInlet * DensityGasPumpInlet;
 					}
 				}
 				else
 				{
-					// A density of zero or less yields a volume of zero instead of dividing by it.
-					double VolOil = (DensityOilPumpInlet > 0) ? MassFlowOilPumpInlet / DensityOilPumpInlet : 0;
-					double VolWat = (DensityWaterPumpInlet > 0) ? MassFlowWaterPumpInlet / DensityWaterPumpInlet : 0;
-					double VolLiq = VolOil + VolWat;
 					double VolGas = (DensityGasPumpInlet > 0) ? MassFlowGasPumpInlet / DensityGasPumpInlet : 0;
 
 					if (VolLiq > 0)
