@@ -263,5 +263,17 @@ namespace Scientific.Tests
 			Assert.True(def.ChangeEtaXYCurve_ByVariableFactors(eta, 20, 1, 1, new ErrorInfo()));
 			Assert.Equal(110, eta.CurvePoints[2].X, 1);	// BEP 100 * (1 + 0.5 * 0.2)
 		}
+
+		[Fact]
+		public void XmlString_OfAnotherVersion_IsRefusedAndLeavesTheObjectUnchanged()
+		{
+			FrameSystem source = new FrameSystem();
+			source.Description = "other";
+			string xml = source.ToXmlString(new ErrorInfo()).Replace("FileVersion=\"1.0\"", "FileVersion=\"2.0\"");
+			FrameSystem fs = new FrameSystem();
+			fs.Description = "kept";
+			Assert.False(fs.FromXmlString(xml, new ErrorInfo()));
+			Assert.Equal("kept", fs.Description);
+		}
 	}
 }

@@ -1127,12 +1127,17 @@ namespace ZennoRen.NLib.Common
       {            
          try
          {
-            // The object is filled before the root and version are verified, so on rejection it
-            // may already be changed and the method still returns false.
-            XmlDocument xDoc = FromSerializedXmlString(objXmlIO, serializedXmlString);
+            // The root and version are verified before the object is filled, so on rejection the
+            // object is left unchanged.
+            XmlDocument xDoc = new XmlDocument();
+            xDoc.XmlResolver = null;
+            xDoc.PreserveWhitespace = true;
+            xDoc.LoadXml(serializedXmlString);
             // Verification passes false for removeCommentNodes, so comments are kept when loading
             // from a string.
-            return pVerifyXmlDoc(xDoc, supportedRootElementNameList, supportedFileVersionList, false, errInfo);
+            if (!pVerifyXmlDoc(xDoc, supportedRootElementNameList, supportedFileVersionList, false, errInfo)) return false;
+            objXmlIO.FromXml(xDoc.DocumentElement);
+            return true;
          }
          catch (Exception ex)
          {
