@@ -275,5 +275,14 @@ namespace Scientific.Tests
 			Assert.False(fs.FromXmlString(xml, new ErrorInfo()));
 			Assert.Equal("kept", fs.Description);
 		}
+
+		[Fact]
+		public void CollectionXmlString_OfAnotherRoot_IsRefusedAndLeavesTheCollectionUnchanged()
+		{
+			PcfTextBoxCollection boxes = new PcfTextBoxCollection();
+			boxes.Add(new PcfTextBox("kept", 0, 0, System.Drawing.ContentAlignment.TopLeft, "Arial", 3, false, 0));
+			Assert.False(boxes.FromClipboardString("<LegendBoxes FileVersion=\"0\" />", new ErrorInfo()));
+			Assert.Equal(1, boxes.Count);
+		}
 	}
 }

@@ -1155,8 +1155,13 @@ namespace ZennoRen.NLib.Common
       {            
          try
          {
-            XmlDocument xDoc = FromSerializedXmlCollectionString(objXmlIOCollection, serializedXmlString, childElementName);
-            return pVerifyXmlDoc(xDoc, supportedRootElementNameList, supportedFileVersionList, false, errInfo);
+            XmlDocument xDoc = new XmlDocument();
+            xDoc.XmlResolver = null;
+            xDoc.PreserveWhitespace = true;
+            xDoc.LoadXml(serializedXmlString);
+            if (!pVerifyXmlDoc(xDoc, supportedRootElementNameList, supportedFileVersionList, false, errInfo)) return false;
+            objXmlIOCollection.FromXml(xDoc.DocumentElement, childElementName);
+            return true;
          }
          catch (Exception ex)
          {
