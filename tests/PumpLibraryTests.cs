@@ -284,5 +284,15 @@ namespace Scientific.Tests
 			Assert.False(boxes.FromClipboardString("<LegendBoxes FileVersion=\"0\" />", new ErrorInfo()));
 			Assert.Equal(1, boxes.Count);
 		}
+
+		[Fact]
+		public void FrameSystem_ImageDataThatCannotBeWritten_FailsTheSave()
+		{
+			FrameSystem fs = new FrameSystem();
+			fs.FrameItems.Add(FrameItem.MkFrameItem_Image(new System.Drawing.Bitmap(4, 4), FrameItemType.Bmp, 0, 0, 0, System.Drawing.ContentAlignment.TopLeft, 10, 10));
+			ErrorInfo err = new ErrorInfo();
+			Assert.Equal("", fs.ToXmlString(err));	// an in-memory bitmap has no savable raster format
+			Assert.True(err.HasErrors);
+		}
 	}
 }

@@ -543,6 +543,8 @@ namespace ZennoRen.NLib.Common
                {
                   XmlLib.WriteRasterImageData(xElementImageData, this.Image, errInfo);
                }               
+               // Image data that could not be written fails the save instead of leaving it empty.
+               if (errInfo.HasErrors) throw new FrameSystemException(errInfo.GetText());
             }
          }
          catch (FrameSystemException ex)
