@@ -294,5 +294,14 @@ namespace Scientific.Tests
 			Assert.Equal("", fs.ToXmlString(err));	// an in-memory bitmap has no savable raster format
 			Assert.True(err.HasErrors);
 		}
+
+		[Fact]
+		public void SqlQueryBuilder_ComparesStringKeysExactly()
+		{
+			SqlQueryBuilder qb = new SqlQueryBuilder();
+			qb.Add("IdentityName", "P_1%");
+			qb.Add("RevisionNumber", 2);
+			Assert.Equal("DELETE FROM [Pump] WHERE IdentityName = 'P_1%' AND RevisionNumber = 2", qb.CmdDELETE("Pump"));
+		}
 	}
 }

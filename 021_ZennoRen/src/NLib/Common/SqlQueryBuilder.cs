@@ -51,27 +51,21 @@ namespace ZennoRen.NLib.Common
 		}
 		// valid for datetime values
 		public void Add(string fieldName,DateTime value) {
-			// Formatting is left to AdoLib; Criteria compares it with = unless the result starts
-			// with a quote.
+			// Formatting is left to AdoLib; Criteria compares it with =.
 			m_Values.Add(AdoLib.MkSqlDateTimeANSI(value));
 			m_FieldNames.Add(fieldName);
 		}
 
 		/// <summary>
-		/// Fields are joined with AND; quoted string values use LIKE, so % and _ inside them act as
-		/// wildcards, while numbers use =. No fields gives an empty string.
+		/// Fields are joined with AND and each is compared with =, so % and _ inside a string value
+		/// are plain characters. No fields gives an empty string.
 		/// </summary>
 		public string Criteria {
 			get {
 				StringBuilder sb=new StringBuilder(80);
 				for(int i=0; i<FieldNames.Count; i++) {
 					if(i>0) { sb.AppendFormat(" AND"); }
-					if(Values[i].StartsWith("'")) {
-						sb.AppendFormat(" {0} LIKE {1}",FieldNames[i],Values[i]);
-					}
-					else {
-						sb.AppendFormat(" {0} = {1}",FieldNames[i],Values[i]);
-					}
+					sb.AppendFormat(" {0} = {1}",FieldNames[i],Values[i]);
 				}
 				return sb.ToString().Trim();
 			}
