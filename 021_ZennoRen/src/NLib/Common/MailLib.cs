@@ -14,13 +14,13 @@ namespace ZennoRen.NLib.Common
             string subject, string message, 
             IntPtr parentHandle)
             {
-            // Only "<NL>" markers and line breaks are encoded, as %0A. Subject, addresses and
-            // other text enter the URI unchanged.
-            string strTextX = message.Replace("<NL>", "%0A");
-            strTextX = strTextX.Replace(Environment.NewLine, "%0A");
+            // The subject and the message are percent-encoded, so &, # and % stay text; "<NL>"
+            // markers and line breaks become %0A. The addresses enter the URI unchanged.
+            string strTextX = message.Replace("<NL>", "\n");
+            strTextX = Uri.EscapeDataString(strTextX.Replace(Environment.NewLine, "\n"));
             Process proc = new Process();
             StringBuilder sb = new StringBuilder(80);
-            sb.AppendFormat("mailto:{0}?subject={1}", mailAddress, subject);
+            sb.AppendFormat("mailto:{0}?subject={1}", mailAddress, Uri.EscapeDataString(subject));
             if (mailAddressCc.Length > 0)
                 {
                 sb.AppendFormat("&CC={0}", mailAddressCc);
