@@ -14,11 +14,11 @@ namespace ZennoRen.NLib.Common
 	/// Autosizing handles class can be created from RectWorld (retWorld) or from a polygon (pointf array with
 	/// four points).
 	/// For polygon, sizing points starting at point PtsF[0] as follows:
-	/// [0] ---- [3] ---- [6]
+	/// [0] ---- [1] ---- [2]
 	///  |                 |
-	/// [1]               [4]
+	/// [3]               [4]
 	///  |                 |
-	/// [2] ---- [5] ---- [7]
+	/// [5] ---- [6] ---- [7]
 	/// </remarks>
 	internal class SizingHandles
 	{
@@ -67,16 +67,16 @@ namespace ZennoRen.NLib.Common
 		/// <summary>
 		/// Constructor for polygon points as a pointF array.
 		/// Sizing points start at point ptsF[0] as follows:
-		/// [0] ---- [3] ---- [6]
+		/// [0] ---- [1] ---- [2]
 		///  |                 |
-		/// [1]               [4]
+		/// [3]               [4]
 		///  |                 |
-		/// [2] ---- [5] ---- [7]
+		/// [5] ---- [6] ---- [7]
 		/// </summary>
 		public SizingHandles(PointF[] polygonPoints)
 		{
 			// Only four-point polygons are accepted. The points are expected to run upper left,
-			// lower left, lower right, upper right.
+			// upper right, lower right, lower left.
 			if (polygonPoints.Length == 4)
 			{
 				this.m_IsWorld = true;
@@ -165,14 +165,14 @@ namespace ZennoRen.NLib.Common
 		}//m_GetHandles
 
 		/// <summary>
-		/// Sizing handles for Polygon references are numbered 0 .. 7 and start at the upper left point clockwise.
-		/// [0] ---- [3] ---- [6]
+		/// Sizing handles for Polygon references are numbered 0 .. 7 row by row from the upper left point.
+		/// [0] ---- [1] ---- [2]
 		///  |                 |    
-		/// [1]               [4]   
+		/// [3]               [4]   
 		///  |                 |    
-		/// [2] ---- [5] ---- [7]   
+		/// [5] ---- [6] ---- [7]   
 		/// </summary>
-		/// <param name="pts">4 Points polygon starting with upper left clockwise ending at left top.</param>
+		/// <param name="pts">4 Points polygon starting with upper left clockwise ending at lower left.</param>
 		/// <param name="handleSize">Width and height of a handle rectangle.</param>
 		/// <returns>Returns the gerated List of RectFs.</returns>
 		private List<RectangleWorld> m_GetHandlesPolygonPoints(PointF[] pts, float handleSize)
