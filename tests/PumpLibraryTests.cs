@@ -303,5 +303,33 @@ namespace Scientific.Tests
 			qb.Add("RevisionNumber", 2);
 			Assert.Equal("DELETE FROM [Pump] WHERE IdentityName = 'P_1%' AND RevisionNumber = 2", qb.CmdDELETE("Pump"));
 		}
+
+		[Fact]
+		public void DesignPoint_GlrOfTenThousandOrMore_StaysAllGas_AndTheApiRefusesIt()
+		{
+			MPPDesignPoint dp = new MPPDesignPoint(new MPPFluidProperties());
+			dp.PressPumpInlet = 10;
+			dp.TempPumpInlet = 40;
+			dp.DensityGiven = true;
+			dp.DensityOilPumpInlet = 800;
+			dp.DensityWaterPumpInlet = 1000;
+			dp.DensityGasPumpInlet = 10;
+			dp.VolFlowGiven = true;
+			dp.GLRGiven = true;
+			dp.GLRPumpInlet = 20000;
+			dp.VolFlowOilPumpInlet = 0.05;
+			dp.VolFlowWaterPumpInlet = 0.02;
+			Assert.True(dp.RefreshDependencies());
+			Assert.Equal(1.0, dp.GVFPumpInlet);
+			Assert.Equal(0.07 * 10000, dp.VolFlowGasPumpInlet, 6);
+
+			// GVF 99.995 % (GLR about 20000) through the API: not worked out as pure liquid
+			string name = AddSample();
+			MPPPumpInletData inlet = Library.CreatePumpInletDataFromDesignPoint(name);
+			inlet.GVFPercent = 99.995;
+			MPPPumpOutletData result = new MPPPumpOutletData();
+			Assert.False(Library.CalcOpPoint(name, ref inlet, ref result));
+			Assert.NotEqual(0, result.ErrorId);
+		}
 	}
 }

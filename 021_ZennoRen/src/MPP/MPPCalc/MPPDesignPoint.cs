@@ -498,10 +498,11 @@ namespace ZennoRen.MPP.MPPCalc
 		{
             FluidProperties.RefreshDependencies_InputData();
 
-			// Takes care of free gas in liquid
+			// Takes care of free gas in liquid: a ratio of 10000 or more is held at the infinity
+			// value, so it stays all gas (GVF 1.0) and an entered one still meets the GLR checks.
 			if (GLRPumpInlet >= 10000.0)
 			{
-				GLRPumpInlet = 0;
+				GLRPumpInlet = MPPSystem.GLRInfinityValue;
 			}
 
 			if (VolFlowGiven)
