@@ -331,5 +331,16 @@ namespace Scientific.Tests
 			Assert.False(Library.CalcOpPoint(name, ref inlet, ref result));
 			Assert.NotEqual(0, result.ErrorId);
 		}
+
+		[Fact]
+		public void OldUnitSetting_ByClassId_RefusesASignOfAnotherClass()
+		{
+			// old class 0 is the pump flow, old unit 7 the head in m
+			Assert.Throws<PcfSystemException>(() => PcfUnitSystemOldSupport.GetUnitSetting(0, 7, true));
+			Assert.Equal("PumpFlow|volume.flow|m3/h", PcfUnitSystemOldSupport.GetUnitSetting(0, 1, true).ToString());
+			// pump specific speed with old unit 0 gives the group's base unit, as the group overload does
+			Assert.Equal(PcfUnitSystemOldSupport.GetUnitSetting(UnitGroupName.PumpSpecificSpeed, 0).ToString(),
+				PcfUnitSystemOldSupport.GetUnitSetting(5, 0, true).ToString());
+		}
 	}
 }

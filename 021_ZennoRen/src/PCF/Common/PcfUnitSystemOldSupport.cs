@@ -150,7 +150,7 @@ namespace ZennoRen.PCF.Common
         
         /// <summary>
         /// Unlike the group-based overloads, this one takes the class straight from the old class
-        /// id.
+        /// id, as long as that class holds the sign.
         /// </summary>
         static public UnitSetting GetUnitSetting(
             Int32 unitClassIdOld, Int32 unitIdOld, bool throwException)
@@ -174,10 +174,14 @@ namespace ZennoRen.PCF.Common
                 unitGroupName != UnitGroupName.None && unitClassName != UnitClassName.None &&
                 unitSign != UnitSign.None)
             {
-                // The result of this lookup is ignored, so the setting is built even if the sign
-                // does not belong to that class.
-                UnitSystem.UnitSys.GetUnit(
-                    unitGroupName, unitClassName, unitSign);
+                // A sign that the class does not hold goes through the group overload, which finds
+                // its class in the group, gives the base unit for PumpSpecificSpeed with old id 0,
+                // or throws.
+                if (UnitSystem.UnitSys.GetUnit(
+                    unitGroupName, unitClassName, unitSign) == null)
+                {
+                    return GetUnitSetting(unitGroupName, unitIdOld, throwException);
+                }
 
                 // Return the derived new unit setting
                 return new UnitSetting(
