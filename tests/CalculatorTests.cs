@@ -242,5 +242,15 @@ namespace Scientific.Tests
             Assert.Equal(1, source.LoadProsperDocument(IntPtr.Zero, ref err));
             Assert.Contains("no-such-well.model", err);
         }
+
+        [Fact]
+        public void GradientInletPressureIsServedUnderItsOwnName()
+        {
+            GradientInput i = Well(2000).GradientIn;
+            var request = new RslvOpenServerData(new RslvOpenServerVarID(0, 15501));
+            i.DataServer(request);
+            Assert.True(request.Found);
+            Assert.Contains("PIN.avk", request.Strings);
+        }
     }
 }

@@ -64,7 +64,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 				double injH2S = this.InjH2S;
 				double injCO2 = this.InjCO2;
 				double injN2 = this.InjN2;
-				int status = osData.ds("GAS.avk", ref pin, new RslvOpenServerVarID(this.ContextId, 15501));
+				int status = osData.ds("PIN.avk", ref pin, new RslvOpenServerVarID(this.ContextId, 15501));
 				// Each call runs only if every earlier one returned 0, so the first nonzero status
 				// stops the chain and later variables are not visited. The numeric IDs are not in
 				// name order; each name must keep its own ID.
