@@ -252,5 +252,26 @@ namespace Scientific.Tests
             Assert.True(request.Found);
             Assert.Contains("PIN.avk", request.Strings);
         }
+
+        [Fact]
+        public void SlugCatcherOneInThousandInputsAreServedUnderTheirOwnIdsAndUnits()
+        {
+            SlugCatcherInput i = SlugCatcher(100).SlugCatcherIn;
+            int[] ids = { 15627, 15628, 15629 };
+            string[] names = { "S24305", "S24297", "S24289" };
+            for (int k = 0; k < ids.Length; k++)
+            {
+                var request = new RslvOpenServerData(new RslvOpenServerVarID(0, ids[k]));
+                i.DataServer(request);
+                Assert.True(request.Found);
+                Assert.Contains(names[k], request.Strings);
+            }
+            var units = new PxUnits(Path.Combine(Path.GetDirectoryName(new Uri(typeof(PxUnits).Assembly.CodeBase).LocalPath), "units.db"), null);
+            SlugCatcherCalculator.CreateUnits(units);
+            units.SetUnitSystem((int)UnitSystemType.Metric, false);
+            var read = new RslvOpenServerData("S24261.S24305", RslvFuncType.Read) { Units = units };
+            i.DataServer(read);
+            Assert.Equal(304.8, double.Parse(read.Result, System.Globalization.CultureInfo.InvariantCulture), 6);
+        }
     }
 }

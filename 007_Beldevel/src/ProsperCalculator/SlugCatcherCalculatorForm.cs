@@ -52,11 +52,11 @@ namespace ProsperCalculator
             this.mnbleTextBox.SetValue(input.MNBLE);
             this.mnfrqTextBox.LoadUnitComponents(15603u, (uint)input.ContextId, ref this.calculator.unitSystem, this.calculator.resolveCallback, this.calculator.resolveHandle, type, false, true);
             this.mnfrqTextBox.SetValue(input.MNFRQ);
-            this.sle1000TextBox.LoadUnitComponents(15601u, (uint)input.ContextId, ref this.calculator.unitSystem, this.calculator.resolveCallback, this.calculator.resolveHandle, type, false, true);
+            this.sle1000TextBox.LoadUnitComponents(15627u, (uint)input.ContextId, ref this.calculator.unitSystem, this.calculator.resolveCallback, this.calculator.resolveHandle, type, false, true);
             this.sle1000TextBox.SetValue(input.SLE1000);
-            this.ble1000TextBox.LoadUnitComponents(15602u, (uint)input.ContextId, ref this.calculator.unitSystem, this.calculator.resolveCallback, this.calculator.resolveHandle, type, false, true);
+            this.ble1000TextBox.LoadUnitComponents(15628u, (uint)input.ContextId, ref this.calculator.unitSystem, this.calculator.resolveCallback, this.calculator.resolveHandle, type, false, true);
             this.ble1000TextBox.SetValue(input.BLE1000);
-            this.frq1000TextBox.LoadUnitComponents(15603u, (uint)input.ContextId, ref this.calculator.unitSystem, this.calculator.resolveCallback, this.calculator.resolveHandle, type, false, true);
+            this.frq1000TextBox.LoadUnitComponents(15629u, (uint)input.ContextId, ref this.calculator.unitSystem, this.calculator.resolveCallback, this.calculator.resolveHandle, type, false, true);
             this.frq1000TextBox.SetValue(input.FRQ1000);
             this.mulTextBox.LoadUnitComponents(15604u, (uint)input.ContextId, ref this.calculator.unitSystem, this.calculator.resolveCallback, this.calculator.resolveHandle, type, false, true);
             this.mulTextBox.SetValue(input.MUL);

@@ -51,6 +51,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.SlugCatcherCalculator
 
 		   m_Units.CreateNewVar(15602, 98, "", "", 15501, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 		   m_Units.CreateNewVar(15603, 100, "", "", 15501, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+		   m_Units.CreateNewVar(15627, 98, "", "", 15501, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+		   m_Units.CreateNewVar(15628, 98, "", "", 15501, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
+		   m_Units.CreateNewVar(15629, 100, "", "", 15501, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 
 		   m_Units.CreateNewVar(15604, 8, "", "", 15501, 0, RslvConstants.LdNA, RslvConstants.LdNA, -1);
 

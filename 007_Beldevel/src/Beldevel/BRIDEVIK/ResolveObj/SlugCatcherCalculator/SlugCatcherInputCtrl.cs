@@ -122,11 +122,11 @@ namespace Beldevel.BRIDEVIK.ResolveObj.SlugCatcherCalculator
 			if (ret == 0) { Double mnsleloc = MNSLE; ret = osData.ds(global::ResourceStrings.azrd(24199), ref mnsleloc, new RslvOpenServerVarID(ContextId, 15601)); }
 			if (ret == 0) { Double mnbleloc = MNBLE; ret = osData.ds(global::ResourceStrings.azrd(24317), ref mnbleloc, new RslvOpenServerVarID(ContextId, 15602)); }
 			if (ret == 0) { Double mnfrqloc = MNFRQ; ret = osData.ds(global::ResourceStrings.azrd(24315), ref mnfrqloc, new RslvOpenServerVarID(ContextId, 15603)); }
-			// SLE1000, BLE1000 and FRQ1000 reuse the variable IDs 15601, 15602 and 15603 that are
-			// already given to MNSLE, MNBLE and MNFRQ just above.
-			if (ret == 0) { Double sle1000loc = SLE1000; ret = osData.ds(global::ResourceStrings.azrd(24305), ref sle1000loc, new RslvOpenServerVarID(ContextId, 15601)); }
-			if (ret == 0) { Double ble1000loc = BLE1000; ret = osData.ds(global::ResourceStrings.azrd(24297), ref ble1000loc, new RslvOpenServerVarID(ContextId, 15602)); }
-			if (ret == 0) { Double frq1000loc = FRQ1000; ret = osData.ds(global::ResourceStrings.azrd(24289), ref frq1000loc, new RslvOpenServerVarID(ContextId, 15603)); }
+			// SLE1000, BLE1000 and FRQ1000 have their own variable IDs, 15627 to 15629, with the
+			// units of MNSLE, MNBLE and MNFRQ just above.
+			if (ret == 0) { Double sle1000loc = SLE1000; ret = osData.ds(global::ResourceStrings.azrd(24305), ref sle1000loc, new RslvOpenServerVarID(ContextId, 15627)); }
+			if (ret == 0) { Double ble1000loc = BLE1000; ret = osData.ds(global::ResourceStrings.azrd(24297), ref ble1000loc, new RslvOpenServerVarID(ContextId, 15628)); }
+			if (ret == 0) { Double frq1000loc = FRQ1000; ret = osData.ds(global::ResourceStrings.azrd(24289), ref frq1000loc, new RslvOpenServerVarID(ContextId, 15629)); }
 			if (ret == 0) { Double mulloc = MUL; ret = osData.ds(global::ResourceStrings.azrd(19382), ref mulloc, new RslvOpenServerVarID(ContextId, 15604)); }
 			if (ret == 0) { Double tdloc = TD; ret = osData.ds(global::ResourceStrings.azrd(24281), ref tdloc, new RslvOpenServerVarID(ContextId, 15620)); }
 			if (ret == 0) { Double pgqloc = PGQ; ret = osData.ds(global::ResourceStrings.azrd(24282), ref pgqloc, new RslvOpenServerVarID(ContextId, 15633)); }
