@@ -498,23 +498,22 @@ internal partial class Module1
         {
             access = 0x40000000u;
         }
-        // The share checks run in order and the last match wins. Bit 32 gives read sharing and
-        // overrides everything else. Bit 16 on its own also matches the 48 mask, so it ends up as
-        // write sharing rather than none. Bit 64 gives read and write sharing only when bits 16
-        // and 32 are both clear.
-        if ((mode & 16) != 0)
+        // Bits 16 to 64 hold one share value, compared whole: 16 denies all (no sharing), 32
+        // denies write (read sharing), 48 denies read (write sharing), 64 denies none (read and
+        // write sharing). Any other value leaves no sharing.
+        if ((mode & 112) == 16)
         {
             share = 0u;
         }
-        if ((mode & 64) != 0)
+        if ((mode & 112) == 64)
         {
             share = 3u;
         }
-        if ((mode & 48) != 0)
+        if ((mode & 112) == 48)
         {
             share = 2u;
         }
-        if ((mode & 32) != 0)
+        if ((mode & 112) == 32)
         {
             share = 1u;
         }
