@@ -156,5 +156,65 @@ namespace Scientific.Tests
             RDOTypeList types = RDOCandidateAssemblyList.GetAvailableTypes(typeof(RdoStep).Assembly.Location, out string category);
             Assert.Contains(typeof(RdoStep), types.Keys);
         }
+
+        /// <summary>A plain class that is no data object; counts how often it is built.</summary>
+        public class RdoNotADataObject
+        {
+            public static int Built;
+            public RdoNotADataObject() { Built++; }
+        }
+
+        /// <summary>Writes an item as RDOItem does, but naming the type above as its data object type.</summary>
+        private sealed class ItemOfAnotherType : System.Runtime.Serialization.ISerializationSurrogate
+        {
+            public void GetObjectData(object obj, System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+            {
+                info.AddValue("ObjectType", typeof(RdoNotADataObject), typeof(Type));
+                info.AddValue("FileStream", new byte[0]);
+                info.AddValue("VarName", "x");
+                info.AddValue("xpos", 0.0);
+                info.AddValue("ypos", 0.0);
+            }
+
+            public object SetObjectData(object obj, System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context, System.Runtime.Serialization.ISurrogateSelector selector)
+            {
+                throw new NotSupportedException();
+            }
+        }
+
+        [Fact]
+        public void AnRdoStreamHoldingATypeItNeverWritesIsRefusedWithoutBuildingIt()
+        {
+            // A framework collection where the item list belongs.
+            byte[] foreign;
+            using (var ms = new MemoryStream())
+            {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(ms, new SortedSet<string> { "a", "b" });
+                foreign = ms.ToArray();
+            }
+            using (var read = new RDOSystemManagement())
+            {
+                Assert.Throws<System.Runtime.Serialization.SerializationException>(() => read.rdo.FromByteArray(foreign, new RDOResolveContextData()));
+            }
+
+            // An item list whose item names a type that is no data object.
+            byte[] item;
+            using (var model = MakeChain())
+            using (var ms = new MemoryStream())
+            {
+                var selector = new System.Runtime.Serialization.SurrogateSelector();
+                selector.AddSurrogate(typeof(RDOItem), new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.All), new ItemOfAnotherType());
+                var bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { SurrogateSelector = selector };
+                bf.Serialize(ms, model.rdo.ItemList);
+                bf.Serialize(ms, model.rdo.ConnectionList);
+                item = ms.ToArray();
+            }
+            RdoNotADataObject.Built = 0;
+            using (var read = new RDOSystemManagement())
+            {
+                Assert.ThrowsAny<Exception>(() => read.rdo.FromByteArray(item, new RDOResolveContextData()));
+            }
+            Assert.Equal(0, RdoNotADataObject.Built);
+        }
     }
 }

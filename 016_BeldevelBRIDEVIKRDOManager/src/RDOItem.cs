@@ -106,6 +106,11 @@ namespace Beldevel.BRIDEVIK.RDOManager
 			Type objType = (Type)info.GetValue("ObjectType", typeof(Type));
 			try
 			{
+				// Only a data object type is built; a stream naming any other type is refused.
+				if (!typeof(RslvDataObj).IsAssignableFrom(objType))
+				{
+					throw new SerializationException("Not a data object type: " + objType);
+				}
 				RslvDataObj obj = (RslvDataObj)Activator.CreateInstance(objType);
 				dataObject = obj;
 				RDOResolveContextData ctx = (RDOResolveContextData) context.Context;

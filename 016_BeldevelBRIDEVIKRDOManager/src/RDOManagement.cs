@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.Generic;
@@ -244,6 +245,7 @@ namespace Beldevel.BRIDEVIK.RDOManager
 				//
 				StreamingContext ctxRead = new StreamingContext(StreamingContextStates.File, ctx);
 				BinaryFormatter bf = new BinaryFormatter(null, ctxRead);
+				bf.Binder = new RDOStreamBinder();
 				ms.Write(barr, 0, barr.Length);
 				ms.Seek(0, SeekOrigin.Begin);
 				ItemList = (RDOItemList) bf.Deserialize(ms);
@@ -263,6 +265,35 @@ namespace Beldevel.BRIDEVIK.RDOManager
 				{
 					toItem.DataObject.Connect(fromItem.DataObject, fromItem.VarName, connection.Port);
 				}
+			}
+		}
+
+		//====================================================================
+		/// <summary>
+		///   Admits only what ToByteArray writes: the item and connection
+		///   lists, their items and connections, and the holder that each
+		///   item's data object type is written as.  Any other type in the
+		///   stream is refused.
+		/// </summary>
+		private sealed class RDOStreamBinder : SerializationBinder
+		{
+			private static readonly Type[] admitted =
+			{
+				typeof(RDOItemList), typeof(RDOItem), typeof(RDOConnectionList), typeof(RDOConnection),
+				typeof(object).Assembly.GetType("System.UnitySerializationHolder")
+			};
+
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				string assembly = new AssemblyName(assemblyName).Name;
+				foreach (Type t in admitted)
+				{
+					if (t.FullName == typeName && t.Assembly.GetName().Name == assembly)
+					{
+						return t;
+					}
+				}
+				throw new SerializationException("Type not allowed in an RDO stream: " + typeName + ", " + assemblyName);
 			}
 		}
 	}  //class: RDOManagement
