@@ -256,5 +256,16 @@ namespace Scientific.Tests
                 Assert.Equal("10", grid.Rows[1].Cells[0].Value);
             }
         }
+
+        [Fact]
+        public void ACvdStageServesItsZFactorsUnderTheZFactorKey()
+        {
+            var cvd = new CVD { Temperature = 200 };
+            CVD.AddStage(cvd, 2500);
+            Assert.Equal(0, CVD.Calculate(cvd, Oil()));
+            CVDStageResults stage = cvd.Stages[0].Results;
+            Assert.Equal(string.Join(",", Array.ConvertAll(stage.ZFactorArray, z => z.ToString("R", System.Globalization.CultureInfo.InvariantCulture))),
+                         RslvOpenServerData.Get(stage, "GTOTZ"));
+        }
     }
 }

@@ -231,7 +231,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             // Values from here on are arrays. They are passed the same way through a local, with
             // the same stop-on-failure check.
             double[] p_ZFactor = this.ZFactorArray;
-            retVal = osData.AddData("GLIQDENS", ref p_ZFactor, new RslvOpenServerVarID(ContextId, 0));
+            retVal = osData.AddData("GTOTZ", ref p_ZFactor, new RslvOpenServerVarID(ContextId, 0));
             if (retVal != 0)
                 return retVal;
             double[] p_Density = this.DensityArray;
