@@ -267,5 +267,22 @@ namespace Scientific.Tests
             Assert.Equal(string.Join(",", Array.ConvertAll(stage.ZFactorArray, z => z.ToString("R", System.Globalization.CultureInfo.InvariantCulture))),
                          RslvOpenServerData.Get(stage, "GTOTZ"));
         }
+
+        [Fact]
+        public void APhaseZFactorSetThroughTheDataServerIsKeptAndTheOtherPhaseUnchanged()
+        {
+            var calc = PVTFlashCalcObject.CreateInstance();
+            Assert.Equal(0, calc.LoadComposition(Oil()));
+            calc.Pressure = 1000;
+            calc.Temperature = 200;
+            Assert.Equal(0, calc.Calculate());
+            FlashCalcResults flash = ((FlashCalcObjectResults)calc.Results).Flash;
+            double vapourZ = flash.ZFactorArray[0];
+            var path = new RslvOpenServerData(new RslvOpenServerVarID(0, FlashCalcResults.ZFactorUnit));   // the tag of the Z factors
+            flash.DataServer(path);
+            Assert.True(RslvOpenServerData.Set(flash, path.Path + "[1]", "0.25"));
+            Assert.Equal(0.25, flash.ZFactorArray[1]);
+            Assert.Equal(vapourZ, flash.ZFactorArray[0]);
+        }
     }
 }

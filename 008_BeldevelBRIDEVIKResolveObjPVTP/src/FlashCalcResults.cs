@@ -365,60 +365,60 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
 				result = osData.ds (dfs.hct(10004), ref totalCp, new RslvOpenServerVarID (this.ContextId, 16171));
 			}
 
-			// Copy the possibly updated locals back through the property setters. This runs even
-			// when the chain above stopped early. Locals that were never sent still hold the
-			// values read at the start, so writing them back leaves those phases as they were.
-			for (int i = 0; i < 3; i++)
+			// Write back the phase values a write changed (a whole-array write may be shorter),
+			// when there is a native object to hold them. This runs even when the chain above
+			// stopped early; locals that were never sent still hold the values read at the start.
+			for (int i = 0; i < zFactor.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.ZFactorArray[i] = zFactor[i];
+				if (zFactor[i] != this.get_ZFactor (i)) this.set_ZFactor (i, zFactor[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < density.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.DensityArray[i] = density[i];
+				if (density[i] != this.get_Density (i)) this.set_Density (i, density[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < viscosity.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.ViscosityArray[i] = viscosity[i];
+				if (viscosity[i] != this.get_Viscosity (i)) this.set_Viscosity (i, viscosity[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < enthalpyPerMole.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.EnthalpyPerMoleArray[i] = enthalpyPerMole[i];
+				if (enthalpyPerMole[i] != this.get_EnthalpyPerMole (i)) this.set_EnthalpyPerMole (i, enthalpyPerMole[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < entropyPerMole.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.EntropyPerMoleArray[i] = entropyPerMole[i];
+				if (entropyPerMole[i] != this.get_EntropyPerMole (i)) this.set_EntropyPerMole (i, entropyPerMole[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < enthalpy.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.EnthalpyArray[i] = enthalpy[i];
+				if (enthalpy[i] != this.get_Enthalpy (i)) this.set_Enthalpy (i, enthalpy[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < entropy.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.EntropyArray[i] = entropy[i];
+				if (entropy[i] != this.get_Entropy (i)) this.set_Entropy (i, entropy[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < cp.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.CpArray[i] = cp[i];
+				if (cp[i] != this.get_Cp (i)) this.set_Cp (i, cp[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < cv.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.CvArray[i] = cv[i];
+				if (cv[i] != this.get_Cv (i)) this.set_Cv (i, cv[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < jtCoeff.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.JTCoeffArray[i] = jtCoeff[i];
+				if (jtCoeff[i] != this.get_JTCoeff (i)) this.set_JTCoeff (i, jtCoeff[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < speedOfSound.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.SpeedOfSoundArray[i] = speedOfSound[i];
+				if (speedOfSound[i] != this.get_SpeedOfSound (i)) this.set_SpeedOfSound (i, speedOfSound[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < molecularWeight.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.MolecularWeightArray[i] = molecularWeight[i];
+				if (molecularWeight[i] != this.get_MolecularWeight (i)) this.set_MolecularWeight (i, molecularWeight[i]);
 			}
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < molarVolume.Length && i < 3 && getNativePtr () != IntPtr.Zero; i++)
 			{
-				this.MolarVolumeArray[i] = molarVolume[i];
+				if (molarVolume[i] != this[i]) this[i] = molarVolume[i];
 			}
 			return result;
 		}
