@@ -573,9 +573,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
           PathToSurface pathSurface = conObj as PathToSurface;
           if (pathSurface != null)
           {
-            // Port 4 is the sales port by the order in SetPorts, and ports 1 to 3 are master,
-            // separator and production. So this branch disables master, separator and production
-            // once a sales path is connected.
+            // Port 4 is the master port by the order in SetPorts, and ports 1 to 3 are separator,
+            // production and sales. So this branch disables separator, production and sales
+            // once a master path is connected.
             if (this.Ports[4].incoming.Count > 0) // Master PTS port.
             {
               this.DisablePort(1);
@@ -585,7 +585,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
             }
             else
             {
-              // This sums the production and separator connections, then adds the master
+              // This sums the sales and production connections, then adds the separator
               // connection in the next line.
               int sepCheck = (this.Ports[3].incoming.Count + this.Ports[2].incoming.Count);
               if ((this.Ports[1].incoming.Count + sepCheck) > 0)
@@ -738,8 +738,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.PVTP
       /// <returns>Connected path to surface object or null if none is connected.</returns>
       public PathToSurface GetConnectedMasterPathToSurface()
       {
-        // Port 4 is read as the master path here. SetPorts registers the master path name at index
-        // 1.
+        // Port 4 is the master path port, the last one SetPorts registers.
         if (this.Ports[4].incoming.Count == 0) return null;
         return this.Ports[4].incoming[0].outObj as PathToSurface;
       }
