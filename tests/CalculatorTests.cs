@@ -273,5 +273,17 @@ namespace Scientific.Tests
             i.DataServer(read);
             Assert.Equal(304.8, double.Parse(read.Result, System.Globalization.CultureInfo.InvariantCulture), 6);
         }
+
+        [Fact]
+        public void SlugCatcherInputsWrittenThroughTheDataServerAreKept()
+        {
+            SlugCatcherCalculator c = SlugCatcher(1.5);
+            Assert.True(RslvOpenServerData.Set(c, "S24261.S24215", "123"));
+            Assert.Equal(123, c.SlugCatcherIn.QL);
+            Assert.Equal("123", RslvOpenServerData.Get(c, "S24261.S24215"));
+            Assert.True(RslvOpenServerData.Set(c, "S24261.S19388", "55.5"));
+            Assert.Equal(55.5, c.SlugCatcherIn.RHOL);
+            Assert.Equal(70, c.SlugCatcherIn.QG);
+        }
     }
 }

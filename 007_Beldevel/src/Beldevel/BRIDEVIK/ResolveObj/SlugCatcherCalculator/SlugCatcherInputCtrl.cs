@@ -107,35 +107,35 @@ namespace Beldevel.BRIDEVIK.ResolveObj.SlugCatcherCalculator
 
 			// Each variable is passed on only while the previous calls returned zero.
 			Double rholoc = RHOL;
-			// Each local copy is passed by ref so the data server can read it or write into it;
-			// the property itself is not assigned back here.
-			int ret = osData.ds(global::ResourceStrings.azrd(19388), ref rholoc, new RslvOpenServerVarID(ContextId, 15590));
-			if (ret == 0) { Double rhogloc = RHOG; ret = osData.ds(global::ResourceStrings.azrd(19387), ref rhogloc, new RslvOpenServerVarID(ContextId, 15591)); }
-			if (ret == 0) { Double kfctloc = KFCT; ret = osData.ds(global::ResourceStrings.azrd(24220), ref kfctloc, new RslvOpenServerVarID(ContextId, 15592)); }
-			if (ret == 0) { Double rtloc = RT; ret = osData.ds(global::ResourceStrings.azrd(24146), ref rtloc, new RslvOpenServerVarID(ContextId, 15593)); }
-			if (ret == 0) { Double dialoc = DIA; ret = osData.ds(global::ResourceStrings.azrd(16708), ref dialoc, new RslvOpenServerVarID(ContextId, 15594)); }
-			if (ret == 0) { Double ltdloc = LTD; ret = osData.ds(global::ResourceStrings.azrd(24219), ref ltdloc, new RslvOpenServerVarID(ContextId, 15596)); }
-			if (ret == 0) { Double qlloc = QL; ret = osData.ds(global::ResourceStrings.azrd(24215), ref qlloc, new RslvOpenServerVarID(ContextId, 15597)); }
-			if (ret == 0) { Double qgloc = QG; ret = osData.ds(global::ResourceStrings.azrd(24208), ref qgloc, new RslvOpenServerVarID(ContextId, 15598)); }
-			if (ret == 0) { Double lsfsloc = LSFS; ret = osData.ds(global::ResourceStrings.azrd(24205), ref lsfsloc, new RslvOpenServerVarID(ContextId, 15599)); }
-			if (ret == 0) { Double gsfbloc = GSFB; ret = osData.ds(global::ResourceStrings.azrd(24200), ref gsfbloc, new RslvOpenServerVarID(ContextId, 15600)); }
-			if (ret == 0) { Double mnsleloc = MNSLE; ret = osData.ds(global::ResourceStrings.azrd(24199), ref mnsleloc, new RslvOpenServerVarID(ContextId, 15601)); }
-			if (ret == 0) { Double mnbleloc = MNBLE; ret = osData.ds(global::ResourceStrings.azrd(24317), ref mnbleloc, new RslvOpenServerVarID(ContextId, 15602)); }
-			if (ret == 0) { Double mnfrqloc = MNFRQ; ret = osData.ds(global::ResourceStrings.azrd(24315), ref mnfrqloc, new RslvOpenServerVarID(ContextId, 15603)); }
+			// Each local copy is passed by ref so the data server can read it or write into it,
+			// and is then assigned back to its property, so a written value is kept.
+			int ret = osData.ds(global::ResourceStrings.azrd(19388), ref rholoc, new RslvOpenServerVarID(ContextId, 15590)); RHOL = rholoc;
+			if (ret == 0) { Double rhogloc = RHOG; ret = osData.ds(global::ResourceStrings.azrd(19387), ref rhogloc, new RslvOpenServerVarID(ContextId, 15591)); RHOG = rhogloc; }
+			if (ret == 0) { Double kfctloc = KFCT; ret = osData.ds(global::ResourceStrings.azrd(24220), ref kfctloc, new RslvOpenServerVarID(ContextId, 15592)); KFCT = kfctloc; }
+			if (ret == 0) { Double rtloc = RT; ret = osData.ds(global::ResourceStrings.azrd(24146), ref rtloc, new RslvOpenServerVarID(ContextId, 15593)); RT = rtloc; }
+			if (ret == 0) { Double dialoc = DIA; ret = osData.ds(global::ResourceStrings.azrd(16708), ref dialoc, new RslvOpenServerVarID(ContextId, 15594)); DIA = dialoc; }
+			if (ret == 0) { Double ltdloc = LTD; ret = osData.ds(global::ResourceStrings.azrd(24219), ref ltdloc, new RslvOpenServerVarID(ContextId, 15596)); LTD = ltdloc; }
+			if (ret == 0) { Double qlloc = QL; ret = osData.ds(global::ResourceStrings.azrd(24215), ref qlloc, new RslvOpenServerVarID(ContextId, 15597)); QL = qlloc; }
+			if (ret == 0) { Double qgloc = QG; ret = osData.ds(global::ResourceStrings.azrd(24208), ref qgloc, new RslvOpenServerVarID(ContextId, 15598)); QG = qgloc; }
+			if (ret == 0) { Double lsfsloc = LSFS; ret = osData.ds(global::ResourceStrings.azrd(24205), ref lsfsloc, new RslvOpenServerVarID(ContextId, 15599)); LSFS = lsfsloc; }
+			if (ret == 0) { Double gsfbloc = GSFB; ret = osData.ds(global::ResourceStrings.azrd(24200), ref gsfbloc, new RslvOpenServerVarID(ContextId, 15600)); GSFB = gsfbloc; }
+			if (ret == 0) { Double mnsleloc = MNSLE; ret = osData.ds(global::ResourceStrings.azrd(24199), ref mnsleloc, new RslvOpenServerVarID(ContextId, 15601)); MNSLE = mnsleloc; }
+			if (ret == 0) { Double mnbleloc = MNBLE; ret = osData.ds(global::ResourceStrings.azrd(24317), ref mnbleloc, new RslvOpenServerVarID(ContextId, 15602)); MNBLE = mnbleloc; }
+			if (ret == 0) { Double mnfrqloc = MNFRQ; ret = osData.ds(global::ResourceStrings.azrd(24315), ref mnfrqloc, new RslvOpenServerVarID(ContextId, 15603)); MNFRQ = mnfrqloc; }
 			// SLE1000, BLE1000 and FRQ1000 have their own variable IDs, 15627 to 15629, with the
 			// units of MNSLE, MNBLE and MNFRQ just above.
-			if (ret == 0) { Double sle1000loc = SLE1000; ret = osData.ds(global::ResourceStrings.azrd(24305), ref sle1000loc, new RslvOpenServerVarID(ContextId, 15627)); }
-			if (ret == 0) { Double ble1000loc = BLE1000; ret = osData.ds(global::ResourceStrings.azrd(24297), ref ble1000loc, new RslvOpenServerVarID(ContextId, 15628)); }
-			if (ret == 0) { Double frq1000loc = FRQ1000; ret = osData.ds(global::ResourceStrings.azrd(24289), ref frq1000loc, new RslvOpenServerVarID(ContextId, 15629)); }
-			if (ret == 0) { Double mulloc = MUL; ret = osData.ds(global::ResourceStrings.azrd(19382), ref mulloc, new RslvOpenServerVarID(ContextId, 15604)); }
-			if (ret == 0) { Double tdloc = TD; ret = osData.ds(global::ResourceStrings.azrd(24281), ref tdloc, new RslvOpenServerVarID(ContextId, 15620)); }
-			if (ret == 0) { Double pgqloc = PGQ; ret = osData.ds(global::ResourceStrings.azrd(24282), ref pgqloc, new RslvOpenServerVarID(ContextId, 15633)); }
-			if (ret == 0) { Double pgtloc = PGT; ret = osData.ds(global::ResourceStrings.azrd(24278), ref pgtloc, new RslvOpenServerVarID(ContextId, 15634)); }
-			if (ret == 0) { Double qoutloc = QOUT; ret = osData.ds(global::ResourceStrings.azrd(24274), ref qoutloc, new RslvOpenServerVarID(ContextId, 15635)); }
+			if (ret == 0) { Double sle1000loc = SLE1000; ret = osData.ds(global::ResourceStrings.azrd(24305), ref sle1000loc, new RslvOpenServerVarID(ContextId, 15627)); SLE1000 = sle1000loc; }
+			if (ret == 0) { Double ble1000loc = BLE1000; ret = osData.ds(global::ResourceStrings.azrd(24297), ref ble1000loc, new RslvOpenServerVarID(ContextId, 15628)); BLE1000 = ble1000loc; }
+			if (ret == 0) { Double frq1000loc = FRQ1000; ret = osData.ds(global::ResourceStrings.azrd(24289), ref frq1000loc, new RslvOpenServerVarID(ContextId, 15629)); FRQ1000 = frq1000loc; }
+			if (ret == 0) { Double mulloc = MUL; ret = osData.ds(global::ResourceStrings.azrd(19382), ref mulloc, new RslvOpenServerVarID(ContextId, 15604)); MUL = mulloc; }
+			if (ret == 0) { Double tdloc = TD; ret = osData.ds(global::ResourceStrings.azrd(24281), ref tdloc, new RslvOpenServerVarID(ContextId, 15620)); TD = tdloc; }
+			if (ret == 0) { Double pgqloc = PGQ; ret = osData.ds(global::ResourceStrings.azrd(24282), ref pgqloc, new RslvOpenServerVarID(ContextId, 15633)); PGQ = pgqloc; }
+			if (ret == 0) { Double pgtloc = PGT; ret = osData.ds(global::ResourceStrings.azrd(24278), ref pgtloc, new RslvOpenServerVarID(ContextId, 15634)); PGT = pgtloc; }
+			if (ret == 0) { Double qoutloc = QOUT; ret = osData.ds(global::ResourceStrings.azrd(24274), ref qoutloc, new RslvOpenServerVarID(ContextId, 15635)); QOUT = qoutloc; }
 			// NLL uses the same label and variable ID, 15610, in both the input and the output
 			// data servers.
-			if (ret == 0) { Double nllloc = NLL; ret = osData.ds(global::ResourceStrings.azrd(24189), ref nllloc, new RslvOpenServerVarID(ContextId, 15610)); }
-			if (ret == 0) { Double apiloc = API; ret = osData.ds(global::ResourceStrings.azrd(24265), ref apiloc, new RslvOpenServerVarID(ContextId, 15637)); }
+			if (ret == 0) { Double nllloc = NLL; ret = osData.ds(global::ResourceStrings.azrd(24189), ref nllloc, new RslvOpenServerVarID(ContextId, 15610)); NLL = nllloc; }
+			if (ret == 0) { Double apiloc = API; ret = osData.ds(global::ResourceStrings.azrd(24265), ref apiloc, new RslvOpenServerVarID(ContextId, 15637)); API = apiloc; }
 
 			// On an Execute call that fails, the label is appended so the message shows which
 			// object failed; Inquiry and other calls return the code without it.
@@ -488,33 +488,33 @@ namespace Beldevel.BRIDEVIK.ResolveObj.SlugCatcherCalculator
 			Double pktvloc = PKTV;
 			// The same short-circuit chain is used as for the inputs: the first non-zero status
 			// stops the rest and is returned.
-			int ret = osData.ds(global::ResourceStrings.azrd(24099), ref pktvloc, new RslvOpenServerVarID(ContextId, 15605));
-			if (ret == 0) { Double pksrgvloc = PKSRGV; ret = osData.ds(global::ResourceStrings.azrd(24094), ref pksrgvloc, new RslvOpenServerVarID(ContextId, 15606)); }
-			if (ret == 0) { Double tvloc = TV; ret = osData.ds(global::ResourceStrings.azrd(24087), ref tvloc, new RslvOpenServerVarID(ContextId, 15613)); }
-			if (ret == 0) { Double srgvloc = SRGV; ret = osData.ds(global::ResourceStrings.azrd(24080), ref srgvloc, new RslvOpenServerVarID(ContextId, 15614)); }
-			if (ret == 0) { Double hlvloc = HLV; ret = osData.ds(global::ResourceStrings.azrd(24079), ref hlvloc, new RslvOpenServerVarID(ContextId, 15607)); }
-			if (ret == 0) { Double pktmloc = PKTM; ret = osData.ds(global::ResourceStrings.azrd(24075), ref pktmloc, new RslvOpenServerVarID(ContextId, 15608)); }
-			if (ret == 0) { Double cltmloc = CLTM; ret = osData.ds(global::ResourceStrings.azrd(24070), ref cltmloc, new RslvOpenServerVarID(ContextId, 15609)); }
-			if (ret == 0) { Double nllloc = NLL; ret = osData.ds(global::ResourceStrings.azrd(24189), ref nllloc, new RslvOpenServerVarID(ContextId, 15610)); }
-			if (ret == 0) { Double hllloc = HLL; ret = osData.ds(global::ResourceStrings.azrd(24185), ref hllloc, new RslvOpenServerVarID(ContextId, 15632)); }
-			if (ret == 0) { Double umaxgloc = UMAXG; ret = osData.ds(global::ResourceStrings.azrd(24181), ref umaxgloc, new RslvOpenServerVarID(ContextId, 15611)); }
-			if (ret == 0) { Double umaxlloc = UMAXL; ret = osData.ds(global::ResourceStrings.azrd(24179), ref umaxlloc, new RslvOpenServerVarID(ContextId, 15612)); }
-			if (ret == 0) { Double uliqloc = ULIQ; ret = osData.ds(global::ResourceStrings.azrd(24169), ref uliqloc, new RslvOpenServerVarID(ContextId, 15616)); }
-			if (ret == 0) { Double ugasloc = UGAS; ret = osData.ds(global::ResourceStrings.azrd(24164), ref ugasloc, new RslvOpenServerVarID(ContextId, 15615)); }
+			int ret = osData.ds(global::ResourceStrings.azrd(24099), ref pktvloc, new RslvOpenServerVarID(ContextId, 15605)); PKTV = pktvloc;
+			if (ret == 0) { Double pksrgvloc = PKSRGV; ret = osData.ds(global::ResourceStrings.azrd(24094), ref pksrgvloc, new RslvOpenServerVarID(ContextId, 15606)); PKSRGV = pksrgvloc; }
+			if (ret == 0) { Double tvloc = TV; ret = osData.ds(global::ResourceStrings.azrd(24087), ref tvloc, new RslvOpenServerVarID(ContextId, 15613)); TV = tvloc; }
+			if (ret == 0) { Double srgvloc = SRGV; ret = osData.ds(global::ResourceStrings.azrd(24080), ref srgvloc, new RslvOpenServerVarID(ContextId, 15614)); SRGV = srgvloc; }
+			if (ret == 0) { Double hlvloc = HLV; ret = osData.ds(global::ResourceStrings.azrd(24079), ref hlvloc, new RslvOpenServerVarID(ContextId, 15607)); HLV = hlvloc; }
+			if (ret == 0) { Double pktmloc = PKTM; ret = osData.ds(global::ResourceStrings.azrd(24075), ref pktmloc, new RslvOpenServerVarID(ContextId, 15608)); PKTM = pktmloc; }
+			if (ret == 0) { Double cltmloc = CLTM; ret = osData.ds(global::ResourceStrings.azrd(24070), ref cltmloc, new RslvOpenServerVarID(ContextId, 15609)); CLTM = cltmloc; }
+			if (ret == 0) { Double nllloc = NLL; ret = osData.ds(global::ResourceStrings.azrd(24189), ref nllloc, new RslvOpenServerVarID(ContextId, 15610)); NLL = nllloc; }
+			if (ret == 0) { Double hllloc = HLL; ret = osData.ds(global::ResourceStrings.azrd(24185), ref hllloc, new RslvOpenServerVarID(ContextId, 15632)); HLL = hllloc; }
+			if (ret == 0) { Double umaxgloc = UMAXG; ret = osData.ds(global::ResourceStrings.azrd(24181), ref umaxgloc, new RslvOpenServerVarID(ContextId, 15611)); UMAXG = umaxgloc; }
+			if (ret == 0) { Double umaxlloc = UMAXL; ret = osData.ds(global::ResourceStrings.azrd(24179), ref umaxlloc, new RslvOpenServerVarID(ContextId, 15612)); UMAXL = umaxlloc; }
+			if (ret == 0) { Double uliqloc = ULIQ; ret = osData.ds(global::ResourceStrings.azrd(24169), ref uliqloc, new RslvOpenServerVarID(ContextId, 15616)); ULIQ = uliqloc; }
+			if (ret == 0) { Double ugasloc = UGAS; ret = osData.ds(global::ResourceStrings.azrd(24164), ref ugasloc, new RslvOpenServerVarID(ContextId, 15615)); UGAS = ugasloc; }
 			// COFLG, CUFLG and VFLG go through the int overload of ds, so they are exchanged as
 			// integers and not as doubles.
-			if (ret == 0) { int coflgloc = COFLG; ret = osData.ds(global::ResourceStrings.azrd(24163), ref coflgloc, new RslvOpenServerVarID(ContextId, 15617)); }
-			if (ret == 0) { int cuflgloc = CUFLG; ret = osData.ds(global::ResourceStrings.azrd(24153), ref cuflgloc, new RslvOpenServerVarID(ContextId, 15618)); }
-			if (ret == 0) { int vflgloc = VFLG; ret = osData.ds(global::ResourceStrings.azrd(24151), ref vflgloc, new RslvOpenServerVarID(ContextId, 15619)); }
+			if (ret == 0) { int coflgloc = COFLG; ret = osData.ds(global::ResourceStrings.azrd(24163), ref coflgloc, new RslvOpenServerVarID(ContextId, 15617)); COFLG = coflgloc; }
+			if (ret == 0) { int cuflgloc = CUFLG; ret = osData.ds(global::ResourceStrings.azrd(24153), ref cuflgloc, new RslvOpenServerVarID(ContextId, 15618)); CUFLG = cuflgloc; }
+			if (ret == 0) { int vflgloc = VFLG; ret = osData.ds(global::ResourceStrings.azrd(24151), ref vflgloc, new RslvOpenServerVarID(ContextId, 15619)); VFLG = vflgloc; }
 			// RT uses the same label and ID, 15593, as the input object's RT.
-			if (ret == 0) { Double rtloc = RT; ret = osData.ds(global::ResourceStrings.azrd(24146), ref rtloc, new RslvOpenServerVarID(ContextId, 15593)); }
-			if (ret == 0) { Double scvolloc = SCVOL; ret = osData.ds(global::ResourceStrings.azrd(24143), ref scvolloc, new RslvOpenServerVarID(ContextId, 15595)); }
-			if (ret == 0) { Double lsfbloc = LSFB; ret = osData.ds(global::ResourceStrings.azrd(24133), ref lsfbloc, new RslvOpenServerVarID(ContextId, 15622)); }
-			if (ret == 0) { Double gsfsloc = GSFS; ret = osData.ds(global::ResourceStrings.azrd(24128), ref gsfsloc, new RslvOpenServerVarID(ContextId, 15621)); }
-			if (ret == 0) { Double srlloc = SRL; ret = osData.ds(global::ResourceStrings.azrd(24255), ref srlloc, new RslvOpenServerVarID(ContextId, 15623)); }
-			if (ret == 0) { Double srgloc = SRG; ret = osData.ds(global::ResourceStrings.azrd(24251), ref srgloc, new RslvOpenServerVarID(ContextId, 15624)); }
-			if (ret == 0) { Double brlloc = BRL; ret = osData.ds(global::ResourceStrings.azrd(24247), ref brlloc, new RslvOpenServerVarID(ContextId, 15625)); }
-			if (ret == 0) { Double brgloc = BRG; ret = osData.ds(global::ResourceStrings.azrd(24243), ref brgloc, new RslvOpenServerVarID(ContextId, 15626)); }
+			if (ret == 0) { Double rtloc = RT; ret = osData.ds(global::ResourceStrings.azrd(24146), ref rtloc, new RslvOpenServerVarID(ContextId, 15593)); RT = rtloc; }
+			if (ret == 0) { Double scvolloc = SCVOL; ret = osData.ds(global::ResourceStrings.azrd(24143), ref scvolloc, new RslvOpenServerVarID(ContextId, 15595)); SCVOL = scvolloc; }
+			if (ret == 0) { Double lsfbloc = LSFB; ret = osData.ds(global::ResourceStrings.azrd(24133), ref lsfbloc, new RslvOpenServerVarID(ContextId, 15622)); LSFB = lsfbloc; }
+			if (ret == 0) { Double gsfsloc = GSFS; ret = osData.ds(global::ResourceStrings.azrd(24128), ref gsfsloc, new RslvOpenServerVarID(ContextId, 15621)); GSFS = gsfsloc; }
+			if (ret == 0) { Double srlloc = SRL; ret = osData.ds(global::ResourceStrings.azrd(24255), ref srlloc, new RslvOpenServerVarID(ContextId, 15623)); SRL = srlloc; }
+			if (ret == 0) { Double srgloc = SRG; ret = osData.ds(global::ResourceStrings.azrd(24251), ref srgloc, new RslvOpenServerVarID(ContextId, 15624)); SRG = srgloc; }
+			if (ret == 0) { Double brlloc = BRL; ret = osData.ds(global::ResourceStrings.azrd(24247), ref brlloc, new RslvOpenServerVarID(ContextId, 15625)); BRL = brlloc; }
+			if (ret == 0) { Double brgloc = BRG; ret = osData.ds(global::ResourceStrings.azrd(24243), ref brgloc, new RslvOpenServerVarID(ContextId, 15626)); BRG = brgloc; }
 
 			if (ret > 0 && osData.FunctionType == RslvFuncType.Execute)
 				osData.AppendString(GetDataServerLabel());
