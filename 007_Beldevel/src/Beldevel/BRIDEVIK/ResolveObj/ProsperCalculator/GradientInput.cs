@@ -47,7 +47,8 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 			RslvOpenServerData.subStringData substringData = osData.IsName(this.GetDataServerLabel(), true);
 			if (substringData != null)
 			{
-				// Values are copied into locals because ds takes them by ref.
+				// Values are copied into locals because ds takes them by ref, and are assigned back
+				// after the calls, so a written value is kept.
 				double pin = this.Pin;
 				double tin = this.Tin;
 				double oilRate = this.OilRate;
@@ -72,6 +73,10 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
 				{
 					status = osData.ds("N2IN.avk", ref injN2, new RslvOpenServerVarID(this.ContextId, 15511));
 				}
+				this.Pin = pin; this.Tin = tin; this.OilRate = oilRate; this.WaterRate = waterRate;
+				this.GasRate = gasRate; this.H2S = h2s; this.CO2 = co2; this.N2 = n2;
+				this.WatSal = watSal; this.OilAPI = oilAPI; this.GasGrav = gasGrav; this.InjGasRate = injGasRate;
+				this.InjGasGrav = injGasGrav; this.InjH2S = injH2S; this.InjCO2 = injCO2; this.InjN2 = injN2;
 				// On a positive status with a List request, this object's label is appended to
 				// osData, so the caller gets the name of the object whose variable failed.
 				if (status > 0 && osData.FunctionType == RslvFuncType.List)

@@ -1769,41 +1769,49 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
             {
                 return 0;
             }
-            // Each value is copied into a local because ds takes it by reference. Writing to the
-            // local does not change the property.
+            // Each value is copied into a local because ds takes it by reference, and the local
+            // is assigned back to the property after its call, so a written value is kept.
             double pout = Pout;
             // A zero result means this name did not match, so the next name is tried. The first
             // nonzero result ends the chain. The order of the nested checks therefore decides
             // which entry answers a request.
             int status = osData.ds(ResourceStrings.GetString(19815), ref pout, new RslvOpenServerVarID(ContextId, 15520));
+            Pout = pout;
             if (status == 0)
             {
                 double tout = Tout;
                 status = osData.ds(ResourceStrings.GetString(19619), ref tout, new RslvOpenServerVarID(ContextId, 15521));
+                Tout = tout;
                 if (status == 0)
                 {
                     double pmax = Pmax;
                     status = osData.ds(ResourceStrings.GetString(17947), ref pmax, new RslvOpenServerVarID(ContextId, 15522));
+                    Pmax = pmax;
                     if (status == 0)
                     {
                         double cmax = Cmax;
                         status = osData.ds(ResourceStrings.GetString(17942), ref cmax, new RslvOpenServerVarID(ContextId, 15523));
+                        Cmax = cmax;
                         if (status == 0)
                         {
                             double vmax = Vmax;
                             status = osData.ds(ResourceStrings.GetString(17933), ref vmax, new RslvOpenServerVarID(ContextId, 15524));
+                            Vmax = vmax;
                             if (status == 0)
                             {
                                 double dpGrav = DPGrav;
                                 status = osData.ds(ResourceStrings.GetString(17928), ref dpGrav, new RslvOpenServerVarID(ContextId, 15525));
+                                DPGrav = dpGrav;
                                 if (status == 0)
                                 {
                                     double dpFric = DPFric;
                                     status = osData.ds(ResourceStrings.GetString(17921), ref dpFric, new RslvOpenServerVarID(ContextId, 15526));
+                                    DPFric = dpFric;
                                     if (status == 0)
                                     {
                                         double dpAcc = DPAcc;
                                         status = osData.ds(ResourceStrings.GetString(18046), ref dpAcc, new RslvOpenServerVarID(ContextId, 15527));
+                                        DPAcc = dpAcc;
                                     }
                                 }
                             }
