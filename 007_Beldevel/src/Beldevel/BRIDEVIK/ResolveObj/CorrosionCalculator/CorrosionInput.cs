@@ -37,8 +37,8 @@ public partial class CorrosionInput : RslvOpenServerObj, IDisposable
 		{
 			return 0;
 		}
-		// These are copies taken because ds needs a ref. A value ds writes into a local is not
-		// assigned back to the property.
+		// These are copies taken because ds needs a ref. A value ds writes into a local is
+		// assigned back to its property after the calls.
 		double life = LIFE;
 		double availability = AVAIL;
 		double allowableMetalLoss = ALLOW;
@@ -111,6 +111,9 @@ public partial class CorrosionInput : RslvOpenServerObj, IDisposable
 				}
 			}
 		}
+		LIFE = life; AVAIL = availability; ALLOW = allowableMetalLoss; PH = pH; DIAM = pipeDiameter;
+		VSL = liquidVelocity; VSG = gasVelocity; RHOL = liquidDensity; RHOG = gasDensity; MUL = liquidViscosity;
+		MUG = gasViscosity; PRS = systemPressure; TMP = temperature; CO2 = co2; INHRATE = inhibitorRate;
 		// Only a List request with a positive result adds this object's label to the output.
 		if (status > 0 && osData.FunctionType == RslvFuncType.List)
 		{

@@ -45,18 +45,21 @@ public partial class CorrosionOutput : RslvOpenServerObj, IDisposable
 		{
 			return 0;
 		}
-		// Values are copied into locals because ds takes them by ref. Any value written back to a
-		// local is not stored on the object.
+		// Values are copied into locals because ds takes them by ref. A value ds writes into a
+		// local is stored back on the object right after its call.
 		double uninhibitedRate = UNHRATE;
 		int status = osData.ds(ResourceStrings.GetString(19201), ref uninhibitedRate, new RslvOpenServerVarID(ContextId, 15587));
+		UNHRATE = uninhibitedRate;
 		if (status == 0)
 		{
 			double corrosionRate = CRSRATE;
 			status = osData.ds(ResourceStrings.GetString(19321), ref corrosionRate, new RslvOpenServerVarID(ContextId, 15588));
+			CRSRATE = corrosionRate;
 			if (status == 0)
 			{
 				double corrosionLevel = CRSLVL;
 				status = osData.ds(ResourceStrings.GetString(19313), ref corrosionLevel, new RslvOpenServerVarID(ContextId, 15589));
+				CRSLVL = corrosionLevel;
 			}
 		}
 		if (status > 0 && osData.FunctionType == RslvFuncType.List)
