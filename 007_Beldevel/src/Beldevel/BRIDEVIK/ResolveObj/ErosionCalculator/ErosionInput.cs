@@ -56,65 +56,80 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ErosionCalculator
                 // status skips all the values after it, and the order of these calls decides which
                 // ones are reached.
                 status = osData.ds("SDIA", ref val, new RslvOpenServerVarID(base.ContextId, 15552));
+                SDIA = val;
                 {
                     if (status == 0)
                     {
                         val = RHOS;
                         status = osData.ds("RHOS", ref val, new RslvOpenServerVarID(base.ContextId, 15553));
+                        RHOS = val;
                         if (status == 0)
                         {
                             val = SPRD;
                             status = osData.ds("SPRD", ref val, new RslvOpenServerVarID(base.ContextId, 15554));
+                            SPRD = val;
                             if (status == 0)
                             {
                                 val = DIA;
                                 status = osData.ds("DIA", ref val, new RslvOpenServerVarID(base.ContextId, 15555));
+                                DIA = val;
                                 if (status == 0)
                                 {
                                     val = LIFE;
                                     // LIFE is served between DIA and VSL here, matching its place
                                     // in the stream layout.
                                     status = osData.ds("LIFE", ref val, new RslvOpenServerVarID(base.ContextId, 15569));
+                                    LIFE = val;
                                     if (status == 0)
                                     {
                                         val = VSL;
                                         status = osData.ds("VSL", ref val, new RslvOpenServerVarID(base.ContextId, 15556));
+                                        VSL = val;
                                         if (status == 0)
                                         {
                                             val = VSG;
                                             status = osData.ds("VSG", ref val, new RslvOpenServerVarID(base.ContextId, 15557));
+                                            VSG = val;
                                             if (status == 0)
                                             {
                                                 val = RHOL;
                                                 status = osData.ds("RHOL", ref val, new RslvOpenServerVarID(base.ContextId, 15560));
+                                                RHOL = val;
                                                 if (status == 0)
                                                 {
                                                     val = RHOG;
                                                     status = osData.ds("RHOG", ref val, new RslvOpenServerVarID(base.ContextId, 15561));
+                                                    RHOG = val;
                                                     if (status == 0)
                                                     {
                                                         val = MUL;
                                                         status = osData.ds("MUL", ref val, new RslvOpenServerVarID(base.ContextId, 15558));
+                                                        MUL = val;
                                                         if (status == 0)
                                                         {
                                                             val = MUG;
                                                             status = osData.ds("MUG", ref val, new RslvOpenServerVarID(base.ContextId, 15559));
+                                                            MUG = val;
                                                             if (status == 0)
                                                             {
                                                                 val = IMPANG;
                                                                 status = osData.ds("IMPANG", ref val, new RslvOpenServerVarID(base.ContextId, 15562));
+                                                                IMPANG = val;
                                                                 if (status == 0)
                                                                 {
                                                                     val = WLDH;
                                                                     status = osData.ds("WLDH", ref val, new RslvOpenServerVarID(base.ContextId, 15563));
+                                                                    WLDH = val;
                                                                     if (status == 0)
                                                                     {
                                                                         val = RADCUR;
                                                                         status = osData.ds("RADCUR", ref val, new RslvOpenServerVarID(base.ContextId, 15564));
+                                                                        RADCUR = val;
                                                                         if (status == 0)
                                                                         {
                                                                             val = DIAMR;
                                                                             status = osData.ds("DIAMR", ref val, new RslvOpenServerVarID(base.ContextId, 15565));
+                                                                            DIAMR = val;
                                                                         }
                                                                     }
                                                                 }

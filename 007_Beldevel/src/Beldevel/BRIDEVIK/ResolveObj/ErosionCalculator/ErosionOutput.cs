@@ -56,6 +56,7 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ErosionCalculator
                 // The name sent here is TRUN while the value is ERTE; server scripts address it by
                 // the string, so changing it breaks them.
                 status = osData.ds("TRUN", ref val, new RslvOpenServerVarID(base.ContextId, 15567));
+                ERTE = val;
                 {
                     // Each later value is served only while the previous call returned 0, so the
                     // first nonzero status stops the chain.
@@ -63,10 +64,12 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ErosionCalculator
                     {
                         val = CLANG;
                         status = osData.ds("CLANG", ref val, new RslvOpenServerVarID(base.ContextId, 15566));
+                        CLANG = val;
                         if (status == 0)
                         {
                             val = LOSS;
                             status = osData.ds("LOSS", ref val, new RslvOpenServerVarID(base.ContextId, 15568));
+                            LOSS = val;
                         }
                     }
                     // A positive status means the request was not satisfied, and for a function
