@@ -77,7 +77,9 @@ namespace Beldevel.BRIDEVIK.ResolveObj.ProsperCalculator
         public override int DataServer(RslvOpenServerData dsObj)
         {
             string fname = FileName;
-            return dsObj.ds("ProsperFile", ref fname, new RslvOpenServerVarID(this.ContextId, 15999));
+            int ret = dsObj.ds("ProsperFile", ref fname, new RslvOpenServerVarID(this.ContextId, 15999));
+            FileName = fname;
+            return ret;
         }
         public override int SetFileStream(byte[] byteArray, ref string err)
         {
