@@ -1129,10 +1129,7 @@ namespace ZennoRen.NLib.Common
          {
             // The root and version are verified before the object is filled, so on rejection the
             // object is left unchanged.
-            XmlDocument xDoc = new XmlDocument();
-            xDoc.XmlResolver = null;
-            xDoc.PreserveWhitespace = true;
-            xDoc.LoadXml(serializedXmlString);
+            XmlDocument xDoc = pLoadSerializedXmlString(serializedXmlString);
             // Verification passes false for removeCommentNodes, so comments are kept when loading
             // from a string.
             if (!pVerifyXmlDoc(xDoc, supportedRootElementNameList, supportedFileVersionList, false, errInfo)) return false;
@@ -1155,10 +1152,7 @@ namespace ZennoRen.NLib.Common
       {            
          try
          {
-            XmlDocument xDoc = new XmlDocument();
-            xDoc.XmlResolver = null;
-            xDoc.PreserveWhitespace = true;
-            xDoc.LoadXml(serializedXmlString);
+            XmlDocument xDoc = pLoadSerializedXmlString(serializedXmlString);
             if (!pVerifyXmlDoc(xDoc, supportedRootElementNameList, supportedFileVersionList, false, errInfo)) return false;
             objXmlIOCollection.FromXml(xDoc.DocumentElement, childElementName);
             return true;
@@ -1249,23 +1243,29 @@ namespace ZennoRen.NLib.Common
 
       public static XmlDocument FromSerializedXmlString(IXmlIO objXmlIO, string serializedXmlString)
       {
-         XmlDocument xmlDoc = new XmlDocument();
-         xmlDoc.XmlResolver = null;
-         // Whitespace is preserved so that text content comes back exactly as it was when
-         // serialized.
-         xmlDoc.PreserveWhitespace = true;
-         xmlDoc.LoadXml(serializedXmlString);
+         XmlDocument xmlDoc = pLoadSerializedXmlString(serializedXmlString);
          objXmlIO.FromXml(xmlDoc.DocumentElement);
          return xmlDoc;
       }
 
       public static XmlDocument FromSerializedXmlCollectionString(IXmlIOCollection objXmlIOCollection, string serializedXmlString, string childElementName)
       {
+         XmlDocument xmlDoc = pLoadSerializedXmlString(serializedXmlString);
+         objXmlIOCollection.FromXml(xmlDoc.DocumentElement, childElementName);
+         return xmlDoc;
+      }
+
+      /// <summary>
+      /// Loads a serialized XML string without resolving external entities.
+      /// </summary>
+      private static XmlDocument pLoadSerializedXmlString(string serializedXmlString)
+      {
          XmlDocument xmlDoc = new XmlDocument();
          xmlDoc.XmlResolver = null;
+         // Whitespace is preserved so that text content comes back exactly as it was when
+         // serialized.
          xmlDoc.PreserveWhitespace = true;
          xmlDoc.LoadXml(serializedXmlString);
-         objXmlIOCollection.FromXml(xmlDoc.DocumentElement, childElementName);
          return xmlDoc;
       }
 
