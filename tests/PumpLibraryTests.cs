@@ -23,6 +23,19 @@ namespace Scientific.Tests
 			}
 		}
 
+		// a design point at 10 bar, 40 °C with oil 800, water 1000 and gas 10 kg/m3 given
+		static MPPDesignPoint DesignPointWithGivenDensities()
+		{
+			MPPDesignPoint dp = new MPPDesignPoint(new MPPFluidProperties());
+			dp.PressPumpInlet = 10;
+			dp.TempPumpInlet = 40;
+			dp.DensityGiven = true;
+			dp.DensityOilPumpInlet = 800;
+			dp.DensityWaterPumpInlet = 1000;
+			dp.DensityGasPumpInlet = 10;
+			return dp;
+		}
+
 		static string AddSample()
 		{
 			using (FileStream fs = File.OpenRead(SampleSpec))
@@ -156,13 +169,7 @@ namespace Scientific.Tests
 		public void DesignPoint_GasMassFromGlr_UsesLiquidVolumeOfTheGivenMasses()
 		{
 			// masses given with GLR: the stored volume flows are still 0 and must not be used
-			MPPDesignPoint dp = new MPPDesignPoint(new MPPFluidProperties());
-			dp.PressPumpInlet = 10;
-			dp.TempPumpInlet = 40;
-			dp.DensityGiven = true;
-			dp.DensityOilPumpInlet = 800;
-			dp.DensityWaterPumpInlet = 1000;
-			dp.DensityGasPumpInlet = 10;
+			MPPDesignPoint dp = DesignPointWithGivenDensities();
 			dp.VolFlowGiven = false;
 			dp.GLRGiven = true;
 			dp.GLRPumpInlet = 0.5;
@@ -307,13 +314,7 @@ namespace Scientific.Tests
 		[Fact]
 		public void DesignPoint_GlrOfTenThousandOrMore_StaysAllGas_AndTheApiRefusesIt()
 		{
-			MPPDesignPoint dp = new MPPDesignPoint(new MPPFluidProperties());
-			dp.PressPumpInlet = 10;
-			dp.TempPumpInlet = 40;
-			dp.DensityGiven = true;
-			dp.DensityOilPumpInlet = 800;
-			dp.DensityWaterPumpInlet = 1000;
-			dp.DensityGasPumpInlet = 10;
+			MPPDesignPoint dp = DesignPointWithGivenDensities();
 			dp.VolFlowGiven = true;
 			dp.GLRGiven = true;
 			dp.GLRPumpInlet = 20000;
